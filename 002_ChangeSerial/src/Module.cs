@@ -3,7 +3,7 @@ using System;
 class Module
 {
 	[STAThread]
-	internal static int main(string[] args){
+	internal static int Main(string[] args){
 	
 		int result=0;
 		System.Windows.Forms.Application.EnableVisualStyles();
