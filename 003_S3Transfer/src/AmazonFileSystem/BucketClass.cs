@@ -21,7 +21,7 @@ namespace AmazonFileSystem
 
             return AmazonFileSystem.S3Type.BackUpMode;
         }
-        public static string[] StringS3Type = {"BackUpMode","PlainMode"};
+        public static string[] StringS3Type = {"BackUpMode","PlainMode","FlatHierarchyMode"};
    
     } 
 

@@ -141,7 +141,7 @@ public class S3FolderItems : S3ExcLog, IBaseFolderItems, IEnumerable {
 	public S3FolderItems(com.amazon.s3.ListAllMyBucketsResponse resp) {
 		if (resp == null)
 			return;
-		Util.Ut.SetAllCalvotecMkrs();
+		Util.Ut.SetAllSissleMkrs();
 		foreach (com.amazon.s3.Bucket e in resp.Buckets) {
 			string buckName = Util.Ut.DecodeTheName(e.Name);
 			Util.Ut.AddToBucketInfo(e.Name);

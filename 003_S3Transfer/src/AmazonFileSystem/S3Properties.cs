@@ -15,6 +15,7 @@ namespace AmazonFileSystem
         /// </summary>
         BackUpMode = 0,
         PlainMode,
+        FlatHierarchyMode,
     }
     public class S3Properties
     {

@@ -2,8 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using BaseFileSystem;
-using DBUtils;
-using ToolsProject;
 using ThreadMessagesSpace;
 using System.Windows.Forms;
 using SQLiteWrap.NET;

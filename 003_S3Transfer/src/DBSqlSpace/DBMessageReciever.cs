@@ -5,7 +5,6 @@ using System.IO;
 using System.Threading;
 using AmazonFileSystem;
 using BaseFileSystem;
-using DBDataExchange;
 using DBFileSystem;
 using ProduceWorkScheduleSpace;
 using SQLiteWrap.NET;
@@ -72,7 +71,7 @@ namespace DBSqlSpace
                                     {
                                         BucketClass bc = Ut.BucketInfo[s];
                                         // The user needs to decide if the S3 buckets are Calvotec or Other buckets.
-                                        bc.CalvotecBucket = true;
+                                        bc.SissleBucket = true;
                                         bc.BucketApplication = BucketApplication.UnknownApplication;
                                         dBFO.S3InsertBucket(s, bc);
                                     }
@@ -257,7 +256,7 @@ namespace DBSqlSpace
 
         private static void CheckDBBucket()
         {
-            List<String> fb = Ut.CalvotecFalseMkrs();
+            List<String> fb = Ut.SissleFalseMkrs();
             foreach (String s in fb)
             {
                 using (DBFileOperations dbFO = new DBFileOperations(db))
@@ -469,7 +468,7 @@ namespace DBSqlSpace
                         {
                             String path = f.Path;
                             BucketClass bc = Ut.BucketInfo[f.Name];
-                            if (!bc.CalvotecBucket)
+                            if (!bc.SissleBucket)
                             {
                                 MyMessageBox.Show("The Bucket '" + f.Name + "' is marked as a non Calvotec bucket. Use the DB Maintenance dialog to change.", "Non Calvotec Bucket", System.Windows.Forms.MessageBoxButtons.OK);
                                 continue;
@@ -546,10 +545,10 @@ namespace DBSqlSpace
                     BucketClass bc = Ut.BucketInfo[s2];
                     BucketClass bcc = copyBucketInfo[s2];
 
-                    if (bc.CalvotecBucket != bcc.CalvotecBucket)
+                    if (bc.SissleBucket != bcc.SissleBucket)
                     {
                         changed = true;
-                        bc.CalvotecBucket = bcc.CalvotecBucket;
+                        bc.SissleBucket = bcc.SissleBucket;
                     }
                     if (bc.BucketApplication != bcc.BucketApplication)
                     {
@@ -724,7 +723,7 @@ namespace DBSqlSpace
                     dbc.DBStatus = DBBucketClass.DBOk;
                     dbc.DBId = dbFO.DBInsertBucket(name, dbc);
                     BucketClass bc = new BucketClass(name, commMsg.order.S3p.Mode);
-                    bc.CalvotecBucket = true;
+                    bc.SissleBucket = true;
                     bc.Name = name;
                     bc.LocationName = commMsg.order.S3p.Location;
                     if (!Ut.BucketInfoExists(name))

@@ -384,7 +384,7 @@ namespace ExecuteWorkScheduleSpace
                         headers = new SortedList();
                         headers.Add("x-amz-acl", p.Canned);
                     }
-                    if ((int)p.Mode == (int)Properties.eMode.QAMode)
+                    if ((int)p.Mode == (int)AmazonFileSystem.S3Type.BackUpMode)
                         bn = Ut.Md5Hash(Options.AwsAccessKeyId) + "-" + bn;
 
                     Response res = conn.createBucket(Ut.EncodeBucketName(bn), p.Location, headers);
@@ -1235,7 +1235,7 @@ namespace ExecuteWorkScheduleSpace
         static void staticCatchTransferFile(Exception ex, ref int RepeatCount,
             string LogRequest, string preamble, bool doComm, Order order)
         {
-            CalvotecAbortException abortEx = (ex as CalvotecAbortException);
+            SissleAbortException abortEx = (ex as SissleAbortException);
             if(abortEx != null)
             {
                 if (doComm)
@@ -1263,7 +1263,7 @@ namespace ExecuteWorkScheduleSpace
                         string eMessage = LogHandleWebException(wex, LogRequest);
                         staticCommWithExecError(eMessage, order);
                     }
-                    throw new CalvotecAbortException(2, "Webexception reporting Abort");
+                    throw new SissleAbortException(2, "Webexception reporting Abort");
                 }
                 if (!HandleRepeatExceptions(ref RepeatCount))
                 {

@@ -9,7 +9,6 @@ using AmazonFileSystem;
 using S3Transfer.Forms;
 using System.Threading;
 using System.Drawing;
-using Amazon.S3;
 using com.amazon.s3;
 using ThreadMessagesSpace;
 using ExecuteWorkScheduleSpace;

@@ -2,14 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using Shell32;
-using FileSystems.Windows.Interop.Win32API;
 using BaseFileSystem;
 using System.Collections;
-using FileExplorer.Explorer.Impl;
-using Monitor;
-using Trees.Core;
-using TreeInterfaces.Trees;
-using Trees.Impl.Core;
 using System.IO;
 using Util;
 

@@ -76,7 +76,7 @@ namespace ThreadMessagesSpace
     public class OrdDeleteRemote : OrdSimpleRemoteOp
     {
         public OrdDeleteRemote(IBaseFolderItem src, string destFolder)
-            : base(Operations.OpDeleteRemote, src.IsFolder ? FHOperations.FHDeleteFolder : FHOperations.FHDeleteFile, src, destFolder)
+            : base(Operations.OpDeleteRemote, src.IsFolder ? FHOperations.FHDeleteRemoteFolder : FHOperations.FHDeleteRemoteFile, src, destFolder)
         {
             RemoteFolderChanged = Buck.Parent;
         }

@@ -302,7 +302,7 @@ namespace ThreadMessagesSpace
         public OrdRemoteToLocal(IBaseFolderItem src, string destFolder)
         {
             Op = Operations.OpRemoteToLocal;
-            Fop = (src.IsFolder) ? FHOperations.FHDownloadFolder : FHOperations.FHDownloadFile;
+            Fop = (src.IsFolder) ? FHOperations.FHRemoteToLocalFolder : FHOperations.FHRemoteToLocalFile;
             Buck = new BucketAndKeyName(src.Path);
             LocalFileName = PathBuilder.FormFileFromPath(destFolder, src.Path, PathBuilder.WindowSlash);
             DestFolder = destFolder;

@@ -39,7 +39,7 @@ public enum CMType {GuiRequestsOperation = 0,
     CMTDBDeleteBatch, CMTDBConvertS3ToDB,
     CMTDBReadBatches, CMTDBAddingToBucketInfo,
     CMTDBBegin, CMTDBCommit, CMTDBMaintenance,
-    CMTPause, CMTContinue
+    CMTPause, CMTContinue, WorkSheetProducedNoChildAction
 }
 
 public enum EWType {NewWorkSheet = 0, S3OperationsStatusChange, 

@@ -1326,7 +1326,7 @@ namespace Util
         {
             string x = item.Title;
             x = item.Path;
-            x = item.ParentFolder;
+            x = item.ParentFolder.Path;
             bool bItem = false;
             if (bItem)
             {

@@ -18,9 +18,6 @@ using com.amazon.s3;
 using OptionsSpace;
 using ThreadMessagesSpace;
 using ThreadCentralSpace;
-using PathHlpSpace;
-using SelectTreeSpace;
-using CommonUISpace;
 using Util;
 
 

@@ -7,13 +7,10 @@ using System.Windows.Forms;
 using System.Threading;
 using Shell32FileSystem;
 using Util;
-using S3Customer;
-using WindowsHelper;
 using BaseFileSystem;
 using ThreadCentralSpace;
 using ThreadMessagesSpace;
 using OptionsSpace;
-using SqlInteraction;
 
 namespace WindowForms
 {

@@ -3,16 +3,9 @@ using System.Collections;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.IO;
 using System.Windows.Forms;
-using Base64Space;
 using com.amazon.s3;
 using RC4Space;
-using RSAEncryptSpace;
-using SignSpace;
-using SignKeyPairSpace;
-using S3Transfer.Exceptions;
-using TransferStatus;
 using Util;
-using com.amazon.awss3plugin;
 using System.Xml;
 using ThreadMessagesSpace;
 using ThreadCentralSpace;
@@ -20,20 +13,14 @@ using ExecuteWorkScheduleSpace;
 using BaseFileSystem;
 using AmazonFileSystem;
 using OptionsSpace;
-using ACLSpace;
 using WindowForms;
 using Cache;
 using S3Transfer.Properties;
 using System.Windows.Forms.VisualStyles;
-using SissleSqlServer;
 using System.Collections.Generic;
 using Microsoft.Win32;
-using SqliteClient;
 using System.Reflection;
-using System.Deployment;
-using System.Deployment.Application;
 using System.Security.Cryptography;
-using System.Deployment.Internal;
 using System.ComponentModel;
 using System.Xml.Serialization;
 using System.Linq;
@@ -327,7 +314,7 @@ namespace S3Transfer.Forms
 
             FileSystemListView.FileSystem fs;
             fs = (Options.DBForDisplay ? FileSystemListView.FileSystem.DB :
-                FileSystemListView.FileSystem.Remote);
+                FileSystemListView.FileSystem.S3);
             NewFolderView remoteNewFolderView
                 = new NewFolderView(this.s3RemoteFileSystem.NewFolderView);
             this.s3RemoteFileSystem.Invoke(remoteNewFolderView, new object[] {path, fs});
@@ -560,7 +547,7 @@ namespace S3Transfer.Forms
                     fromSize = fsnew.Length;
                 }
                 if (splits.Count < 1)
-                    throw new SissleException(7, "Number of splits is less than 1");
+                    throw new CalvotecException(7, "Number of splits is less than 1");
             }
             catch (Exception)
             {

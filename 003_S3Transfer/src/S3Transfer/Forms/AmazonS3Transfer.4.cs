@@ -8,16 +8,16 @@ using System.Text;
 using System.Threading;
 using System.Web;
 using System.Windows.Forms;
-using S3Transfer.AmazonFileSystem;
-using S3Transfer.BaseFileSystem;
-using S3Transfer.BatchSpace;
-using S3Transfer.Cache;
+using AmazonFileSystem;
+using BaseFileSystem;
+using BatchSpace;
+using Cache;
 using S3Transfer.Forms;
-using S3Transfer.Shell32FileSystem;
-using S3Transfer.ThreadCentralSpace;
-using S3Transfer.ThreadMessagesSpace;
-using S3Transfer.Util;
-using S3Transfer.OptionsSpace;
+using Shell32FileSystem;
+using ThreadCentralSpace;
+using ThreadMessagesSpace;
+using Util;
+using OptionsSpace;
 using com.amazon.s3;
 
 ////////////////// GUI /////////////////////
@@ -179,6 +179,14 @@ namespace S3Transfer.Forms
 			RemoteNewFolderView( dstFolder );
 			S3RemoteFileSystem.DisableControl = true;
 			Thread.Sleep(2000);
+		}
+
+		// Reads the recorded batches into Ut.Batches through the database thread
+		//
+		private void ReadBatches()
+		{
+			CentralCommMsg ccm = new CentralCommMsg( CMType.CMTDBReadBatches, null, new AutoResetEvent( false ) );
+			DBSqlSpace.DBMessageReciever.queueDB.ProduceAndWait( ccm, ccm.procAre );
 		}
 
 		// Display the results of a batch into a WorkSheet, and into the two views

@@ -17,32 +17,38 @@ namespace S3Transfer.Forms
     using ThreadMessagesSpace;
     using ThreadCentralSpace;
     using Util;
-    using AWSUtil;
 
     using S3Properties = AmazonFileSystem.S3Properties;
-    using BaseNode = BaseFileSystem.BaseNode;
-    using BaseFolder = BaseFileSystem.BaseFolder;
     using IBaseFolder = BaseFileSystem.IBaseFolder;
-    using BaseFolderItem = BaseFileSystem.BaseFolderItem;
     using IBaseFolderItem = BaseFileSystem.IBaseFolderItem;
-    using BaseFolderItems = BaseFileSystem.BaseFolderItems;
     using IBaseFolderItems = BaseFileSystem.IBaseFolderItems;
-    using BaseFolderItemEventStatus = BaseFileSystem.BaseFolderItemEventStatus;
-    using BaseFolderItemPathComparer = BaseFileSystem.BaseFolderItemPathComparer;
 
-    using S3Bucket = AmazonFileSystem.S3Bucket;
     using S3Folder = AmazonFileSystem.S3Folder;
     using BucketAndKeyName = AmazonFileSystem.BucketAndKeyName;
     using PathBuilder = AmazonFileSystem.PathBuilder;
 
     using ShellFolder = Shell32FileSystem.ShellFolder;
-    using S3Explorer = S3Transfer.FileSystems.S3.S3Explorer;
 
     public partial class AmazonS3Transfer : Form
     {
         private delegate void NewFolderView(string fold, WindowForms.FileSystemListView.FileSystem mkr);
 
         private delegate void TestAddItem(IBaseFolder folder, IBaseFolderItems items, System.Collections.Generic.List<int> sel);
+
+        private S3Transfer.FileSystems.Windows.ShellDataObject dataObj;
+        private DateTime expiresDate = DateTime.Today;
+        private DateTime expiresTime = DateTime.Now;
+        private bool dateOverMinutes;
+        private int timeUpDown = 60;
+        private bool useSSL;
+        private bool debug;
+        private int reason;
+        private TestAddItem ltestAddItem;
+        private TestAddItem rtestAddItem;
+        private int testState;
+        private int testTimerTick;
+        private int testubState;
+        private DlgFolderTree folderViewer;
         private delegate void TestClick(object sender, EventArgs e);
 
         private static Color save;

@@ -11,23 +11,54 @@ using System.Windows.Forms;
 using System.Reflection;
 
 namespace S3Transfer.Forms {
-    using Amazon.S3.Model;
 
     using AmazonFileSystem;
     using BaseFileSystem;
     using Cache;
-    using Extensions;
 
     using Util;
 
     using OptionsSpace;
-    using Parser;
-    using UtilInner;
 
     using WindowForms;
-    using WebServ;
 
     public partial class AmazonS3Transfer : Form {
+        private TransferStatus tranny;
+        private bool controlsLocked;
+        private ActiveLock3_5NET.IActiveLock activeLock;
+        private bool Trial;
+        private int majorOS;
+        private bool upgrade;
+        private AutoResetEvent batchAutoEvent;
+        private int batchCnt;
+        private FolderItemComparer _lvwItemComparer;
+
+        public AmazonS3Transfer() {
+            InitializeComponent();
+            LoadOptions();
+            Ut.AST = this;
+            ThreadCentralSpace.ThreadCentral threadCentral = new ThreadCentralSpace.ThreadCentral(this);
+            Thread central = new Thread(threadCentral.ThreadCentralStart);
+            central.Name = "ThreadCentral";
+            central.IsBackground = true;
+            central.Start();
+            _lvwItemComparer = new FolderItemComparer();
+            folderViewer = new DlgFolderTree();
+
+            s3RemoteFileSystem.AllowDrop = true;
+            s3RemoteFileSystem.DragEnter += s3RemoteFileListView_DragEnter;
+            s3RemoteFileSystem.DragDrop += s3RemoteFileListView_DragDrop;
+            s3RemoteFileSystem.DragOver += s3RemoteFileListView_DragOver;
+            s3RemoteFileSystem.ItemDrag += s3RemoteFileListView_ItemDrag;
+            s3RemoteFileSystem.QueryContinueDrag += s3RemoteFileListView_QueryContinueDrag;
+        }
+
+        public FileSystemListView LocalFileSystem { get { return localFileSystem; } }
+
+        public FileSystemListView S3RemoteFileSystem { get { return s3RemoteFileSystem; } }
+
+        public TransferStatus Tranny { get { return tranny; } }
+
         private static void Application_ThreadException(object sender, ThreadExceptionEventArgs e) {
             _ = MessageBox.Show(e.Exception.Message);
         }
@@ -75,7 +106,7 @@ namespace S3Transfer.Forms {
                 return;
             }
 
-            _ = Ut.TCMsg(ThreadMessagesSpace.CMType.CMTDBOpen);
+            Ut.TCMsg(ThreadMessagesSpace.CMType.CMTDBOpen);
 
             localFileSystem.Initialize();
             try {
@@ -184,7 +215,7 @@ namespace S3Transfer.Forms {
                 }
             }
 
-            if ((Options.SynchType != Syncher.SynchTypes.LocalMaster) && (locfolder.StartsWith(windir))) {  // Not allowed because it cannot be successful Windows protection
+            if ((Options.SynchType != Syncher.SynchTypes.LocalMaster) && (windir != "" && locfolder.StartsWith(windir))) {  // Not allowed because it cannot be successful Windows protection
                 _ = MessageBox.Show("Synchronising to the Windows folder is only allowed in Synchronise Local is Master mode.", "Operation not allowed", MessageBoxButtons.OK);
                 return;
             }
@@ -207,7 +238,7 @@ namespace S3Transfer.Forms {
             ThreadMessagesSpace.ContextPWS ctx = new ThreadMessagesSpace.ContextSynchPWS(ThreadMessagesSpace.Operations.OpSynchronisation, localSelected, localFileSystem, s3RemoteFileSystem, this, remoteSelected);
             SetBatchData(ctx);
             ThreadMessagesSpace.CentralCommMsg ccm = new ThreadMessagesSpace.CentralCommMsg(ThreadMessagesSpace.CMType.GuiRequestsOperation, ctx);
-            _ = ThreadCentralSpace.ThreadCentral.QueueMC.Produce(ccm);
+            ThreadCentralSpace.ThreadCentral.QueueMC.Produce(ccm);
         }
 
         private void Info(string text) {
@@ -234,7 +265,7 @@ namespace S3Transfer.Forms {
             Options.JustDoIt = false;
             if (Options.FlatOperation) {
                 Options.FlatOperation = false;
-                _ = CacheItems.TrimCacheByOp(ThreadMessagesSpace.FHOperations.FHListFolder, "/$/");
+                CacheItems.TrimCacheByOp(ThreadMessagesSpace.FHOperations.FHListFolder, "/$/");
                 Ut.ClearLocationCache();
             }
 
@@ -309,7 +340,25 @@ namespace S3Transfer.Forms {
             ThreadMessagesSpace.ContextPWS ctx = new ThreadMessagesSpace.ContextPWS(ThreadMessagesSpace.Operations.OpLocalToRemote, localSelected, localFileSystem, s3RemoteFileSystem, this);
             SetBatchData(ctx);
             ThreadMessagesSpace.CentralCommMsg ccm = new ThreadMessagesSpace.CentralCommMsg(ThreadMessagesSpace.CMType.GuiRequestsOperation, ctx);
-            _ = ThreadCentralSpace.ThreadCentral.QueueMC.Produce(ccm);
+            ThreadCentralSpace.ThreadCentral.QueueMC.Produce(ccm);
+        }
+
+        // Uploads the given local items, taken from folder, into the current S3 folder (drag and drop).
+        private void LocalToRemote(ArrayList items, string folder) {
+            string path = s3RemoteFileSystem.ParentFolderItem.Path;
+            if (path == "/$/") {
+                Info("No Bucket Selected");
+                return;
+            }
+            if (!WritingToSissleBucket(path)) {
+                Info("Trying to write to a non Sissle bucket");
+                return;
+            }
+            localFileSystem.CurrentDir = folder;
+            TransferStatus_Load(ThreadMessagesSpace.Operations.OpLocalToRemote);
+            ThreadMessagesSpace.ContextPWS ctx = new ThreadMessagesSpace.ContextPWS(ThreadMessagesSpace.Operations.OpLocalToRemote, items, localFileSystem, s3RemoteFileSystem, this);
+            ThreadMessagesSpace.CentralCommMsg ccm = new ThreadMessagesSpace.CentralCommMsg(ThreadMessagesSpace.CMType.GuiRequestsOperation, ctx);
+            ThreadCentralSpace.ThreadCentral.QueueMC.Produce(ccm);
         }
 
         private void RemoteToLocal_Click(object sender, EventArgs e) {
@@ -336,7 +385,7 @@ namespace S3Transfer.Forms {
             String winDir = PathBuilder.ParentOfFolder(sysDir);
             String progfiles = PathBuilder.ParentOfFolder(winDir);
 
-            if (thisCurDir.StartsWith(winDir)) {
+            if (winDir != "" && thisCurDir.StartsWith(winDir)) {
                 _ = MessageBox.Show("Copying directly to the Windows folder is not allowed. \nCreate a temporary folder and copy to that and then copy from there to Windows with windows Explorer. \nInterferring with the Windows folder can be dangerous and Sissle does not wish to damage your system.", "Operation not allowed", MessageBoxButtons.OK);
                 return;
             }
@@ -351,7 +400,7 @@ namespace S3Transfer.Forms {
             ThreadMessagesSpace.ContextPWS ctx = new ThreadMessagesSpace.ContextPWS(ThreadMessagesSpace.Operations.OpRemoteToLocal, remoteSelected, localFileSystem, s3RemoteFileSystem, this);
             SetBatchData(ctx);
             ThreadMessagesSpace.CentralCommMsg ccm = new ThreadMessagesSpace.CentralCommMsg(ThreadMessagesSpace.CMType.GuiRequestsOperation, ctx);
-            _ = ThreadCentralSpace.ThreadCentral.QueueMC.Produce(ccm);
+            ThreadCentralSpace.ThreadCentral.QueueMC.Produce(ccm);
         }
 
 
@@ -398,12 +447,12 @@ namespace S3Transfer.Forms {
             Options.FlatOperation = dlg.FlatMode;
 
             // Other cache values go bad on a delete bucket, clear the whole of the Amazon Cache
-            _ = CacheItems.TrimCacheByOp(ThreadMessagesSpace.FHOperations.FHListFolder, "/$/");
+            CacheItems.TrimCacheByOp(ThreadMessagesSpace.FHOperations.FHListFolder, "/$/");
 
             TransferStatus_Load(ThreadMessagesSpace.Operations.OpRemoteDeleteBucket);
             ThreadMessagesSpace.ContextPWS ctx = new ThreadMessagesSpace.ContextPWS(ThreadMessagesSpace.Operations.OpRemoteDeleteBucket, remoteSelected, localFileSystem, s3RemoteFileSystem, this);
             ThreadMessagesSpace.CentralCommMsg ccm = new ThreadMessagesSpace.CentralCommMsg(ThreadMessagesSpace.CMType.GuiRequestsOperation, ctx);
-            _ = ThreadCentralSpace.ThreadCentral.QueueMC.Produce(ccm);
+            ThreadCentralSpace.ThreadCentral.QueueMC.Produce(ccm);
         }
 
         private void RemoteDeleteKey_Click(object sender, EventArgs e) {
@@ -431,7 +480,7 @@ namespace S3Transfer.Forms {
             TransferStatus_Load(ThreadMessagesSpace.Operations.OpRemoteDeleteKey);
             ThreadMessagesSpace.ContextPWS ctx = new ThreadMessagesSpace.ContextPWS(ThreadMessagesSpace.Operations.OpRemoteDeleteKey, remoteSelected, localFileSystem, s3RemoteFileSystem, this);
             ThreadMessagesSpace.CentralCommMsg ccm = new ThreadMessagesSpace.CentralCommMsg(ThreadMessagesSpace.CMType.GuiRequestsOperation, ctx);
-            _ = ThreadCentralSpace.ThreadCentral.QueueMC.Produce(ccm);
+            ThreadCentralSpace.ThreadCentral.QueueMC.Produce(ccm);
         }
 
         private void localDeleteBtn_Click(object sender, EventArgs e) {
@@ -446,7 +495,7 @@ namespace S3Transfer.Forms {
             TransferStatus_Load(ThreadMessagesSpace.Operations.OpDeleteLocal);
             ThreadMessagesSpace.ContextPWS ctx = new ThreadMessagesSpace.ContextPWS(ThreadMessagesSpace.Operations.OpDeleteLocal, localSelected, localFileSystem, s3RemoteFileSystem, this);
             ThreadMessagesSpace.CentralCommMsg ccm = new ThreadMessagesSpace.CentralCommMsg(ThreadMessagesSpace.CMType.GuiRequestsOperation, ctx);
-            _ = ThreadCentralSpace.ThreadCentral.QueueMC.Produce(ccm);
+            ThreadCentralSpace.ThreadCentral.QueueMC.Produce(ccm);
         }
 
         private void RemoteMkDir(string newRemoteDir) {
@@ -524,7 +573,7 @@ namespace S3Transfer.Forms {
 
             ThreadMessagesSpace.CentralCommMsg ccm = new ThreadMessagesSpace.CentralCommMsg(ThreadMessagesSpace.CMType.WorkSheetEditted, ws);
             ccm.status = true;
-            _ = ThreadCentralSpace.ThreadCentral.QueueMC.Produce(ccm);
+            ThreadCentralSpace.ThreadCentral.QueueMC.Produce(ccm);
         }
 
         private void RemoteMkDir_Click(object sender, EventArgs e) {
@@ -556,7 +605,7 @@ namespace S3Transfer.Forms {
 
                 _ = new Shell32FileSystem.ShellFolderItem();
 
-                _ = Ut.MkDir(parentPath, newLocalDir, Ut.MyMinValue());
+                Ut.MkDir(parentPath, newLocalDir, Ut.MyMinValue());
             }
             localFileSystem.RefreshView();
         }
@@ -606,7 +655,7 @@ namespace S3Transfer.Forms {
                 _lvwItemComparer.Order = SortOrder.Ascending;
             }
 
-            _ = localFileSystem.DoSort(_lvwItemComparer);
+            localFileSystem.DoSort(_lvwItemComparer);
         }
 
         private void RemoteColumn_Click(object sender, ColumnClickEventArgs e) {
@@ -621,7 +670,7 @@ namespace S3Transfer.Forms {
                 _lvwItemComparer.Order = SortOrder.Ascending;
             }
 
-            _ = s3RemoteFileSystem.DoSort(_lvwItemComparer);
+            s3RemoteFileSystem.DoSort(_lvwItemComparer);
         }
 
         private void ResizeForm(object sender, EventArgs e) {

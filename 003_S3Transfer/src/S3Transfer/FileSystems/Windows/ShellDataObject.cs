@@ -92,9 +92,9 @@ namespace S3Transfer.FileSystems.Windows
         // that, as PathBuilder.ParentOfFolder returns them.
         string SystemDrive = PathBuilder.ParentOfFolder(windows);
         string Parent = PathBuilder.ParentOfFolder(SystemDrive);
-        // Any target whose path starts with the SystemDrive folder is refused with no prompt, so
+        // Any target whose path starts with a known SystemDrive folder is refused with no prompt, so
         // nothing is queued.
-        if (localFolderName.StartsWith(SystemDrive))
+        if (SystemDrive != "" && localFolderName.StartsWith(SystemDrive))
             {
                 MessageBox.Show("Copying directly to the Windows folder is not allowed. \nCreate a temporary folder and copy to that and then " +
                     "copy from there to Windows with windows Explorer. \nInterferring with the Windows folder can be dangerous and Sissle does not wish to damage your system."

@@ -117,7 +117,7 @@ namespace com.amazon.s3
 
         public static void CatchExt(Exception ex)
         {
-            if (ex is CalvotecAbortException)
+            if (ex is SissleAbortException)
             {
                 throw (ex);
             }
