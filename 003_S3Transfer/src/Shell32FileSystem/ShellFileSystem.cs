@@ -227,10 +227,8 @@ namespace Shell32FileSystem {
         public ShellFolder(Shell32.Folder _folder) { this.folder = _folder; }
 
         public static Shell32.Folder GetShell32NameSpaceFolder(object folder) {
-            Type shellAppType = Type.GetTypeFromProgID("Shell.Application");
-            Object shell = Activator.CreateInstance(shellAppType);
-            return (Shell32.Folder)shellAppType.InvokeMember("NameSpace",
-                BindingFlags.InvokeMethod, null, shell, new object[] { folder });
+            Shell shell = new Shell32.ShellClass();
+            return shell.NameSpace(folder);
         }
 
         public ShellFolder(string name) { folder = GetShell32NameSpaceFolder(name); }

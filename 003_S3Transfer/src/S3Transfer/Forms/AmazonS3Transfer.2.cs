@@ -702,7 +702,7 @@ namespace S3Transfer.Forms
 
         public void SpreadSecrets()
         {
-            S3Transfer.Util.Ut.AST = this;
+            Util.Ut.AST = this;
             com.amazon.s3.AWSAuthConnection.AwsAccessKeyId = OptionsSpace.Options.AwsAccessKeyId;
             com.amazon.s3.AWSAuthConnection.AwsSecretAccessKey = OptionsSpace.Options.AwsSecretAccessKey;
 
