@@ -5,7 +5,7 @@
 set -u
 cd "$(dirname "$0")"
 top=$PWD
-export MONO_IOMAP=all
+export MONO_IOMAP=all MONO_WINFORMS_XIM_STYLE=disabled   # no input method under Xvfb: typing would crash Mono
 pids=()
 trap 'for p in "${pids[@]}"; do kill "$p" 2>/dev/null; done' EXIT
 if [ -z "${DISPLAY:-}" ]; then

@@ -1,10 +1,11 @@
 // Stand-in for edtFTPnet's FTPConnection (EnterpriseDT.Net.Ftp), which is not here. It is not edtFTPnet:
 // it hands the work on to the NuGet package FluentFTP. ServerAddress may carry a port ("host:port", else 21).
-// Failures come out as IOException. The events are raised on the thread that made the connection when that
-// thread has a synchronization context (a form's UI thread), else on the thread that transfers.
+// Failures come out as IOException. The events are raised on the thread that made the connection when that is
+// a UI (STA) thread, through a hidden control made there; else on the thread that transfers.
 using System;
 using System.IO;
 using System.Threading;
+using System.Windows.Forms;
 using EnterpriseDT.Util.Debug;
 using FluentFTP;
 
@@ -12,8 +13,7 @@ namespace EnterpriseDT.Net.Ftp
 {
     public class FTPConnection
     {
-        readonly SynchronizationContext owner = SynchronizationContext.Current;
-        readonly Thread ownerThread = Thread.CurrentThread;
+        readonly Control owner;
         FtpClient client;
         volatile bool cancel;
 
@@ -30,6 +30,13 @@ namespace EnterpriseDT.Net.Ftp
         public bool AutoLogin { get; set; } = true;
         public FTPTransferType TransferType { get; set; } = FTPTransferType.BINARY;
         public FTPConnectMode ConnectMode { get; set; } = FTPConnectMode.PASV;
+
+        public FTPConnection()
+        {
+            if (Thread.CurrentThread.GetApartmentState() != ApartmentState.STA) return;
+            owner = new Control();
+            _ = owner.Handle;   // the handle ties the control to this thread
+        }
 
         public event BytesTransferredHandler BytesTransferred;
         public event FTPFileTransferEventHandler Uploaded;
@@ -92,8 +99,8 @@ namespace EnterpriseDT.Net.Ftp
 
         void Raise(Action raise)
         {
-            if (owner == null || Thread.CurrentThread == ownerThread) raise();
-            else owner.Post(_ => raise(), null);
+            if (owner == null || !owner.InvokeRequired) raise();
+            else owner.BeginInvoke(raise);
         }
 
         static void Run(Action a) => Run(() => { a(); return 0; });

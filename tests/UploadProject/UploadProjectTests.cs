@@ -55,12 +55,13 @@ namespace Tests.UploadProject
             throw new Exception("FTP server did not start");
         }
 
-        public void Dispose() { server.Kill(); server.WaitForExit(); }
+        public void Dispose() { server.Kill(); server.WaitForExit(); Directory.Delete(Dir, true); }
     }
 
     public class UploadProjectTests : IClassFixture<FtpServer>
     {
         const string ConnectionFailed = "Fehler bei Verbindung|Verbindung zum ftp Server fehlgeschlagen!\nBitte überprüfen Sie Ihre Interneteinstellungen und starten Sie das Programm neu!";
+        const BindingFlags Hidden = BindingFlags.NonPublic | BindingFlags.Instance;
         readonly FtpServer ftp;
         readonly string today = DateTime.Now.ToString("yyyyMMdd");
 
@@ -131,13 +132,18 @@ namespace Tests.UploadProject
             string other = Path.Combine(ftp.Dir, "Garage.asc");
             File.WriteAllBytes(other, new byte[3 * 1024 * 1024]);
             using (var f = Open())
-            using (var boxes = new ModalAnswerer(DialogResult.OK))
             {
-                var dialog = (OpenFileDialog)typeof(global::UploadProject.Form1)
-                    .GetField("ofdProject", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
-                dialog.FileName = other;
-                Get<Button>(f, "btChooseProject").PerformClick();
-                Assert.Single(boxes.Seen);
+                var dialog = (FileDialog)typeof(global::UploadProject.Form1).GetField("ofdProject", Hidden).GetValue(f);
+                using (var boxes = new ModalAnswerer(d =>
+                {   // types the file name into Mono's file dialog and presses its Open button
+                    ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", Hidden).GetValue(dialog)).Text = other;
+                    ((Button)typeof(FileDialog).GetField("openSaveButton", Hidden).GetValue(dialog)).PerformClick();
+                    return DialogResult.OK;
+                }))
+                {
+                    Get<Button>(f, "btChooseProject").PerformClick();
+                    Assert.Single(boxes.Seen);
+                }
                 Assert.Equal("Garage", Get<TextBox>(f, "tbProject").Text);
                 Assert.Equal("3 MB", Get<Label>(f, "lFileSize").Text);
             }
