@@ -29,5 +29,30 @@ case "${1:-}" in
   002)
     build 002_ChangeSerial/ChangeSerial.csproj; archline
     cd 002_ChangeSerial/bin/Debug/net48 && mono ChangeSerial.exe ;;
+  003)
+    build 003_S3Transfer/S3Transfer.csproj
+    s3port=${S3_PORT:-9000}
+    moto_server -H 127.0.0.1 -p "$s3port" >/dev/null 2>&1 & pids+=($!)
+    echo "S3 server: http://127.0.0.1:$s3port (moto_server; any access codes are taken)"
+    exe=$top/003_S3Transfer/bin/Debug/net48/S3Transfer.exe
+    # the user settings Mono keeps for this exe: point the S3 endpoint at the local server
+    cfg=${XDG_DATA_HOME:-$HOME/.local/share}/S3Transfer/S3Transfer.exe_Url_$(printf %s "file://$exe" | sha1sum | cut -c1-40)/user.config
+    python3 - "$cfg" S3Host=127.0.0.1 S3Port="$s3port" <<'PY'
+import sys, os, xml.etree.ElementTree as ET
+path, pairs, G = sys.argv[1], [a.split('=', 1) for a in sys.argv[2:]], 'S3Transfer.Properties.Settings'
+if not os.path.exists(path):
+    os.makedirs(os.path.dirname(path), exist_ok=True)
+    sec = 'System.Configuration.%s, System, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b77a5c561934e089'
+    open(path, 'w').write('<?xml version="1.0" encoding="utf-8"?><configuration><configSections><sectionGroup name="userSettings" type="%s">'
+        '<section name="%s" type="%s" allowExeDefinition="MachineToLocalUser" requirePermission="false" /></sectionGroup></configSections>'
+        '<userSettings><%s /></userSettings></configuration>' % (sec % 'UserSettingsGroup', G, sec % 'ClientSettingsSection', G))
+tree = ET.parse(path); settings = tree.getroot().find('userSettings/' + G)
+for name, value in pairs:
+    s = settings.find("setting[@name='%s']" % name)
+    if s is None: s = ET.SubElement(settings, 'setting', name=name, serializeAs='String'); ET.SubElement(s, 'value')
+    s.find('value').text = value
+tree.write(path, encoding='utf-8', xml_declaration=True)
+PY
+    cd 003_S3Transfer/bin/Debug/net48 && mono S3Transfer.exe ;;
   *) echo "usage: $0 001|002|003"; exit 2 ;;
 esac

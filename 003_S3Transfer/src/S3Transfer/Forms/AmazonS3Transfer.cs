@@ -23,7 +23,7 @@ namespace S3Transfer.Forms {
     using WindowForms;
 
     public partial class AmazonS3Transfer : Form {
-        private TransferStatus tranny;
+        internal TransferStatus tranny;
         private bool controlsLocked;
         private ActiveLock3_5NET.IActiveLock activeLock;
         private bool Trial;

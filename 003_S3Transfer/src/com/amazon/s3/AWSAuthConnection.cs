@@ -4,7 +4,8 @@
  * Version 2 ("Authorization: AWS id:signature") and reads the reply into one of the Response
  * classes. A reply of 400 or above comes out of GetResponse as a WebException and goes to the
  * caller; before each request is sent, LogRequest describes it for the error reports of
- * AWSExcLog.
+ * AWSExcLog. A reply whose body the client reads itself is closed before it is returned (its
+ * status and parsed fields stay readable), because an open reply keeps its connection busy.
  *
  * Uploads keep the file's last write time (UTC) as user metadata, which GetMetadataDate,
  * DownloadFile and DownloadFileInBits give back. Transfers made for an Order report their bytes
@@ -102,8 +103,16 @@ namespace com.amazon.s3
         {
             HttpWebRequest request = makeRequest("GET", null, null, null, null, headers, null);
             prepare(request, null);
-            ListAllMyBucketsResponse resp = new ListAllMyBucketsResponse().getTheResponse(request);
-            LogResponse(resp);
+            ListAllMyBucketsResponse resp = new ListAllMyBucketsResponse();
+            try
+            {
+                resp.getTheResponse(request);
+                LogResponse(resp);
+            }
+            finally
+            {
+                resp.RespConnectionClose();
+            }
             return resp;
         }
 
@@ -117,8 +126,16 @@ namespace com.amazon.s3
             HttpWebRequest request = makeRequest("GET", bucket, null, null,
                                                  listQuery(prefix, marker, maxKeys, delimiter), headers, null);
             prepare(request, null);
-            ListBucketResponse resp = new ListBucketResponse().getTheResponse(request);
-            LogResponse(resp);
+            ListBucketResponse resp = new ListBucketResponse();
+            try
+            {
+                resp.getTheResponse(request);
+                LogResponse(resp);
+            }
+            finally
+            {
+                resp.RespConnectionClose();
+            }
             return resp;
         }
 
@@ -132,8 +149,16 @@ namespace com.amazon.s3
             HttpWebRequest request = makeRequest("GET", encBucket, null, null,
                                                  listQuery(prefix, marker, maxKeys, delimiter), headers, null);
             prepare(request, null);
-            ListS3BucketResponse resp = new ListS3BucketResponse().GetTheListS3BucketResponse(request, showBucket, entries);
-            LogResponse(resp);
+            ListS3BucketResponse resp = new ListS3BucketResponse();
+            try
+            {
+                resp.GetTheListS3BucketResponse(request, showBucket, entries);
+                LogResponse(resp);
+            }
+            finally
+            {
+                resp.RespConnectionClose();
+            }
             return resp;
         }
 
@@ -197,9 +222,16 @@ namespace com.amazon.s3
         {
             HttpWebRequest request = makeRequest("GET", bucket, key, "acl", null, headers, null);
             prepare(request, null);
-            AclResponse resp = new AclResponse().getTheResponse(request);
-            LogResponse(resp);
-            resp.RespConnectionClose();
+            AclResponse resp = new AclResponse();
+            try
+            {
+                resp.getTheResponse(request);
+                LogResponse(resp);
+            }
+            finally
+            {
+                resp.RespConnectionClose();
+            }
             return resp;
         }
 
@@ -220,7 +252,7 @@ namespace com.amazon.s3
         /// <summary>
         /// Uploads the file at path as key; with path null it writes the empty folder marker.
         /// The object gets lastWriteUtc as metadata, the canned ACL of p (unless "none"), the
-        /// default headers of the options and the content type listed for the file's extension.
+        /// default headers of the options and the content type listed for the key's extension.
         /// </summary>
         public void UploadFile(string bucket, string key, string path, DateTime lastWriteUtc, S3Properties p)
         {
@@ -239,7 +271,7 @@ namespace com.amazon.s3
                 addHeader(headers, Options.HdrName1, Options.HdrValue1);
             if (!string.IsNullOrEmpty(Options.HdrValue2))
                 addHeader(headers, Options.HdrName2, Options.HdrValue2);
-            headers["Content-Type"] = contentType(path ?? key);
+            headers["Content-Type"] = contentType(key);
 
             if (path == null)
             {
@@ -429,9 +461,16 @@ namespace com.amazon.s3
         {
             HttpWebRequest request = makeRequest("HEAD", bucket, key, null, null, null, null);
             prepare(request, null);
-            GetResponse resp = new GetResponse().getTheResponse(request);
-            LogResponse(resp);
-            resp.RespConnectionClose();
+            GetResponse resp = new GetResponse();
+            try
+            {
+                resp.getTheResponse(request);
+                LogResponse(resp);
+            }
+            finally
+            {
+                resp.RespConnectionClose();
+            }
             return GetResponse.extractMetadataStripped(resp.Object.Metadata);
         }
 
@@ -460,7 +499,8 @@ namespace com.amazon.s3
                 {
                     headers[kv.Key] = kv.Value;
                 }
-                else if (Array.IndexOf(ReplyOnlyHeaders, lower) >= 0 || lower.StartsWith("x-amz"))
+                else if (Array.IndexOf(ReplyOnlyHeaders, lower) >= 0 || lower.StartsWith("x-amz") ||
+                         lower.StartsWith("access-control-"))
                 {
                     continue;
                 }
@@ -623,6 +663,9 @@ namespace com.amazon.s3
             request.Method = method;
             request.AllowAutoRedirect = PossibleRedirects;
             request.ServicePoint.Expect100Continue = false;
+            // A reply the caller reads but never closes keeps its connection; a group of its own
+            // per request stops such replies from using up the connections to the host.
+            request.ConnectionGroupName = Guid.NewGuid().ToString();
             applyTimeouts(request, null);
             if (!string.IsNullOrEmpty(etag))
                 request.Headers["If-Match"] = etag;
@@ -800,9 +843,16 @@ namespace com.amazon.s3
             headers["x-amz-copy-source"] = "/" + Utils.urlEncodePath(srcBucket) + "/" + Utils.urlEncodePath(srcKey);
             HttpWebRequest request = makeRequest("PUT", destBucket, destKey, null, null, headers, null);
             prepare(request, null);
-            CopyEntry resp = new CopyEntry().getTheResponse(request);
-            LogResponse(resp);
-            resp.RespConnectionClose();
+            CopyEntry resp = new CopyEntry();
+            try
+            {
+                resp.getTheResponse(request);
+                LogResponse(resp);
+            }
+            finally
+            {
+                resp.RespConnectionClose();
+            }
             if (!resp.StatusCE)
                 throw new CalvotecException(5, "Copy Failed: " + resp.ErrorCode + " " + resp.Message);
             return resp;
