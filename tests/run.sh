@@ -4,17 +4,20 @@
 set -u
 cd "$(dirname "$0")/.."
 pkgs=${NUGET_PACKAGES:-$HOME/.nuget/packages}
-dotnet build tests/Tests.csproj -nologo -v q -clp:ErrorsOnly || exit 1
+# OUT=/some/folder builds and runs from there instead of the projects' own bin/obj folders
+out=${OUT:+-p:OutputPath=$OUT/bin/ -p:IntermediateOutputPath=$OUT/obj/}
+dotnet build tests/Tests.csproj -nologo -v q -clp:ErrorsOnly $out || exit 1
+exe=${OUT:+$OUT/bin/Tests.exe}; exe=${exe:-tests/bin/Debug/net48/Tests.exe}
+work=$(mktemp -d)
 xpid=
 if [ -z "${DISPLAY:-}" ]; then
-  n=90; while [ -e /tmp/.X$n-lock ]; do n=$((n + 1)); done
-  Xvfb :$n -nolisten tcp -screen 0 1280x1024x24 >/dev/null 2>&1 & xpid=$!
-  export DISPLAY=:$n; sleep 2
+  Xvfb -displayfd 1 -nolisten tcp -screen 0 1280x1024x24 >"$work/display" 2>/dev/null & xpid=$!
+  for _ in $(seq 50); do [ -s "$work/display" ] && break; sleep 0.1; done
+  export DISPLAY=:$(cat "$work/display")
 fi
-work=$(mktemp -d)
 mkdir -p "$work/home"
 HOME=$work/home MONO_REGISTRY_PATH=$work/machine MONO_IOMAP=all \
-  mono "$pkgs/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" tests/bin/Debug/net48/Tests.dll \
+  mono "$pkgs/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" "$exe" \
   -parallel none -noshadow -xml "$work/result.xml" "$@"
 rc=$?
 [ -n "$xpid" ] && kill "$xpid"

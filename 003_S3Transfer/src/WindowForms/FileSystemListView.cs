@@ -169,7 +169,7 @@ namespace WindowForms
                 refreshing = false;
 				grabControl = false;
                 VirtualListSize = 0;
-                this.Items.Clear();
+                VirtualListSize = 0;   // a virtual list holds no items to clear
                 arrCacheItems.Clear();
 				arrFolderItems = new ArrayList(folderItems.Count);
 				ArrayList files = new ArrayList();
@@ -319,7 +319,7 @@ namespace WindowForms
             ArrayList files = new ArrayList();
             LockControlsExceptFileListView lc = new LockControlsExceptFileListView(AST.LockControlsExceptFileListView);
             ASTInvoke(lc, new object[] { false });
-            Items.Clear();
+            VirtualListSize = 0;   // a virtual list holds no items to clear
             arrCacheItems.Clear();
 
             if (_enableParentFolderSelection)
@@ -338,7 +338,7 @@ namespace WindowForms
                         {
                             VirtualListSize = 0;
                             folderItems = _items;
-                            Items.Clear();
+                            VirtualListSize = 0;   // a virtual list holds no items to clear
                             arrCacheItems.Clear();
 
                             done = true;
@@ -408,7 +408,7 @@ namespace WindowForms
 			{
 				ColumnHeaderDateModified.Text = "Date Modified";
 			}
-			Items.Clear();
+			VirtualListSize = 0;   // a virtual list holds no items to clear
 			arrCacheItems.Clear();
 
 			if(_enableParentFolderSelection)
@@ -426,7 +426,7 @@ namespace WindowForms
 						{
 							VirtualListSize = 0;
 							folderItems = folder.Items();
-							Items.Clear();
+							VirtualListSize = 0;   // a virtual list holds no items to clear
 							arrCacheItems.Clear();
 					
 							done = true;

@@ -37,6 +37,8 @@ namespace S3Transfer.Forms {
             InitializeComponent();
             LoadOptions();
             Ut.AST = this;
+            localFileSystem.AST = this;
+            s3RemoteFileSystem.AST = this;
             ThreadCentralSpace.ThreadCentral threadCentral = new ThreadCentralSpace.ThreadCentral(this);
             Thread central = new Thread(threadCentral.ThreadCentralStart);
             central.Name = "ThreadCentral";

@@ -71,9 +71,15 @@ namespace S3Transfer.Forms {
         }
 
         private void okBtn_Click( object sender, EventArgs e ) {
-            if( batchListBox.SelectedItem != null )
-                key = (string)batchListBox.SelectedItem;
             DialogResult = DialogResult.OK;
+        }
+
+        /// <summary>
+        /// Closing with OK, by the button or otherwise, makes the selected batch the Key.
+        /// </summary>
+        private void Batch_FormClosing( object sender, FormClosingEventArgs e ) {
+            if( DialogResult == DialogResult.OK && batchListBox.SelectedItem != null )
+                key = (string)batchListBox.SelectedItem;
         }
 
         private void cancelBtn_Click( object sender, EventArgs e ) {
@@ -201,6 +207,7 @@ namespace S3Transfer.Forms {
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Batches";
             this.Load += new System.EventHandler( this.Batch_Load );
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler( this.Batch_FormClosing );
             this.ResumeLayout( false );
         }
 

@@ -125,10 +125,18 @@ namespace S3Transfer.Forms {
         }
 
         private void okBtn_Click( object sender, EventArgs e ) {
+            DialogResult = DialogResult.OK;
+        }
+
+        /// <summary>
+        /// Closing with OK, by the button or otherwise, hands the staged lists over.
+        /// </summary>
+        private void ChangeMetaData_FormClosing( object sender, FormClosingEventArgs e ) {
+            if( DialogResult != DialogResult.OK )
+                return;
             ChangeMetaDataClass.AddMeta = addMeta;
             ChangeMetaDataClass.ChangeMeta = changeMeta;
             ChangeMetaDataClass.RemMeta = remMeta;
-            DialogResult = DialogResult.OK;
         }
 
         private void cancelBtn_Click( object sender, EventArgs e ) {
@@ -310,6 +318,7 @@ namespace S3Transfer.Forms {
             this.Name = "DlgChangeMetaData";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Meta Data";
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler( this.ChangeMetaData_FormClosing );
             this.ResumeLayout( false );
             this.PerformLayout();
         }

@@ -59,8 +59,15 @@ namespace S3Transfer.Forms {
         }
 
         private void okBtn_Click( object sender, EventArgs e ) {
-            ExtBuckets.ExternalBuckets = external;
             DialogResult = DialogResult.OK;
+        }
+
+        /// <summary>
+        /// Closing with OK, by the button or otherwise, puts the copy in place.
+        /// </summary>
+        private void ExternalBuckets_FormClosing( object sender, FormClosingEventArgs e ) {
+            if( DialogResult == DialogResult.OK )
+                ExtBuckets.ExternalBuckets = external;
         }
 
         private void cancelBtn_Click( object sender, EventArgs e ) {
@@ -187,6 +194,7 @@ namespace S3Transfer.Forms {
             this.Name = "DlgExternalBuckets";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "External Buckets";
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler( this.ExternalBuckets_FormClosing );
             this.ResumeLayout( false );
             this.PerformLayout();
         }

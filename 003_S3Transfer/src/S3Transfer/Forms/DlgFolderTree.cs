@@ -36,6 +36,22 @@ namespace S3Transfer.Forms {
         }
 
         /// <summary>
+        /// Mono destroys a modal dialog's window when ShowDialog ends, and the tree then forgets
+        /// its selected node, which the caller reads next; the node chosen is put back.
+        /// </summary>
+        public new DialogResult ShowDialog() {
+            chosen = null;
+            DialogResult dr = base.ShowDialog();
+            if( folderTreeView.SelectedNode == null && chosen != null && chosen.TreeView == folderTreeView )
+                folderTreeView.SelectedNode = chosen;
+            return dr;
+        }
+
+        private void FolderTree_FormClosing( object sender, FormClosingEventArgs e ) {
+            chosen = folderTreeView.SelectedNode;
+        }
+
+        /// <summary>
         /// Runs every time the dialog is shown, as the one instance is shown again and again:
         /// builds the root when the tree is empty, lists the buckets and opens the tree down to
         /// Start. A failed listing is reported and leaves what could be read.
@@ -170,6 +186,7 @@ namespace S3Transfer.Forms {
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Remote Folders";
             this.VisibleChanged += new System.EventHandler( this.FolderTree_VisibleChanged );
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler( this.FolderTree_FormClosing );
             this.ResumeLayout( false );
         }
 
@@ -180,9 +197,11 @@ namespace S3Transfer.Forms {
         private System.Windows.Forms.Button cancelBtn;
 
         /// <summary>
-        /// Backing field for Start, and the helper that fills the tree.
+        /// Backing field for Start, the node selected when the dialog closed, and the helper that
+        /// fills the tree.
         /// </summary>
         String start;
+        TreeNode chosen;
         FolderExplorer explorer = new FolderExplorer();
     }
 }

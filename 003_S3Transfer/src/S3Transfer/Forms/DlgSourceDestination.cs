@@ -125,17 +125,23 @@ namespace S3Transfer.Forms {
                 destFileTextBox.Text = SourceFile;
         }
 
-        /// <summary>
-        /// Brings the destination folder into the key form: forward slashes, no leading slash and
-        /// a closing slash unless it is the top of the bucket.
-        /// </summary>
         private void okBtn_Click( object sender, EventArgs e ) {
+            DialogResult = DialogResult.OK;
+        }
+
+        /// <summary>
+        /// Closing with OK, by the button or otherwise, brings the destination folder into the key
+        /// form: forward slashes, no leading slash and a closing slash unless it is the top of the
+        /// bucket.
+        /// </summary>
+        private void SourceDestination_FormClosing( object sender, FormClosingEventArgs e ) {
+            if( DialogResult != DialogResult.OK )
+                return;
             string folder = destFolderTextBox.Text.Trim().Replace( '\\', '/' ).TrimStart( '/' );
             if( folder.Length != 0 && ! folder.EndsWith( "/" ) )
                 folder += "/";
             destFolderTextBox.Text = folder;
             destFileTextBox.Text = destFileTextBox.Text.Trim();
-            DialogResult = DialogResult.OK;
         }
 
         private void cancelBtn_Click( object sender, EventArgs e ) {
@@ -345,6 +351,7 @@ namespace S3Transfer.Forms {
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Source Destination";
             this.Load += new System.EventHandler( this.SourceDestination_Load );
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler( this.SourceDestination_FormClosing );
             this.srcGroupBox.ResumeLayout( false );
             this.srcGroupBox.PerformLayout();
             this.destGroupBox.ResumeLayout( false );

@@ -1,0 +1,51 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Reflection;
+
+namespace Tests.Common
+{
+    /// <summary>Runs a test scenario (a static method of the tests) in a new process of its own, so that a program
+    /// with static threads and queues starts new each time, as it does when a user starts it.</summary>
+    public static class Child
+    {
+        public static int Main(string[] args)
+        {
+            try
+            {
+                typeof(Child).Assembly.GetType(args[0]).GetMethod(args[1], BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Invoke(null, null);
+                return 0;
+            }
+            catch (Exception e)
+            {
+                Console.Error.WriteLine(e is TargetInvocationException ? e.InnerException : e);
+                return 1;
+            }
+        }
+
+        public static string NewFolder()
+        {
+            string cwd = Path.Combine(Path.GetTempPath(), "child-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(cwd);
+            return cwd;
+        }
+
+        /// <summary>Runs type.method in a child process started in the working folder cwd (a new one by default),
+        /// whose user settings live in that folder too; fails with what it printed.</summary>
+        public static void Run(Type type, string method, string cwd = null, int seconds = 240)
+        {
+            cwd = cwd ?? NewFolder();
+            var psi = new ProcessStartInfo("mono", "--debug \"" + typeof(Child).Assembly.Location + "\" " + type.FullName + " " + method)
+            { UseShellExecute = false, RedirectStandardError = true, RedirectStandardOutput = true, WorkingDirectory = cwd };
+            psi.EnvironmentVariables["XDG_DATA_HOME"] = Path.Combine(cwd, "data");
+            using (var p = Process.Start(psi))
+            {
+                var err = p.StandardError.ReadToEndAsync();
+                var output = p.StandardOutput.ReadToEndAsync();
+                if (!p.WaitForExit(seconds * 1000)) { p.Kill(); throw new TimeoutException(method + " did not finish: " + err.Result); }
+                p.WaitForExit();
+                if (p.ExitCode != 0) throw new Exception(method + " failed:\n" + err.Result + output.Result);
+            }
+        }
+    }
+}
