@@ -178,6 +178,7 @@ namespace ThreadCentralSpace
                         }
 
                         case CMType.WorkSheetProduced:
+                        case CMType.WorkSheetProducedNoChildAction:
                         {
                            if(commMsg.status == false)
                            {
@@ -185,7 +186,7 @@ namespace ThreadCentralSpace
                            }
                            
                            
-                           if (Options.JustDoIt == true)
+                           if (Options.JustDoIt == true || commMsg.cmType == CMType.WorkSheetProducedNoChildAction)
                            {
                                goto case CMType.WorkSheetEditted; // jump
                            }
@@ -445,6 +446,7 @@ namespace ThreadCentralSpace
                                 CentralCommMsg ccMsg = new CentralCommMsg(CMType.CMTDBCommit, null, new AutoResetEvent(false));
                                 DBMessageReciever.queueDB.ProduceAndWait(ccMsg, ccMsg.procAre);
                             }
+                            ExecuteWorkSchedule.queueEW.Produce(new ExecuteWorkSheetMsg(EWType.Continue));
                             break;
                         }
                         case CMType.TestActivate:

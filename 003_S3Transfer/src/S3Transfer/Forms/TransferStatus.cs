@@ -18,9 +18,9 @@
  * Continue (continueButtonAction) posts CMType.WorkSheetEditted with the orders left checked, the
  * window's operation and the event; Abort posts CMType.Abort, and ThreadCentral closes the window
  * once everything has stopped; Pause posts CMType.CMTPause and Resume CMType.CMTContinue (which
- * commits the pending database work) plus EWType.Continue, the GUI's command that lets
- * ExecuteWorkSchedule go on. Close after failures posts CMType.CMTWorkSheetCompletedDB with no
- * orders and the event, so ThreadCentral finishes the operation as if it had ended cleanly.
+ * commits the pending database work and lets ExecuteWorkSchedule go on). Close after failures
+ * posts CMType.CMTWorkSheetCompletedDB with no orders and the event, so ThreadCentral finishes the
+ * operation as if it had ended cleanly.
  * Closing the window by hand does what Abort (or Close) does.
  */
 using System;
@@ -261,7 +261,6 @@ namespace S3Transfer.Forms
                 pauseButton.Text = "Pause";
                 statusLabel.Text = "Working...";
                 ThreadCentral.QueueMC.Produce(new CentralCommMsg(CMType.CMTContinue));
-                ExecuteWorkSchedule.queueEW.Produce(new ExecuteWorkSheetMsg(EWType.Continue));
             }
         }
 
