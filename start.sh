@@ -34,10 +34,13 @@ case "${1:-}" in
     s3port=${S3_PORT:-9000}
     moto_server -H 127.0.0.1 -p "$s3port" >/dev/null 2>&1 & pids+=($!)
     echo "S3 server: http://127.0.0.1:$s3port (moto_server; any access codes are taken)"
+    cfport=${CLOUDFRONT_PORT:-9001}
+    python3 stubs/CloudFront/cloudfront_server.py "$cfport" >/dev/null 2>&1 & pids+=($!)
+    echo "CloudFront stand-in: http://127.0.0.1:$cfport (stubs/CloudFront, distributions kept in memory)"
     exe=$top/003_S3Transfer/bin/Debug/net48/S3Transfer.exe
     # the user settings Mono keeps for this exe: point the S3 endpoint at the local server
     cfg=${XDG_DATA_HOME:-$HOME/.local/share}/S3Transfer/S3Transfer.exe_Url_$(printf %s "file://$exe" | sha1sum | cut -c1-40)/user.config
-    python3 - "$cfg" S3Host=127.0.0.1 S3Port="$s3port" <<'PY'
+    python3 - "$cfg" S3Host=127.0.0.1 S3Port="$s3port" CloudFrontHost=127.0.0.1 CloudFrontPort="$cfport" <<'PY'
 import sys, os, xml.etree.ElementTree as ET
 path, pairs, G = sys.argv[1], [a.split('=', 1) for a in sys.argv[2:]], 'S3Transfer.Properties.Settings'
 if not os.path.exists(path):

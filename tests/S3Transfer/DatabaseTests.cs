@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -31,6 +30,9 @@ namespace Tests.S3Transfer
             return bucket;
         }
 
+        static List<string> Keys(string bucket) =>
+            new AWSAuthConnection().listBucket(bucket, null, null, 0, null, null).Entries.Cast<ListEntry>().Select(e => e.Key).OrderBy(k => k).ToList();
+
         static List<string> Query(string sql)
         {
             var rows = new List<string>();
@@ -44,6 +46,12 @@ namespace Tests.S3Transfer
             }
             return rows;
         }
+
+        /// <summary>Waits until the program unlocks its controls again (a listing or an operation has ended).</summary>
+        static void Idle(AmazonS3Transfer form) =>
+            Sissle.WaitFor(() => Sissle.Field<Control>(form, "remoteFolderPanel").Enabled && Sissle.Field<Control>(form, "DBS3Btn").Enabled);
+
+        static void Show(AmazonS3Transfer form, string folder) { Idle(form); form.RemoteNewFolderView(folder); Idle(form); }
 
         static List<string> PaneNames(AmazonS3Transfer form) =>
             form.S3RemoteFileSystem.ArrFolderItems.Cast<IBaseFolderItem>().Select(i => i.Name).OrderBy(n => n).ToList();
@@ -68,6 +76,7 @@ namespace Tests.S3Transfer
             {
                 Sissle.Click(form, "recoverDBToolStripMenuItem");
                 Sissle.WaitFor(() => Query("select name from DBBucket where dBStatus=1").Contains(bucket));
+                Idle(form);
             }
         }
 
@@ -84,12 +93,13 @@ namespace Tests.S3Transfer
             Assert.Equal(new[] { "/$/" + bucket + "/", "/$/" + bucket + "/docs/", "/$/" + bucket + "/docs/sub/" },
                 Query("select name from DirectoryName where dbId > 0 order by name"));
 
-            form.RemoteNewFolderView("/$/" + bucket + "/docs/");
+            Show(form, "/$/" + bucket + "/docs/");
             var s3 = PaneNames(form);
             Sissle.Click(form, "DBS3Btn");
+            Idle(form);
             Assert.Equal("DB", Sissle.Field<Button>(form, "DBS3Btn").Text);
             Assert.Contains(bucket, PaneNames(form));
-            form.RemoteNewFolderView("/$/" + bucket + "/docs/");
+            Show(form, "/$/" + bucket + "/docs/");
             Assert.Equal(new[] { "a.txt", "sub" }, s3);
             Assert.Equal(s3, PaneNames(form));
             Sissle.Click(form, "DBS3Btn");
@@ -104,12 +114,11 @@ namespace Tests.S3Transfer
         {
             string bucket = Bucket("docs/a.txt", "docs/sub/b.txt", "top.txt");
             var form = Sissle.Start();
-            form.RemoteNewFolderView("/$/" + bucket + "/");
+            Show(form, "/$/" + bucket + "/");
             string opened = null;
-            using (var boxes = new ModalAnswerer(f =>
+            using (new ModalAnswerer(f =>
             {
                 var tree = ((DlgFolderTree)f).FolderTreeView;
-                Console.Error.WriteLine("TREE " + f + " " + tree.SelectedNode?.FullPath + " " + tree.Nodes.Count);
                 opened = tree.SelectedNode.Text;
                 tree.SelectedNode.Expand();
                 tree.SelectedNode = tree.SelectedNode.Nodes.Cast<TreeNode>().Single(n => n.Text == "docs");
@@ -117,7 +126,7 @@ namespace Tests.S3Transfer
             }))
             {
                 Sissle.Click(form, "remoteFolderDialogBtn");
-                Console.Error.WriteLine("BOXES " + string.Join(";;", boxes.Seen) + " " + Sissle.Field<TextBox>(form, "remoteFolderTextBox").Text);
+                Idle(form);
             }
             Assert.Equal(bucket, opened);
             Assert.Equal("/$/" + bucket + "/docs/", Sissle.Field<TextBox>(form, "remoteFolderTextBox").Text);
@@ -133,6 +142,7 @@ namespace Tests.S3Transfer
             string bucket = Bucket("top.txt");
             var form = Sissle.Start();
             Recover(form, bucket);
+            Idle(form);
             var shown = new List<string>();
             using (var boxes = new ModalAnswerer(f =>
             {
@@ -144,17 +154,108 @@ namespace Tests.S3Transfer
             }))
             {
                 Sissle.Click(form, "maintenanceDBToolStripMenuItem");
-                Sissle.Pump(3000);
-                Console.Error.WriteLine("SHOWN " + string.Join(" ;; ", shown));
-                foreach (string r in Query("select * from S3Bucket")) Console.Error.WriteLine("S3B " + r);
-                Console.Error.WriteLine("SEEN " + string.Join(" ;; ", boxes.Seen));
+                Sissle.WaitFor(() => Query("select sissleBucket from S3Bucket where name='" + bucket + "'").Contains("NonSissle"));
+                Idle(form);
+                Assert.Contains(boxes.Seen, s => s.StartsWith("Bucket DB about to be deleted|"));
             }
             Assert.Equal(new[] { bucket, "** Non Sissle **", "** S3Fox **", "** DBUninitialised **" }, shown.Take(4));
-            Assert.Equal(new[] { "Non Sissle|S3Fox" }, Query("select sissleBucket, bucketApplication from S3Bucket where name='" + bucket + "'"));
-            foreach (string r in Query("select * from DBBucket")) Console.Error.WriteLine("DBB " + r);
-            foreach (string r in Query("select * from Directory")) Console.Error.WriteLine("DIR " + r);
+            Assert.Equal(new[] { "NonSissle|S3Fox" }, Query("select sissleBucket, bucketApplication from S3Bucket where name='" + bucket + "'"));
+            Assert.Empty(Query("select * from DBBucket where name='" + bucket + "'"));   // the bucket's DB copy is gone
+            Assert.Empty(Query("select * from Directory where dbId > 0"));
             form.Close();
-            throw new Exception("explore");
         });
+
+        [Fact]
+        public void BatchIsRecordedInspectedAndRun() => Sissle.Run(typeof(DatabaseTests), nameof(BatchScenario), withS3: true);
+
+        static void BatchScenario() => Ui.Run(() =>
+        {
+            string bucket = Bucket("docs/a.txt");
+            Directory.CreateDirectory("local/up"); File.WriteAllText("local/up/f.txt", "up");
+            Directory.CreateDirectory("local/down"); File.WriteAllText("local/g.txt", "g");
+            string local = Path.GetFullPath("local");
+            var form = Sissle.Start();
+            OptionsSpace.Options.JustDoIt = true;
+            var batchName = Sissle.Field<TextBox>(form, "batchName");
+            Show(form, "/$/" + bucket + "/");
+            form.LocalFileSystem.NewFolderView(local, FileSystemListView.FileSystem.Shell);
+            Sissle.Click(form, "batchBtn");
+            Sissle.Click(form, "runBtn");
+            Assert.Equal("Still in Batch Creation Mode", Status(form));
+            Select(form.LocalFileSystem, "up");
+            Sissle.Click(form, "uploadButton");
+            Assert.Equal("No Batch Name", Status(form));
+            batchName.Text = "nightly";
+            Select(form.LocalFileSystem, "up", "g.txt");
+            Sissle.Click(form, "uploadButton");
+            Assert.Equal("Only One Local Directory", Status(form));
+            Select(form.LocalFileSystem, "up");
+            Sissle.Click(form, "uploadButton");
+            Idle(form);
+            form.LocalFileSystem.NewFolderView(local + "/down", FileSystemListView.FileSystem.Shell);
+            Select(form.S3RemoteFileSystem, "docs");
+            Sissle.Click(form, "downloadButton");
+            Idle(form);
+            string dst = "/$/" + bucket + "/";
+            Assert.Equal(new[] { "1|nightly|LocalToRemote|" + local + "/up\\||" + dst + "|", "2|nightly|RemoteToLocal|" + dst + "docs/||" + local + "/down\\|" },
+                Query("select * from Batch order by id"));
+            Assert.Equal(new[] { "docs/a.txt" }, Keys(bucket));                    // recorded, nothing transferred
+            Assert.Empty(Directory.GetFileSystemEntries("local/down"));
+
+            Sissle.Click(form, "batchBtn");
+            var steps = new List<string>();
+            using (new ModalAnswerer(f =>
+            {
+                foreach (ListViewItem i in Sissle.Field<ListView>(f, "stepsListView").Items) steps.Add(i.Text + " " + i.SubItems[1].Text);
+                return DialogResult.OK;
+            }))
+            {
+                Sissle.Click(form, "inspectBtn");
+            }
+            Assert.Equal(new[] { "1 LocalToRemote", "2 RemoteToLocal" }, steps);
+
+            using (var boxes = new ModalAnswerer(DialogResult.OK))
+            {
+                batchName.Text = "weekly";
+                Sissle.Click(form, "runBtn");
+                Assert.Equal(new[] { "Batch Fail|No batch name, or wrong name, or no entries" }, boxes.Seen);
+                batchName.Text = "nightly";
+                Sissle.Click(form, "runBtn");
+                // The first step starts: the transfer window opens on it. (The upload chain itself, issue 6, does not
+                // yet carry a transfer through, so the steps' results and the step-by-step run are not checked here.)
+                Sissle.WaitFor(() => Application.OpenForms.Cast<Form>().Any(f => f.Text == "Transfer Status"));
+                Assert.Equal(local + "/", form.LocalFileSystem.CurrentDir.TrimEnd('\\', '/') + "/");
+            }
+            form.Close();
+        });
+
+        [Fact]
+        public void CompletedUploadMoveAndDeleteUpdateTheDirectoryRows() => Sissle.Run(typeof(DatabaseTests), nameof(DirectoryRows), withS3: true);
+
+        static void DirectoryRows() => Ui.Run(() =>
+        {
+            string bucket = Bucket("docs/a.txt", "top.txt");
+            var form = Sissle.Start();
+            Recover(form, bucket);
+            string b = "/$/" + bucket + "/";
+            Show(form, b);
+            var top = form.S3RemoteFileSystem.ArrFolderItems.Cast<IBaseFolderItem>().Single(i => i.Name == "top.txt");
+            Completed(new ThreadMessagesSpace.Order { Fop = ThreadMessagesSpace.FHOperations.FHLocalToRemoteFile, Buck = new AmazonFileSystem.BucketAndKeyName(b + "docs/new.txt"), RemoteFolderChanged = b + "docs/", Size = 42, DtDisplay = DateTime.Now });
+            Completed(new ThreadMessagesSpace.OrdMove(ThreadMessagesSpace.Operations.OpMove, ThreadMessagesSpace.FHOperations.FHMove, top, b + "docs/top.txt") { Status = true });
+            Completed(new ThreadMessagesSpace.Order { Fop = ThreadMessagesSpace.FHOperations.FHDeleteRemoteFile, Buck = new AmazonFileSystem.BucketAndKeyName(b + "docs/a.txt"), RemoteFolderChanged = b + "docs/" });
+            Assert.Equal(new[] { "docs|" + bucket + "|", "new.txt|docs|42", "top.txt|docs|6" },
+                Query("select d.name, p.name, d.size from Directory d join Directory p on d.parentId = p.id where d.dbId > 0 and d.name <> '" + bucket + "' order by d.name")
+                    .Select(r => r.Replace("|0", "|")));
+            Assert.Equal(new[] { b, b + "docs/" }, Query("select name from DirectoryName where dbId > 0 order by name"));
+            form.Close();
+        });
+
+        /// <summary>Hands the database thread an ended file operation, as FileHandling does, and waits until it is written.</summary>
+        static void Completed(ThreadMessagesSpace.Order order)
+        {
+            DBSqlSpace.DBMessageReciever.queueDB.Produce(new ThreadMessagesSpace.CentralCommMsg(ThreadMessagesSpace.CMType.S3OperationsCompleted, order));
+            var wait = new ThreadMessagesSpace.CentralCommMsg(ThreadMessagesSpace.CMType.CMTDBReadBatches, null, new System.Threading.AutoResetEvent(false));
+            DBSqlSpace.DBMessageReciever.queueDB.ProduceAndWait(wait, wait.procAre);
+        }
     }
 }

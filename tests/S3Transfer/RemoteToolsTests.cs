@@ -36,6 +36,25 @@ namespace Tests.S3Transfer
         static string[] Keys(string bucket) =>
             S3().listBucket(bucket, "", "", 0, "", null).Entries.Cast<ListEntry>().Select(e => e.Key).OrderBy(k => k).ToArray();
 
+        /// <summary>Puts the scenario's objects on the S3 server, then starts the program and lets its first listing
+        /// of the buckets land (the bucket list is read once; its Refresh does not read it again).</summary>
+        static AmazonS3Transfer Begin(Action put)
+        {
+            PointAtServer();
+            put();
+            var form = Sissle.Start();
+            Sissle.WaitFor(() => Remote(form).ArrFolderItems != null);
+            return form;
+        }
+
+        static void PointAtServer()
+        {
+            global::S3Transfer.Properties.Settings.Default.S3Host = "127.0.0.1";
+            global::S3Transfer.Properties.Settings.Default.S3Port = int.Parse(Environment.GetEnvironmentVariable("SISSLE_TEST_S3_PORT"));
+            OptionsSpace.Options.AwsAccessKeyId = "AKIDSISSLETEST";
+            OptionsSpace.Options.AwsSecretAccessKey = "sissle-test-secret";
+        }
+
         static FileSystemListView Remote(AmazonS3Transfer form) => Sissle.Field<FileSystemListView>(form, "s3RemoteFileSystem");
 
         /// <summary>Shows the folder in the remote pane and selects the named items there.</summary>
@@ -43,6 +62,8 @@ namespace Tests.S3Transfer
         {
             var remote = Remote(form);
             form.RemoteNewFolderView(path);
+            Sissle.WaitFor(() => remote.CurrentDir == path);
+            Sissle.Click(form, "remotRefreshBtn");   // what the cache held may be older than the objects put
             try { Sissle.WaitFor(() => remote.ArrFolderItems != null && remote.CurrentDir == path && select.All(n => Names(remote).Contains(n))
                 && (!remote.VirtualMode || remote.VirtualListSize == remote.ArrFolderItems.Count)); }
             catch (TimeoutException) { throw new Exception(remote.CurrentDir + ": " + (remote.ArrFolderItems == null ? "null" : string.Join(",", Names(remote)))); }
@@ -59,7 +80,8 @@ namespace Tests.S3Transfer
         static void Continue(AmazonS3Transfer form)
         {
             TransferStatus t = null;
-            Sissle.WaitFor(() => (t = Sissle.Field<TransferStatus>(form, "tranny")) != null && Sissle.Field<Button>(t, "continueButton").Enabled, 60);
+            try { Sissle.WaitFor(() => (t = Sissle.Field<TransferStatus>(form, "tranny")) != null && Sissle.Field<Button>(t, "continueButton").Enabled, 60); }
+            catch (TimeoutException) { throw new Exception("no list: " + Status(form) + " | " + (t == null ? "no window" : Sissle.Field<Label>(t, "statusLabel").Text)); }
             t.continueButtonAction();
             Sissle.WaitFor(() => t.bFinishedCleanly || t.IsDisposed, 60);
             Sissle.Pump(300);
@@ -75,32 +97,16 @@ namespace Tests.S3Transfer
             return DialogResult.OK;
         };
 
-        [Fact]
-        public void Probe() => Sissle.Run(typeof(RemoteToolsTests), nameof(ProbeS), withS3: true);
-        static void ProbeS() => Ui.Run(() =>
-        {
-            var form = Sissle.Start();
-            Put("probe", "p.txt");
-            var remote = Remote(form);
-            Console.Error.WriteLine("dir=" + remote.CurrentDir + " items=" + (remote.ArrFolderItems == null ? "null" : string.Join(",", Names(remote))));
-            form.RemoteNewFolderView("/$/");
-            Sissle.Pump(3000);
-            Console.Error.WriteLine("dir=" + remote.CurrentDir + " items=" + (remote.ArrFolderItems == null ? "null" : string.Join(",", Names(remote))));
-            form.RemoteNewFolderView("/$/probe/");
-            Sissle.Pump(3000);
-            Console.Error.WriteLine("dir=" + remote.CurrentDir + " items=" + (remote.ArrFolderItems == null ? "null" : string.Join(",", remote.ArrFolderItems.Cast<BaseFileSystem.IBaseFolderItem>().Select(i => i.Name + "@" + i.Path))));
-            throw new Exception("probe");
-        });
-
-        // ---- J20-J23 copy, move, rename, S3-to-S3 synch ----
+        // ---- J20-J22 copy, move, rename one file; J23 S3-to-S3 synch ----
         [Fact]
         public void CopyMoveAndRenameOneFile() => Sissle.Run(typeof(RemoteToolsTests), nameof(CopyMoveRename), withS3: true);
 
         static void CopyMoveRename() => Ui.Run(() =>
         {
-            var form = Sissle.Start();
-            Put("cmr-src", "a.txt", "b.txt");
-            Put("cmr-dst");
+            var form = Begin(() => { Put("cmr-src", "a.txt", "b.txt"); Put("cmr-dst"); });
+            Show(form, "/$/", "cmr-src", "cmr-dst");
+            Sissle.Click(form, "copyToolStripMenuItem");
+            Assert.Equal("Can not Select multiple Buckets", Status(form));
             Show(form, "/$/cmr-src/", "a.txt");
             using (new ModalAnswerer(Dest("cmr-dst", "in", null))) { Sissle.Click(form, "copyToolStripMenuItem"); Continue(form); }
             Assert.Equal(new[] { "in/a.txt" }, Keys("cmr-dst").Where(k => !k.EndsWith("/")).ToArray());
@@ -122,6 +128,22 @@ namespace Tests.S3Transfer
             Assert.Equal(new[] { "c.txt" }, Keys("cmr-src"));
             form.Close();
         });
+
+        [Fact]
+        public void SynchroniseOneS3FolderOntoAnother() => Sissle.Run(typeof(RemoteToolsTests), nameof(Synch), withS3: true);
+
+        static void Synch() => Ui.Run(() =>
+        {
+            var form = Begin(() => { Put("syn-src", "s/one.txt", "s/two.txt", "lone.txt"); Put("syn-dst"); });
+            Show(form, "/$/syn-src/", "lone.txt");
+            Sissle.Click(form, "synchToolStripMenuItem");
+            Assert.Equal("Can only Synchronise folders", Status(form));
+            Show(form, "/$/syn-src/", "s");
+            using (new ModalAnswerer(Dest("syn-dst", "t", null))) { Sissle.Click(form, "synchToolStripMenuItem"); Continue(form); }
+            Assert.Contains("t/one.txt", Keys("syn-dst"));
+            Assert.Equal(S3().GetMetadata("syn-src", "s/two.txt")["lastwritetimeutc"], S3().GetMetadata("syn-dst", "t/two.txt")["lastwritetimeutc"]);
+            form.Close();
+        });
     
         // ---- J26, J27 metadata: read one object's, stage add/change/remove, apply to the selection ----
         [Fact]
@@ -129,8 +151,7 @@ namespace Tests.S3Transfer
 
         static void Metadata() => Ui.Run(() =>
         {
-            var form = Sissle.Start();
-            Put("meta", "m1.txt", "m2.txt");
+            var form = Begin(() => Put("meta", "m1.txt", "m2.txt"));
             Show(form, "/$/", "meta");
             Sissle.Click(form, "alterMetaDataDialogToolStripMenuItem");
             Assert.Equal("Not Relevant to Buckets", Status(form));
@@ -173,6 +194,156 @@ namespace Tests.S3Transfer
             form.Close();
         });
 
+        // ---- J24, J25 ACLs: a grantee added in ACLDialog, set, read back and kept; the kept list applied ----
+        [Fact]
+        public void AclIsEditedSetReadBackKeptAndApplied() => Sissle.Run(typeof(RemoteToolsTests), nameof(Acl), withS3: true);
+
+        static bool AllUsersRead(string bucket, string key) =>
+            ACLDialog.ReadAcl(bucket, key).AccessControlList.ACLs.Values.Any(a => a.Uri == "http://acs.amazonaws.com/groups/global/AllUsers" && a.Permission == "READ");
+
+        static void Acl() => Ui.Run(() =>
+        {
+            var form = Begin(() => Put("acl", "o.txt"));
+            Show(form, "/$/", "acl");
+            Assert.False(AllUsersRead("acl", ""));
+            Exception failed = new Exception("ACL dialog not shown");
+            string answer = null;
+            using (new ModalAnswerer(f =>
+            {
+                try
+                {
+                    failed = null;
+                    Assert.Equal(1, Sissle.Field<ListBox>(f, "listBox1").Items.Count);   // the owner's FULL_CONTROL
+                    Sissle.Click(f, "newEntry");
+                    Sissle.Field<RadioButton>(f, "grpRdnBtn").Checked = true;
+                    Sissle.Field<RadioButton>(f, "allUsersRadioButton").Checked = true;
+                    Sissle.Field<RadioButton>(f, "readRadio").Checked = true;
+                    Sissle.Click(f, "setButton");
+                    answer = Sissle.Field<TextBox>(f, "errorTextBox").Text;
+                    Sissle.Click(f, "keepBtn");
+                }
+                catch (Exception e) { failed = e; }
+                return DialogResult.OK;
+            }))
+            {
+                Sissle.Click(form, "readACLToolStripMenuItem");
+            }
+            if (failed != null) throw new Exception("ACL dialog", failed);
+            Assert.DoesNotContain("Failed", answer);
+            Assert.True(AllUsersRead("acl", ""));
+            Assert.True(Sissle.Field<Button>(form, "ACLBtn").Enabled);
+
+            Show(form, "/$/acl/", "o.txt");
+            Assert.False(AllUsersRead("acl", "o.txt"));
+            Sissle.Click(form, "ACLBtn");
+            Continue(form);
+            Assert.True(AllUsersRead("acl", "o.txt"), ACLDialog.ReadAcl("acl", "o.txt").RawBucketXML);
+            form.Close();
+        });
+
+        // ---- J28 default upload headers: the next upload carries them ----
+        [Fact]
+        public void DefaultHeadersGoWithTheNextUpload() => Sissle.Run(typeof(RemoteToolsTests), nameof(Headers), withS3: true);
+
+        static void Headers() => Ui.Run(() =>
+        {
+            string dir = Path.Combine(Directory.GetCurrentDirectory(), "hdr");
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, "h.txt"), "with headers");
+            var form = Begin(() => Put("hdrs"));
+            using (new ModalAnswerer(f =>
+            {
+                var d = (DlgHeaders)f;
+                d.CacheControl = "max-age=60";
+                d.HdrName1 = "x-amz-meta-source";
+                d.HdrValue1 = "sissle";
+                return DialogResult.OK;
+            }))
+            {
+                Sissle.Click(form, "headersToolStripMenuItem");
+            }
+            Show(form, "/$/hdrs/");
+            form.LocalFileSystem.NewFolderView(dir, FileSystemListView.FileSystem.Shell);
+            Sissle.WaitFor(() => form.LocalFileSystem.ArrFolderItems != null && Names(form.LocalFileSystem).Contains("h.txt"));
+            form.LocalFileSystem.SelectedIndices.Add(Names(form.LocalFileSystem).IndexOf("h.txt"));
+            Sissle.Click(form, "uploadButton");
+            Continue(form);
+            SortedList head = S3().GetMetadata("hdrs", "h.txt");
+            Assert.Equal("max-age=60", head["cache-control"]);
+            Assert.Equal("sissle", head["source"]);
+            form.Close();
+        });
+
+        /// <summary>OK for a message box, also for one the program's worker threads show (their own message loop
+        /// is woken by the answer posted to it).</summary>
+        static DialogResult OkOnItsThread(Form f)
+        {
+            if (f.InvokeRequired) f.BeginInvoke(new Action(() => f.DialogResult = DialogResult.OK));
+            return DialogResult.OK;
+        }
+
+        // ---- J29 folder-marker conversion refusals and a bucket needing none; J30 an external bucket's name refused for a new bucket ----
+        [Fact]
+        public void FolderMarkerConversionAndExternalBucketNames() => Sissle.Run(typeof(RemoteToolsTests), nameof(MarkersAndExternal), withS3: true);
+
+        static void MarkersAndExternal() => Ui.Run(() =>
+        {
+            string old = Util.Ut.OldFileAsDirectory.ToLowerInvariant();   // as written with the default ItemsInLowerCase
+            var form = Begin(() => { Put("plain", "x.txt"); Put("conv", "old/" + old, "old/f.txt"); });
+            Show(form, "/$/");
+            using (new ModalAnswerer(f =>
+            {
+                Sissle.Field<TextBox>(f, "bucketTextBox").Text = "someone-elses";
+                Sissle.Click(f, "addBtn");
+                return DialogResult.OK;
+            }))
+            {
+                Sissle.Click(form, "externalBucketsToolStripMenuItem");
+            }
+            Assert.Contains("someone-elses", Util.ExtBuckets.ExternalBuckets);
+            Sissle.Field<TextBox>(form, "RemoteMkDirTextBox").Text = "someone-elses";
+            Sissle.WaitFor(() => Sissle.Field<Button>(form, "RemoteMkDirButton").Enabled);   // the list read again after OK
+            using (new ModalAnswerer(DialogResult.OK)) Sissle.Click(form, "RemoteMkDirButton");
+            Assert.Equal("Illegal Name: Same as an external bucket currently in use", Status(form));
+            Show(form, "/$/");
+            Sissle.Click(form, "convertFolderToolStripMenuItem");
+            Assert.Equal("Go Into Bucket and Retry", Status(form));
+            using (var boxes = new ModalAnswerer(OkOnItsThread))
+            {
+                Show(form, "/$/plain/");
+                Sissle.Click(form, "convertFolderToolStripMenuItem");
+                Sissle.WaitFor(() => boxes.Seen.Contains("Process Finished|No Bucket Conversion was required."), 30);
+                Sissle.WaitFor(() => !Remote(form).DisableControl, 10);
+                Show(form, "/$/conv/");
+                Sissle.WaitFor(() => Sissle.Field<Button>(form, "RemoteMkDirButton").Enabled);
+                Sissle.Click(form, "convertFolderToolStripMenuItem");
+                Sissle.WaitFor(() => boxes.Seen.Contains("Process Finished|Bucket Conversion Complete."), 30);
+            }
+            Assert.DoesNotContain("old/" + old, Keys("conv"));
+            Assert.Contains("old/f.txt", Keys("conv"));
+            Assert.Contains("old/", Keys("conv"));   // the new-style marker
+
+            form.Close();
+        });
+
+        // ---- the move's done-flags: a retry goes on where the last try stopped ----
+        [Fact]
+        public void MoveRetryRedoesOnlyTheStepsNotDone() => Sissle.Run(typeof(RemoteToolsTests), nameof(MoveRetry), withS3: true);
+
+        static void MoveRetry()
+        {
+            PointAtServer();
+            Put("mvr", "src.txt", "dst.txt");   // both "body of <key>"
+            var c = S3();
+            bool[] done = { true, true, false, false };   // copy and ACL done by the try that failed
+            c.Move("mvr", "src.txt", "mvr", "dst.txt", null, ref done, null);
+            Assert.Equal(new[] { true, true, true, true }, done);
+            Assert.Equal(new[] { "dst.txt" }, Keys("mvr"));
+            string file = Path.GetFullPath("got.txt"); DateTime when = DateTime.MinValue;
+            c.DownloadFile("mvr", "dst.txt", file, ref when);
+            Assert.Equal("body of dst.txt", File.ReadAllText(file));   // not copied again
+        }
+
         // ---- J31 CloudFront distributions through the CloudFront form ----
         static int cfPort;
 
@@ -213,60 +384,62 @@ namespace Tests.S3Transfer
         static void CloudFrontScenario() => Ui.Run(() =>
         {
             var settings = global::S3Transfer.Properties.Settings.Default;
-            var form = Sissle.Start();
+            var form = Begin(() => Put("cdn"));
             settings.CloudFrontHost = "127.0.0.1";
             settings.CloudFrontPort = int.Parse(Environment.GetEnvironmentVariable("SISSLE_TEST_CF_PORT"));
-            Put("cdn");
             Show(form, "/$/", "cdn");
             Exception failed = new Exception("CloudFront form not shown");
             using (new ModalAnswerer(f => { try { failed = null; CloudFrontForm(f); } catch (Exception e) { failed = e; } return DialogResult.OK; }))
             {
                 Sissle.Click(form, "cloudFrontToolStripMenuItem");
             }
-            if (failed != null) throw failed;
+            if (failed != null) throw new Exception("CloudFront form", failed);
             form.Close();
         });
 
         static void CloudFrontForm(Form f)
         {
-                var g = Sissle.Field<DataGridView>(f, "cloudsDGV");
-                var info = Sissle.Field<TextBox>(f, "infoTextBox");
-                Func<int, string, string> cell = (r, c) => (string)g.Rows[r].Cells[c].Value;
-                g.ClearSelection();
-                Sissle.Click(f, "getDistributionInfoToolStripMenuItem");
-                Assert.Equal("Select a row first.", info.Text);
-                foreach (string reference in new[] { "ref-1", "ref-2" })
-                {   // a row typed in (UserAddedRow turns adding off), then Create
-                    g.AllowUserToAddRows = false;
-                    g.Rows.Add("cdn", " ", null, null, null, null, "cdn.s3.amazonaws.com", reference, "www.example.test", "true", "first");
-                    Sissle.Click(f, "createBtn");
-                }
-                Assert.Equal(3, g.Rows.Count);   // two listed, and the new row
-                Assert.Equal("cdn.s3.amazonaws.com", cell(0, "dgOrigin"));
-                g.Rows[0].Selected = true;
-                Sissle.Click(f, "getDistributionInfoToolStripMenuItem");
-                Assert.Equal("Deployed", cell(0, "dgStatus"));
-                Assert.Equal("A", cell(0, "dgArmed"));
-                Sissle.Click(f, "getDistributionConfigToolStripMenuItem");
-                Assert.StartsWith("ref-", cell(0, "dgCallReference"));
-                Edit(g, 1, "dgComment", "not armed");
-                Assert.Equal("This row must be Selected and Armed", g.Rows[1].Cells["dgComment"].ErrorText);
-                Edit(g, 0, "dgEnabled", "yes");
-                Assert.Equal("Enabled requires true or false", g.Rows[0].Cells["dgEnabled"].ErrorText);
-                Edit(g, 0, "dgEnabled", "false");
-                Assert.Equal("", g.Rows[0].Cells["dgEnabled"].ErrorText);
-                Edit(g, 0, "dgComment", "second");
-                string id = cell(0, "dgdId");
-                g.ClearSelection(); g.Rows[0].Selected = true;
-                Sissle.Click(f, "updateToolStripMenuItem");
-                int row = g.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells["dgdId"].Value == id).Index;
-                Assert.Equal("false", cell(row, "dgEnabled"));
-                Assert.Equal("second", cell(row, "dgComment"));
-                g.ClearSelection(); g.Rows[row].Selected = true;
-                Sissle.Click(f, "getDistributionInfoToolStripMenuItem");
-                Sissle.Click(f, "deleteToolStripMenuItem");
-                Assert.DoesNotContain(g.Rows.Cast<DataGridViewRow>(), r => (string)r.Cells["dgdId"].Value == id);
-                Assert.Equal(2, g.Rows.Count);
+            var g = Sissle.Field<DataGridView>(f, "cloudsDGV");
+            var info = Sissle.Field<TextBox>(f, "infoTextBox");
+            Func<int, string, string> cell = (r, c) => (string)g.Rows[r].Cells[c].Value;
+            g.ClearSelection();
+            Sissle.Click(f, "getDistributionInfoToolStripMenuItem");
+            Assert.Equal("Select a row first.", info.Text);
+            foreach (string comment in new[] { "first", "other" })
+            {   // typed into the new row, then Create
+                int n = g.Rows.Count - 1;
+                Edit(g, n, "dgCname", "www.example.test");
+                Edit(g, n, "dgComment", comment);
+                Assert.Equal("cdn|cdn.s3.amazonaws.com|true", cell(n, "dgBucket") + "|" + cell(n, "dgOrigin") + "|" + cell(n, "dgEnabled"));
+                Sissle.Pump(200);
+                Sissle.Click(f, "createBtn");
+            }
+            Assert.Equal(3, g.Rows.Count);   // two listed, and the new row
+            Assert.Equal("cdn.s3.amazonaws.com", cell(0, "dgOrigin"));
+            g.Rows[0].Selected = true;
+            Sissle.Click(f, "getDistributionInfoToolStripMenuItem");
+            Assert.Equal("Deployed", cell(0, "dgStatus"));
+            Assert.Equal("A", cell(0, "dgArmed"));
+            Sissle.Click(f, "getDistributionConfigToolStripMenuItem");
+            Assert.NotEmpty(cell(0, "dgCallReference"));
+            Edit(g, 1, "dgComment", "not armed");
+            Assert.Equal("This row must be Selected and Armed", g.Rows[1].Cells["dgComment"].ErrorText);
+            Edit(g, 0, "dgEnabled", "yes");
+            Assert.Equal("Enabled requires true or false", g.Rows[0].Cells["dgEnabled"].ErrorText);
+            Edit(g, 0, "dgEnabled", "false");
+            Assert.Equal("", g.Rows[0].Cells["dgEnabled"].ErrorText);
+            Edit(g, 0, "dgComment", "second");
+            string id = cell(0, "dgdId");
+            g.ClearSelection(); g.Rows[0].Selected = true;
+            Sissle.Click(f, "updateToolStripMenuItem");
+            int row = g.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells["dgdId"].Value == id).Index;
+            Assert.Equal("false", cell(row, "dgEnabled"));
+            Assert.Equal("second", cell(row, "dgComment"));
+            g.ClearSelection(); g.Rows[row].Selected = true;
+            Sissle.Click(f, "getDistributionInfoToolStripMenuItem");
+            Sissle.Click(f, "deleteToolStripMenuItem");
+            Assert.DoesNotContain(g.Rows.Cast<DataGridViewRow>(), r => (string)r.Cells["dgdId"].Value == id);
+            Assert.Equal(2, g.Rows.Count);
         }
     }
 }

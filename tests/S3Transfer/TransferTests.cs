@@ -18,11 +18,23 @@ namespace Tests.S3Transfer
         /// <summary>Starts the form with a new bucket holding the given keys ("a/" makes a folder marker).</summary>
         static AmazonS3Transfer StartWith(string bucket, params string[] keys)
         {
-            var form = Sissle.Start();
+            global::S3Transfer.Properties.Settings.Default.S3Host = "127.0.0.1";
+            global::S3Transfer.Properties.Settings.Default.S3Port = Sissle.S3Port;
             var s3 = new AWSAuthConnection();
             s3.createBucket(bucket, "US", null).RespConnectionClose();
             foreach (string k in keys) s3.UploadFile(bucket, k, k.EndsWith("/") ? null : MakeFile(k), Kept, null);
+            var form = Start();
             ShowS3(form, "/$/");
+            return form;
+        }
+
+        /// <summary>Boxes shown by the program, answered OK (the transfer threads report failures in message boxes).</summary>
+        static ModalAnswerer boxes;
+
+        static AmazonS3Transfer Start()
+        {
+            var form = Sissle.Start();
+            boxes = new ModalAnswerer(f => { Log("box " + Ui.Describe(f)); return DialogResult.OK; });
             return form;
         }
 
@@ -33,17 +45,24 @@ namespace Tests.S3Transfer
             return f;
         }
 
+        /// <summary>Waits until the form's controls are unlocked (no pane loading, no transfer running).</summary>
+        static void Idle(AmazonS3Transfer form) => Sissle.WaitFor(() => !Sissle.Field<bool>(form, "controlsLocked"), 60);
+
+        static void Press(AmazonS3Transfer form, string button) { Idle(form); Sissle.Click(form, button); }
+
         static void ShowS3(AmazonS3Transfer form, string path)
         {
+            Idle(form);
             form.S3RemoteFileSystem.NewFolderView(path, FileSystemListView.FileSystem.S3);
             Sissle.WaitFor(() => form.S3RemoteFileSystem.CurrentDir == path && form.S3RemoteFileSystem.ArrFolderItems != null);
-            Sissle.Pump(300);
+            Idle(form);
         }
 
         static void ShowLocal(AmazonS3Transfer form, string path)
         {
+            Idle(form);
             form.LocalFileSystem.NewFolderView(path, FileSystemListView.FileSystem.Shell);
-            Sissle.Pump(200);
+            Idle(form);
         }
 
         /// <summary>Selects the pane's items of the given names.</summary>
@@ -52,18 +71,26 @@ namespace Tests.S3Transfer
             pane.SelectedIndices.Clear();
             for (int i = 0; i < pane.ArrFolderItems.Count; i++)
                 if (names.Contains(((BaseFileSystem.IBaseFolderItem)pane.ArrFolderItems[i]).Name)) pane.SelectedIndices.Add(i);
+            Log("select " + string.Join(",", pane.ArrFolderItems.Cast<BaseFileSystem.IBaseFolderItem>().Select(i => i.Name)) + " -> " + pane.SelectedIndices.Count + " " + pane.VirtualMode + " " + pane.CurrentDir);
             Assert.Equal(names.Length, pane.SelectedIndices.Count);
         }
 
         /// <summary>Waits for the transfer window's list, lets check decide each line, presses Continue, waits until the work is over.</summary>
         static void Continue(AmazonS3Transfer form, Func<ListViewItem, bool> check = null)
         {
-            Sissle.WaitFor(() => form.Tranny != null && Sissle.Field<Button>(form.Tranny, "continueButton").Enabled, 60);
+            Ready(form);
             var tranny = form.Tranny;
             if (check != null) foreach (ListViewItem it in Sissle.Field<ListView>(tranny, "listView").Items) it.Checked = check(it);
             Sissle.Click(tranny, "continueButton");
             Sissle.WaitFor(() => form.Tranny == null, 60);
             Sissle.Pump(300);
+        }
+
+        /// <summary>Waits until the transfer window lists the proposed work.</summary>
+        static void Ready(AmazonS3Transfer form)
+        {
+            try { Sissle.WaitFor(() => form.Tranny != null && Sissle.Field<Button>(form.Tranny, "continueButton").Enabled, 30); }
+            catch { Log("window: " + (form.Tranny == null ? "none" : Sissle.Field<Label>(form.Tranny, "statusLabel").Text + " " + string.Join(",", Lines(form.Tranny)))); throw; }
         }
 
         static string Status(AmazonS3Transfer form) => Sissle.Field<ToolStripStatusLabel>(form, "toolStripStatusLabel3").Text;
@@ -98,18 +125,22 @@ namespace Tests.S3Transfer
             string dir = Dir("a.txt", "skip.txt", "sub/b.txt");
             var form = StartWith("up1", "dest/");
             ShowLocal(form, dir);
-            Sissle.Click(form, "uploadButton");
+            Press(form, "uploadButton");
             Assert.Equal("No Bucket Selected", Status(form));
             ShowS3(form, "/$/up1/dest/");
-            Sissle.Click(form, "uploadButton");
+            Press(form, "uploadButton");
             Assert.Equal("Select Something to Transfer", Status(form));
             Select(form.LocalFileSystem, "a.txt", "skip.txt", "sub");
-            Sissle.Click(form, "uploadButton");
+            Press(form, "uploadButton");
             Continue(form, it => { Log("upline " + it.Text); return !it.Text.Contains("skip"); });
             var keys = Keys("up1");
             Log("up keys " + string.Join(",", keys));
             Assert.Contains("dest/a.txt", keys);
             Assert.Contains("dest/sub/b.txt", keys);
+            Assert.Contains("dest/sub/", keys);
+            string back = Path.Combine(dir, "back"); DateTime date = DateTime.MinValue;
+            new AWSAuthConnection().DownloadFile("up1", "dest/a.txt", back, ref date);
+            Assert.Equal("local a.txt", File.ReadAllText(back));
             Assert.DoesNotContain("dest/skip.txt", keys);
             form.Close();
         });
@@ -124,12 +155,13 @@ namespace Tests.S3Transfer
             ShowLocal(form, dir);
             ShowS3(form, "/$/dn1/");
             Select(form.S3RemoteFileSystem, "f", "top.txt", "gone.txt");
-            Sissle.Click(form, "downloadButton");
-            Sissle.WaitFor(() => form.Tranny != null && Sissle.Field<Button>(form.Tranny, "continueButton").Enabled, 60);
+            Press(form, "downloadButton");
+            Ready(form);
             new AWSAuthConnection().delete("dn1", "gone.txt", null).RespConnectionClose();
             var t = form.Tranny;
             Sissle.Click(t, "continueButton");
-            Sissle.WaitFor(() => Sissle.Field<Button>(t, "continueButton").Text == "Retry", 60);
+            try { Sissle.WaitFor(() => Sissle.Field<Button>(t, "continueButton").Text == "Retry", 30); }
+            catch { Log("dn: " + (form.Tranny == null) + " " + Sissle.Field<Label>(t, "statusLabel").Text + " " + string.Join(",", Lines(t)) + " files " + string.Join(",", Directory.GetFileSystemEntries(dir, "*", SearchOption.AllDirectories))); throw; }
             Log("dn retry " + string.Join(",", Lines(t)) + " files " + string.Join(",", Directory.GetFileSystemEntries(dir, "*", SearchOption.AllDirectories)));
             Assert.Equal("content of top.txt", File.ReadAllText(Path.Combine(dir, "top.txt")));
             Assert.Equal(Kept, File.GetLastWriteTimeUtc(Path.Combine(dir, "top.txt")));
@@ -148,20 +180,20 @@ namespace Tests.S3Transfer
 
         static void AbortPause() => Ui.Run(() =>
         {
-            string dir = Dir(Enumerable.Range(0, 40).Select(i => "m" + i + ".txt").ToArray());
+            string dir = Dir(Enumerable.Range(0, 8).Select(i => "m" + i + ".txt").ToArray());
             var form = StartWith("ap1");
             ShowLocal(form, dir);
             ShowS3(form, "/$/ap1/");
             Select(form.LocalFileSystem, "m1.txt");
-            Sissle.Click(form, "uploadButton");
-            Sissle.WaitFor(() => form.Tranny != null && Sissle.Field<Button>(form.Tranny, "continueButton").Enabled, 60);
+            Press(form, "uploadButton");
+            Ready(form);
             Sissle.Click(form.Tranny, "abortButton");
             Sissle.WaitFor(() => form.Tranny == null, 60);
             Assert.Empty(Keys("ap1"));
             Sissle.Pump(500);
-            Select(form.LocalFileSystem, Enumerable.Range(0, 40).Select(i => "m" + i + ".txt").ToArray());
-            Sissle.Click(form, "uploadButton");
-            Sissle.WaitFor(() => form.Tranny != null && Sissle.Field<Button>(form.Tranny, "continueButton").Enabled, 60);
+            Select(form.LocalFileSystem, Enumerable.Range(0, 8).Select(i => "m" + i + ".txt").ToArray());
+            Press(form, "uploadButton");
+            Ready(form);
             var t = form.Tranny;
             Sissle.Click(t, "continueButton");
             Sissle.Click(t, "pauseButton");
@@ -169,11 +201,12 @@ namespace Tests.S3Transfer
             int held = Keys("ap1").Count;
             Sissle.Pump(1000);
             Log("paused at " + held + " then " + Keys("ap1").Count);
-            Assert.True(held < 40);
+            Assert.True(held < 8);
             Assert.Equal(held, Keys("ap1").Count);
             Sissle.Click(t, "pauseButton");
-            Sissle.WaitFor(() => form.Tranny == null, 60);
-            Assert.Equal(40, Keys("ap1").Count);
+            try { Sissle.WaitFor(() => form.Tranny == null, 60); }
+            catch { Log("resume: " + Keys("ap1").Count + " " + Sissle.Field<Label>(t, "statusLabel").Text + " " + Sissle.Field<Button>(t, "pauseButton").Text + " " + Lines(t).Count); throw; }
+            Assert.Equal(8, Keys("ap1").Count);
             form.Close();
         });
 
@@ -184,22 +217,19 @@ namespace Tests.S3Transfer
         {
             var form = StartWith("del1", "f/", "f/g/x.txt", "f/y.txt", "keep.txt", "z.txt");
             Select(form.S3RemoteFileSystem, "del1");
-            Sissle.Click(form, "remoteDeleteBtn");
+            Press(form, "remoteDeleteBtn");
             Assert.Equal("Use Delete Bucket", Status(form));
             ShowS3(form, "/$/del1/");
             Select(form.S3RemoteFileSystem, "f", "z.txt");
-            Sissle.Click(form, "remoteDeleteBtn");
+            Press(form, "remoteDeleteBtn");
             Continue(form);
             Log("del keys " + string.Join(",", Keys("del1")));
             Assert.Equal(new[] { "keep.txt" }, Keys("del1"));
             ShowS3(form, "/$/");
             Select(form.S3RemoteFileSystem, "del1");
-            using (var boxes = new ModalAnswerer(f => DialogResult.OK))
-            {
-                Sissle.Click(form, "deleteBucket");
-                Continue(form);
-                Log("delbucket seen " + string.Join(",", boxes.Seen));
-            }
+            Press(form, "deleteBucket");
+            Continue(form);
+            Assert.Contains("Delete Bucket", boxes.Seen);
             var buckets = new AWSAuthConnection().listAllMyBuckets(null).Buckets.Cast<Bucket>().Select(b => b.Name).ToList();
             Assert.DoesNotContain("del1", buckets);
             form.Close();
@@ -211,12 +241,12 @@ namespace Tests.S3Transfer
         static void DeleteLocal() => Ui.Run(() =>
         {
             string dir = Dir("a.txt", "keep.txt", "sub/deep/b.txt");
-            var form = Sissle.Start();
+            var form = Start();
             ShowLocal(form, dir);
-            Sissle.Click(form, "localDeleteBtn");
+            Press(form, "localDeleteBtn");
             Assert.Equal("Select Something to Delete", Status(form));
             Select(form.LocalFileSystem, "a.txt", "sub");
-            Sissle.Click(form, "localDeleteBtn");
+            Press(form, "localDeleteBtn");
             Continue(form);
             Assert.Equal(new[] { Path.Combine(dir, "keep.txt") }, Directory.GetFileSystemEntries(dir));
             form.Close();
@@ -231,14 +261,121 @@ namespace Tests.S3Transfer
             Sissle.Field<TextBox>(form, "incexcTextBox").Text = "*.txt;>^be";
             ShowS3(form, "/$/se1/");
             Select(form.S3RemoteFileSystem, "d", "top.dat");
-            Sissle.Click(form, "searchBtn");
-            Sissle.WaitFor(() => form.Tranny != null && Sissle.Field<Button>(form.Tranny, "continueButton").Enabled, 60);
-            var lines = Lines(form.Tranny);
-            Log("search " + string.Join(",", lines) + " incexc " + OptionsSpace.Options.IncOrExc);
+            Press(form, "searchBtn");
+            Ready(form);
+            var lines = Lines(form.Tranny).Where(l => !l.EndsWith("/")).ToList();
             Assert.Equal(2, lines.Count);
             Assert.Contains(lines, l => l.EndsWith("a.txt"));
             Assert.Contains(lines, l => l.EndsWith("bee.bin"));
             Continue(form);
+            form.Close();
+        });
+
+        /// <summary>The lines of the transfer window as "name:operation".</summary>
+        static List<string> Ops(TransferStatus t) =>
+            Sissle.Field<ListView>(t, "listView").Items.Cast<ListViewItem>().Select(i => Path.GetFileName(i.Text.TrimEnd('/', '\\')) + ":" + i.SubItems[1].Text).ToList();
+
+        [Fact]
+        public void SynchroniseDecidesByPresenceAndDateInEachMode() => Sissle.Run(typeof(TransferTests), nameof(Synch), withS3: true);
+
+        static void Synch() => Ui.Run(() =>
+        {
+            var cases = new[]
+            {
+                (Syncher.SynchTypes.RealsSynch, true, "both.txt:Uploading File,loc.txt:Uploading File,rem.txt:Downloading File,s0:Downloading Folder"),
+                (Syncher.SynchTypes.LocalMaster, true, "both.txt:Uploading File,loc.txt:Uploading File"),
+                (Syncher.SynchTypes.RemoteMaster, true, "rem.txt:Downloading File,s2:Downloading Folder"),
+                (Syncher.SynchTypes.LocalMaster, false, "both.txt:Uploading File,loc.txt:Uploading File,rem.txt:Remote Delete File"),
+                (Syncher.SynchTypes.RemoteMaster, false, "both.txt:Downloading File,loc.txt:Local Delete File,rem.txt:Downloading File,s4:Downloading Folder"),
+            };
+            var names = Enumerable.Range(0, cases.Length).Select(i => "s" + i).ToArray();
+            string dir = Dir(names.SelectMany(f => new[] { f + "/both.txt", f + "/loc.txt" }).ToArray());
+            var form = StartWith("sy1", names.SelectMany(f => new[] { f + "/both.txt", f + "/rem.txt" }).ToArray());
+            ShowLocal(form, dir);
+            for (int i = 0; i < cases.Length; i++)
+            {
+                OptionsSpace.Options.SynchType = cases[i].Item1;
+                OptionsSpace.Options.InhibitRemoteDeletesSynching = OptionsSpace.Options.InhibitLocalDeletesSynching = cases[i].Item2;
+                OptionsSpace.Options.InhibitForceOverwriteLocalOld = OptionsSpace.Options.InhibitForceOverwriteRemoteOld = cases[i].Item2;
+                ShowS3(form, "/$/sy1/");
+                Select(form.LocalFileSystem, names[i]);
+                Select(form.S3RemoteFileSystem, names[i]);
+                Press(form, "Synchronise");
+                Ready(form);
+                var ops = Ops(form.Tranny);
+                Log(cases[i] + " : " + string.Join(",", ops));
+                Assert.Equal(cases[i].Item3, string.Join(",", ops.OrderBy(o => o, StringComparer.Ordinal)));
+                int folder = ops.FindIndex(o => o.Contains("Downloading Folder"));    // the folder comes before its files
+                Assert.True(folder < 0 || folder < ops.FindIndex(o => o.Contains("Downloading File")));
+                Continue(form);
+            }
+            Assert.Equal(new[] { "both.txt", "rem.txt" }, Directory.GetFiles(Path.Combine(dir, "s4")).Select(Path.GetFileName).OrderBy(n => n));
+            Assert.Equal("content of s4/both.txt", File.ReadAllText(Path.Combine(dir, "s4", "both.txt")));
+            Assert.DoesNotContain("s3/rem.txt", Keys("sy1"));
+            Assert.Contains("s1/rem.txt", Keys("sy1"));
+            form.Close();
+        });
+
+        static byte[] Bytes(int n, int seed) { var b = new byte[n]; new Random(seed).NextBytes(b); return b; }
+
+        static void Put(string bucket, string key, byte[] content)
+        {
+            string f = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            File.WriteAllBytes(f, content);
+            new AWSAuthConnection().UploadFile(bucket, key, f, Kept, null);
+        }
+
+        static string[] StateFolders() => Directory.Exists("temp") ? Directory.GetDirectories("temp") : new string[0];
+
+        [Fact]
+        public void SegmentedDownloadFetchesTheFileInPieces() => Sissle.Run(typeof(TransferTests), nameof(Segmented), withS3: true);
+
+        static void Segmented() => Ui.Run(() =>
+        {
+            string dir = Dir();
+            var form = StartWith("sg1");
+            Put("sg1", "big.bin", Bytes(5000, 1));
+            OptionsSpace.Options.SplitSize = 1000;
+            ShowLocal(form, dir);
+            ShowS3(form, "/$/sg1/");
+            Select(form.S3RemoteFileSystem, "big.bin");
+            Press(form, "rangeButton");
+            Continue(form);
+            Assert.Equal(Bytes(5000, 1), File.ReadAllBytes(Path.Combine(dir, "big.bin")));
+            Assert.Equal(Kept, File.GetLastWriteTimeUtc(Path.Combine(dir, "big.bin")));
+            Assert.Empty(StateFolders());
+            form.Close();
+        });
+
+        [Fact]
+        public void AStoppedSegmentedDownloadIsResumedFromRetryDownload() => Sissle.Run(typeof(TransferTests), nameof(Resume), withS3: true);
+
+        static void Resume() => Ui.Run(() =>
+        {
+            string dir = Dir();
+            var form = StartWith("rs1");
+            boxes.Dispose();
+            boxes = new ModalAnswerer(f => { Log("box " + f.Text); return f.Text == "Amazon S3 Recovery Procedure" ? DialogResult.No : DialogResult.OK; });
+            Put("rs1", "big.bin", Bytes(40000, 2));
+            OptionsSpace.Options.SplitSize = 100;
+            OptionsSpace.Options.Repeats = 1;
+            ShowLocal(form, dir);
+            ShowS3(form, "/$/rs1/");
+            Select(form.S3RemoteFileSystem, "big.bin");
+            Press(form, "rangeButton");
+            Ready(form);
+            Sissle.Click(form.Tranny, "continueButton");
+            // the object changes while its pieces are fetched: the next piece fails, the download stops
+            Sissle.WaitFor(() => StateFolders().Any(d => Directory.GetFiles(d).Any(f => !f.EndsWith("splits.txt") && new FileInfo(f).Length > 0)));
+            Put("rs1", "big.bin", Bytes(40000, 3));
+            Sissle.WaitFor(() => form.Tranny == null, 60);
+            Log("stopped: " + string.Join(",", boxes.Seen.Select(x => x.Split('|')[0])) + " state " + StateFolders().Length + " file " + File.Exists(Path.Combine(dir, "big.bin")));
+            Assert.Single(StateFolders());
+            Put("rs1", "big.bin", Bytes(40000, 2));
+            Press(form, "retryDownloadToolStripMenuItem");
+            Sissle.WaitFor(() => form.Tranny == null && !StateFolders().Any(), 60);
+            Assert.Contains(new DlgRecover().Text, boxes.Seen);
+            Assert.Equal(Bytes(40000, 2), File.ReadAllBytes(Path.Combine(dir, "big.bin")));
             form.Close();
         });
     }

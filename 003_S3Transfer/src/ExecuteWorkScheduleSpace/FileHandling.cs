@@ -66,7 +66,7 @@ namespace ExecuteWorkScheduleSpace
         {
             try
             {
-                Thread.CurrentThread.Name = "ThreadPool";
+                if (Thread.CurrentThread.Name == null) Thread.CurrentThread.Name = "ThreadPool";   // a pool thread keeps the name of its first order
                 order = (Order)stateInfo;
                 if (CheckAbort())
                 {

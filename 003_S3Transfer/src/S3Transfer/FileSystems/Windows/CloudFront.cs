@@ -470,7 +470,9 @@ namespace S3Transfer.FileSystems.Windows
 		{
 			// Turns off adding once the user starts a row, so only one pending new row exists and
 			// Create can find it at the end.
-			cloudsDGV.AllowUserToAddRows = false;
+			if (!cloudsDGV.Created) return;   // Mono raises this when the grid first shows its new row
+			if (e.Row.Cells["dgBucket"].Value == null) cloudsDGV_DefaultValuesNeeded(sender, e);   // Mono raises no DefaultValuesNeeded
+			cloudsDGV.BeginInvoke((MethodInvoker)delegate { cloudsDGV.AllowUserToAddRows = false; });   // Mono raises it before the row is added
 		}
 
 		private void cloudsDGV_CellEndEdit(object sender, DataGridViewCellEventArgs e)
