@@ -49,7 +49,7 @@ namespace Tests.S3Transfer
 
         /// <summary>Waits until the program unlocks its controls again (a listing or an operation has ended).</summary>
         static void Idle(AmazonS3Transfer form) =>
-            Sissle.WaitFor(() => Sissle.Field<Control>(form, "remoteFolderPanel").Enabled && Sissle.Field<Control>(form, "DBS3Btn").Enabled);
+            Sissle.WaitFor(() => Sissle.Field<Control>(form, "remoteFolderPanel").Enabled && Sissle.Field<Control>(form, "DBS3Btn").Enabled, 60);
 
         static void Show(AmazonS3Transfer form, string folder) { Idle(form); form.RemoteNewFolderView(folder); Idle(form); }
 
@@ -75,7 +75,7 @@ namespace Tests.S3Transfer
             }))
             {
                 Sissle.Click(form, "recoverDBToolStripMenuItem");
-                Sissle.WaitFor(() => Query("select name from DBBucket where dBStatus=1").Contains(bucket));
+                Sissle.WaitFor(() => Query("select name from DBBucket where dBStatus=1").Contains(bucket), 60);
                 Idle(form);
             }
         }

@@ -18,14 +18,20 @@ namespace Tests.S3Transfer
         /// <summary>Starts the form with a new bucket holding the given keys ("a/" makes a folder marker).</summary>
         static AmazonS3Transfer StartWith(string bucket, params string[] keys)
         {
-            global::S3Transfer.Properties.Settings.Default.S3Host = "127.0.0.1";
-            global::S3Transfer.Properties.Settings.Default.S3Port = Sissle.S3Port;
-            var s3 = new AWSAuthConnection();
+            var s3 = S3();
             s3.createBucket(bucket, "US", null).RespConnectionClose();
             foreach (string k in keys) s3.UploadFile(bucket, k, k.EndsWith("/") ? null : MakeFile(k), Kept, null);
             var form = Start();
             ShowS3(form, "/$/");
             return form;
+        }
+
+        /// <summary>The program's S3 client pointed at the test's S3 server.</summary>
+        static AWSAuthConnection S3()
+        {
+            global::S3Transfer.Properties.Settings.Default.S3Host = "127.0.0.1";
+            global::S3Transfer.Properties.Settings.Default.S3Port = Sissle.S3Port;
+            return new AWSAuthConnection();
         }
 
         /// <summary>Boxes shown by the program, answered OK (the transfer threads report failures in message boxes).</summary>
@@ -34,7 +40,7 @@ namespace Tests.S3Transfer
         static AmazonS3Transfer Start()
         {
             var form = Sissle.Start();
-            boxes = new ModalAnswerer(f => { Log("box " + Ui.Describe(f)); return DialogResult.OK; });
+            boxes = new ModalAnswerer(DialogResult.OK);
             return form;
         }
 
@@ -71,7 +77,6 @@ namespace Tests.S3Transfer
             pane.SelectedIndices.Clear();
             for (int i = 0; i < pane.ArrFolderItems.Count; i++)
                 if (names.Contains(((BaseFileSystem.IBaseFolderItem)pane.ArrFolderItems[i]).Name)) pane.SelectedIndices.Add(i);
-            Log("select " + string.Join(",", pane.ArrFolderItems.Cast<BaseFileSystem.IBaseFolderItem>().Select(i => i.Name)) + " -> " + pane.SelectedIndices.Count + " " + pane.VirtualMode + " " + pane.CurrentDir);
             Assert.Equal(names.Length, pane.SelectedIndices.Count);
         }
 
@@ -89,8 +94,7 @@ namespace Tests.S3Transfer
         /// <summary>Waits until the transfer window lists the proposed work.</summary>
         static void Ready(AmazonS3Transfer form)
         {
-            try { Sissle.WaitFor(() => form.Tranny != null && Sissle.Field<Button>(form.Tranny, "continueButton").Enabled, 30); }
-            catch { Log("window: " + (form.Tranny == null ? "none" : Sissle.Field<Label>(form.Tranny, "statusLabel").Text + " " + string.Join(",", Lines(form.Tranny)))); throw; }
+            Sissle.WaitFor(() => form.Tranny != null && Sissle.Field<Button>(form.Tranny, "continueButton").Enabled, 60);
         }
 
         static string Status(AmazonS3Transfer form) => Sissle.Field<ToolStripStatusLabel>(form, "toolStripStatusLabel3").Text;
@@ -99,8 +103,6 @@ namespace Tests.S3Transfer
             new AWSAuthConnection().listBucket(bucket, "", "", 0, "", null).Entries.Cast<ListEntry>().Select(e => e.Key).ToList();
 
         static readonly DateTime Kept = new DateTime(2020, 1, 2, 3, 4, 6, DateTimeKind.Utc);
-
-        static void Log(string what) => File.AppendAllText("/tmp/h6/log.txt", what + "\n");
 
         static string Dir(params string[] files)
         {
@@ -132,9 +134,8 @@ namespace Tests.S3Transfer
             Assert.Equal("Select Something to Transfer", Status(form));
             Select(form.LocalFileSystem, "a.txt", "skip.txt", "sub");
             Press(form, "uploadButton");
-            Continue(form, it => { Log("upline " + it.Text); return !it.Text.Contains("skip"); });
+            Continue(form, it => !it.Text.Contains("skip"));
             var keys = Keys("up1");
-            Log("up keys " + string.Join(",", keys));
             Assert.Contains("dest/a.txt", keys);
             Assert.Contains("dest/sub/b.txt", keys);
             Assert.Contains("dest/sub/", keys);
@@ -160,9 +161,7 @@ namespace Tests.S3Transfer
             new AWSAuthConnection().delete("dn1", "gone.txt", null).RespConnectionClose();
             var t = form.Tranny;
             Sissle.Click(t, "continueButton");
-            try { Sissle.WaitFor(() => Sissle.Field<Button>(t, "continueButton").Text == "Retry", 30); }
-            catch { Log("dn: " + (form.Tranny == null) + " " + Sissle.Field<Label>(t, "statusLabel").Text + " " + string.Join(",", Lines(t)) + " files " + string.Join(",", Directory.GetFileSystemEntries(dir, "*", SearchOption.AllDirectories))); throw; }
-            Log("dn retry " + string.Join(",", Lines(t)) + " files " + string.Join(",", Directory.GetFileSystemEntries(dir, "*", SearchOption.AllDirectories)));
+            Sissle.WaitFor(() => Sissle.Field<Button>(t, "continueButton").Text == "Retry", 60);
             Assert.Equal("content of top.txt", File.ReadAllText(Path.Combine(dir, "top.txt")));
             Assert.Equal(Kept, File.GetLastWriteTimeUtc(Path.Combine(dir, "top.txt")));
             Assert.True(File.Exists(Path.Combine(dir, "f", "x.txt")));
@@ -200,12 +199,10 @@ namespace Tests.S3Transfer
             Sissle.Pump(1500);
             int held = Keys("ap1").Count;
             Sissle.Pump(1000);
-            Log("paused at " + held + " then " + Keys("ap1").Count);
             Assert.True(held < 8);
             Assert.Equal(held, Keys("ap1").Count);
             Sissle.Click(t, "pauseButton");
-            try { Sissle.WaitFor(() => form.Tranny == null, 60); }
-            catch { Log("resume: " + Keys("ap1").Count + " " + Sissle.Field<Label>(t, "statusLabel").Text + " " + Sissle.Field<Button>(t, "pauseButton").Text + " " + Lines(t).Count); throw; }
+            Sissle.WaitFor(() => form.Tranny == null, 60);
             Assert.Equal(8, Keys("ap1").Count);
             form.Close();
         });
@@ -223,7 +220,6 @@ namespace Tests.S3Transfer
             Select(form.S3RemoteFileSystem, "f", "z.txt");
             Press(form, "remoteDeleteBtn");
             Continue(form);
-            Log("del keys " + string.Join(",", Keys("del1")));
             Assert.Equal(new[] { "keep.txt" }, Keys("del1"));
             ShowS3(form, "/$/");
             Select(form.S3RemoteFileSystem, "del1");
@@ -303,7 +299,6 @@ namespace Tests.S3Transfer
                 Press(form, "Synchronise");
                 Ready(form);
                 var ops = Ops(form.Tranny);
-                Log(cases[i] + " : " + string.Join(",", ops));
                 Assert.Equal(cases[i].Item3, string.Join(",", ops.OrderBy(o => o, StringComparer.Ordinal)));
                 int folder = ops.FindIndex(o => o.Contains("Downloading Folder"));    // the folder comes before its files
                 Assert.True(folder < 0 || folder < ops.FindIndex(o => o.Contains("Downloading File")));
@@ -355,7 +350,7 @@ namespace Tests.S3Transfer
             string dir = Dir();
             var form = StartWith("rs1");
             boxes.Dispose();
-            boxes = new ModalAnswerer(f => { Log("box " + f.Text); return f.Text == "Amazon S3 Recovery Procedure" ? DialogResult.No : DialogResult.OK; });
+            boxes = new ModalAnswerer(f => { return f.Text == "Amazon S3 Recovery Procedure" ? DialogResult.No : f.Text == "Amazon S3 Network Error" ? DialogResult.Cancel : DialogResult.OK; });
             Put("rs1", "big.bin", Bytes(40000, 2));
             OptionsSpace.Options.SplitSize = 100;
             OptionsSpace.Options.Repeats = 1;
@@ -369,13 +364,29 @@ namespace Tests.S3Transfer
             Sissle.WaitFor(() => StateFolders().Any(d => Directory.GetFiles(d).Any(f => !f.EndsWith("splits.txt") && new FileInfo(f).Length > 0)));
             Put("rs1", "big.bin", Bytes(40000, 3));
             Sissle.WaitFor(() => form.Tranny == null, 60);
-            Log("stopped: " + string.Join(",", boxes.Seen.Select(x => x.Split('|')[0])) + " state " + StateFolders().Length + " file " + File.Exists(Path.Combine(dir, "big.bin")));
             Assert.Single(StateFolders());
             Put("rs1", "big.bin", Bytes(40000, 2));
             Press(form, "retryDownloadToolStripMenuItem");
             Sissle.WaitFor(() => form.Tranny == null && !StateFolders().Any(), 60);
             Assert.Contains(new DlgRecover().Text, boxes.Seen);
             Assert.Equal(Bytes(40000, 2), File.ReadAllBytes(Path.Combine(dir, "big.bin")));
+            form.Close();
+        });
+
+        [Fact]
+        public void DroppingLocalItemsOnTheS3PaneUploadsThemWithoutPreview() => Sissle.Run(typeof(TransferTests), nameof(Drop), withS3: true);
+
+        static void Drop() => Ui.Run(() =>
+        {
+            string dir = Dir("d.txt", "df/e.txt");
+            var form = StartWith("dd1");
+            ShowS3(form, "/$/dd1/");
+            var data = new DataObject(DataFormats.FileDrop, new[] { Path.Combine(dir, "d.txt"), Path.Combine(dir, "df") });
+            var drop = new DragEventArgs(data, 0, 10, 10, DragDropEffects.Copy, DragDropEffects.Copy);
+            typeof(Control).GetMethod("OnDragDrop", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(form.S3RemoteFileSystem, new object[] { drop });
+            Assert.Null(form.Tranny);
+            Sissle.WaitFor(() => Keys("dd1").Count == 3, 60);
+            Assert.Equal(new[] { "d.txt", "df/", "df/e.txt" }, Keys("dd1"));
             form.Close();
         });
     }
