@@ -34,7 +34,14 @@ namespace Tests.Common
         /// whose user settings live in that folder too; fails with what it printed.</summary>
         public static void Run(Type type, string method, string cwd = null, int seconds = 240)
         {
+            bool own = cwd == null;
             cwd = cwd ?? NewFolder();
+            try { Start(type, method, cwd, seconds); }
+            finally { if (own) try { Directory.Delete(cwd, true); } catch (IOException) { } }
+        }
+
+        static void Start(Type type, string method, string cwd, int seconds)
+        {
             var psi = new ProcessStartInfo("mono", "--debug \"" + typeof(Child).Assembly.Location + "\" " + type.FullName + " " + method)
             { UseShellExecute = false, RedirectStandardError = true, RedirectStandardOutput = true, WorkingDirectory = cwd };
             psi.EnvironmentVariables["XDG_DATA_HOME"] = Path.Combine(cwd, "data");

@@ -221,13 +221,26 @@ namespace Tests.S3Transfer
                 Assert.Equal(new[] { "Batch Fail|No batch name, or wrong name, or no entries" }, boxes.Seen);
                 batchName.Text = "nightly";
                 Sissle.Click(form, "runBtn");
-                // The first step starts: the transfer window opens on it. (The upload chain itself, issue 6, does not
-                // yet carry a transfer through, so the steps' results and the step-by-step run are not checked here.)
-                Sissle.WaitFor(() => Application.OpenForms.Cast<Form>().Any(f => f.Text == "Transfer Status"));
+                // Each step opens the transfer window on its list; Continue runs it, and the next step follows its end
+                TransferStatus first = Step(form);
                 Assert.Equal(local + "/", form.LocalFileSystem.CurrentDir.TrimEnd('\\', '/') + "/");
+                Assert.Empty(Directory.GetFileSystemEntries("local/down"));
+                Sissle.Click(first, "continueButton");
+                Sissle.WaitFor(() => form.Tranny != null && form.Tranny != first, 60);
+                Assert.Contains("up/f.txt", Keys(bucket));                   // step 1 ended before step 2 began
+                Sissle.Click(Step(form), "continueButton");
+                Sissle.WaitFor(() => !Util.Ut.BatchRunning, 60);
             }
+            Assert.Equal("sissle", File.ReadAllText("local/down/docs/a.txt"));
+            Assert.Equal(local + "/down/", form.LocalFileSystem.CurrentDir.TrimEnd('\\', '/') + "/");
             form.Close();
         });
+
+        static TransferStatus Step(AmazonS3Transfer form)
+        {
+            Sissle.WaitFor(() => form.Tranny != null && Sissle.Field<Button>(form.Tranny, "continueButton").Enabled, 60);
+            return form.Tranny;
+        }
 
         [Fact]
         public void CompletedUploadMoveAndDeleteUpdateTheDirectoryRows() => Sissle.Run(typeof(DatabaseTests), nameof(DirectoryRows), withS3: true);

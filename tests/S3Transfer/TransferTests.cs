@@ -389,5 +389,57 @@ namespace Tests.S3Transfer
             Assert.Equal(new[] { "d.txt", "df/", "df/e.txt" }, Keys("dd1"));
             form.Close();
         });
+
+        static List<string> Query(string sql)
+        {
+            var rows = new List<string>();
+            using (var db = new Mono.Data.Sqlite.SqliteConnection("Data Source=sissleDataBase.db"))
+            {
+                db.Open();
+                var cmd = db.CreateCommand();
+                cmd.CommandText = sql;
+                using (var r = cmd.ExecuteReader()) while (r.Read()) rows.Add(r.GetValue(0).ToString());
+            }
+            return rows;
+        }
+
+        [Fact]
+        public void UploadWritesDirectoryRowsWhenTheDBIsOkAndANonSissleBucketIsRefused() => Sissle.Run(typeof(TransferTests), nameof(UploadDBAndNonSissle), withS3: true);
+
+        static void UploadDBAndNonSissle() => Ui.Run(() =>
+        {
+            string dir = Dir("r.txt", "rf/s.txt");
+            var form = StartWith("ns1");
+            string click = null;
+            boxes.Dispose();
+            boxes = new ModalAnswerer(f =>
+            {
+                if (f is DlgDBMaintainence d)
+                {
+                    foreach (ListViewItem i in d.ChoiceBox.Items) i.Selected = i.Text == "ns1";
+                    if (click != null) Sissle.Click(d, click);
+                }
+                return DialogResult.OK;
+            });
+            Sissle.Click(form, "recoverDBToolStripMenuItem");       // Options → Recover DB: the bucket's DB is OK
+            Sissle.WaitFor(() => Query("select name from DBBucket where dBStatus=1").Contains("ns1"), 60);
+            ShowLocal(form, dir);
+            ShowS3(form, "/$/ns1/");
+            Select(form.LocalFileSystem, "r.txt", "rf");
+            Press(form, "uploadButton");
+            Continue(form);
+            Sissle.WaitFor(() => Query("select name from Directory where dbId > 0").Contains("s.txt"), 30);
+            Assert.Equal(new[] { "ns1", "r.txt", "rf", "s.txt" }, Query("select name from Directory where dbId > 0 order by name"));
+            click = "nonSissleBtn";                                  // Options → Maintenance DB: the bucket is made non Sissle
+            Press(form, "maintenanceDBToolStripMenuItem");
+            Sissle.WaitFor(() => Query("select sissleBucket from S3Bucket where name='ns1'").Contains("NonSissle"));
+            ShowS3(form, "/$/ns1/");
+            Select(form.LocalFileSystem, "r.txt");
+            Press(form, "uploadButton");
+            Assert.Equal("Trying to write to a non Sissle bucket", Status(form));
+            Assert.Null(form.Tranny);
+            Assert.Equal(new[] { "r.txt", "rf/", "rf/s.txt" }, Keys("ns1"));
+            form.Close();
+        });
     }
 }

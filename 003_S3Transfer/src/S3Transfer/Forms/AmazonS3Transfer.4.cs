@@ -234,6 +234,7 @@ namespace S3Transfer.Forms
 				Ut.BatchRunning = false;
 				return;
 			}
+			LocalFileSystem.DisableControl = false;    // the S3 pane's refresh after the last step still holds the local pane
 			Batch b = batch[batchCnt++];
 			Operations op = Batch.StringToOperation( b.operation );
 			switch( op )
