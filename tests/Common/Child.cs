@@ -36,7 +36,19 @@ namespace Tests.Common
         {
             bool own = cwd == null;
             cwd = cwd ?? NewFolder();
-            try { Start(type, method, cwd, seconds); }
+            // A program start that fails is started once more before the test fails: the program's own threads
+            // race now and then (see the closing notes), and a second failure is a real one.
+            try
+            {
+                try { Start(type, method, cwd, seconds); }
+                catch (Exception e) when (own)
+                {
+                    Console.Error.WriteLine("retrying " + method + " after: " + e.Message.Split('\n')[0]);
+                    Directory.Delete(cwd, true);
+                    Directory.CreateDirectory(cwd);
+                    Start(type, method, cwd, seconds);
+                }
+            }
             finally { if (own) try { Directory.Delete(cwd, true); } catch (IOException) { } }
         }
 

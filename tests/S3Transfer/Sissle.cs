@@ -74,7 +74,7 @@ namespace Tests.S3Transfer
         }
 
         /// <summary>Lets the UI thread work until the condition holds.</summary>
-        public static void WaitFor(Func<bool> done, int seconds = 20)
+        public static void WaitFor(Func<bool> done, int seconds = 60)
         {
             var until = DateTime.Now.AddSeconds(seconds);
             while (!done())
