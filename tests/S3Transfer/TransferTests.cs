@@ -390,6 +390,34 @@ namespace Tests.S3Transfer
             form.Close();
         });
 
+        [Fact]
+        public void DraggingS3ItemsOutDownloadsThemForTheDropTarget() => Sissle.Run(typeof(TransferTests), nameof(DragOut), withS3: true);
+
+        static void DragOut() => Ui.Run(() =>
+        {
+            string dest = Dir();
+            var form = StartWith("do1", "o.txt");
+            ShowS3(form, "/$/do1/");
+            Select(form.S3RemoteFileSystem, "o.txt");
+            // the drop target plays the desktop shell: it asks for the file list and moves the files away
+            var shell = new Form { AllowDrop = true, TopMost = true, StartPosition = FormStartPosition.Manual, Bounds = new System.Drawing.Rectangle(950, 750, 300, 200) };
+            shell.DragEnter += (s, e) => e.Effect = DragDropEffects.Move;
+            shell.DragOver += (s, e) => e.Effect = DragDropEffects.Move;
+            shell.DragDrop += (s, e) => { foreach (string f in (string[])e.Data.GetData(DataFormats.FileDrop)) File.Move(f, Path.Combine(dest, Path.GetFileName(f))); };
+            shell.Show();
+            Sissle.Pump(300);
+            var pane = form.S3RemoteFileSystem;
+            var at = pane.PointToScreen(pane.Items[pane.SelectedIndices[0]].GetBounds(ItemBoundsPortion.Label).Location);
+            var to = shell.PointToScreen(new System.Drawing.Point(100, 80));
+            // the button stays down while the pointer moves to the target; Shift is held as well, for Mono's drag
+            // reports only the modifier keys to QueryContinueDrag, and its release lets the form drop
+            System.Diagnostics.Process.Start("xdotool", $"mousemove {at.X + 8} {at.Y + 6} sleep 0.3 mousedown 1 sleep 0.3 keydown shift sleep 0.3 " +
+                $"mousemove {at.X + 40} {at.Y + 20} sleep 0.3 mousemove {to.X} {to.Y} sleep 0.3 mousemove {to.X + 10} {to.Y + 10} sleep 0.5 keyup shift sleep 0.3 mousemove {to.X + 20} {to.Y + 20} sleep 0.5 mouseup 1");
+            Sissle.WaitFor(() => File.Exists(Path.Combine(dest, "o.txt")), 60);
+            Assert.Equal("content of o.txt", File.ReadAllText(Path.Combine(dest, "o.txt")));
+            form.Close();
+        });
+
         static List<string> Query(string sql)
         {
             var rows = new List<string>();

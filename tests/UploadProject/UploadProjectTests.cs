@@ -25,6 +25,8 @@ namespace Tests.UploadProject
         public readonly int Port;
         readonly Process server;
 
+        static string SourceFolder([System.Runtime.CompilerServices.CallerFilePath] string file = "") => Path.GetDirectoryName(file);
+
         public FtpServer()
         {
             Root = Path.Combine(Dir, "ftp");
@@ -34,8 +36,7 @@ namespace Tests.UploadProject
             File.WriteAllBytes(Project, Bytes);
             MailLog = Path.Combine(Dir, "mail.log");
             Environment.SetEnvironmentVariable("EXPLORER_STUB_LOG", MailLog);
-            string bin = Path.GetDirectoryName(typeof(FtpServer).Assembly.Location);
-            string explorer = Path.GetFullPath(Path.Combine(bin, "../../../../stubs/explorer"));
+            string explorer = Path.GetFullPath(Path.Combine(SourceFolder(), "../../stubs/explorer"));
             Environment.SetEnvironmentVariable("PATH", explorer + ":" + Environment.GetEnvironmentVariable("PATH"));
 
             var free = new TcpListener(IPAddress.Loopback, 0);

@@ -72,9 +72,9 @@ namespace S3Transfer.FileSystems.Windows
 
             return ret.ToArray();
         }
-        public override Object GetData(string format)
+        public override Object GetData(string format, bool autoConvert)
         {
-            Object o = base.GetData(format);
+            Object o = base.GetData(format, autoConvert);
             // Only a FileDrop request that comes after the drag loop has ended starts the
             // download. The base data is read first, so the returned object is not affected by the
             // download.
