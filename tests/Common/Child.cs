@@ -11,16 +11,20 @@ namespace Tests.Common
     {
         public static int Main(string[] args)
         {
+            int code = 0;
             try
             {
                 typeof(Child).Assembly.GetType(args[0]).GetMethod(args[1], BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Invoke(null, null);
-                return 0;
             }
             catch (Exception e)
             {
                 Console.Error.WriteLine(e is TargetInvocationException ? e.InnerException : e);
-                return 1;
+                code = 1;
             }
+            // The program's pool threads may still be at work (a pane refreshing). A plain return makes Mono abort
+            // them, and the error box a thread then shows keeps the process alive; Exit stops them where they are.
+            Environment.Exit(code);
+            return code;
         }
 
         public static string NewFolder()
@@ -43,7 +47,8 @@ namespace Tests.Common
                 try { Start(type, method, cwd, seconds); }
                 catch (Exception e) when (own)
                 {
-                    Console.Error.WriteLine("retrying " + method + " after: " + e.Message.Split('\n')[0]);
+                    string[] said = e.Message.Split('\n');
+                    Console.Error.WriteLine("retrying " + method + " after: " + string.Join(" ", said, 0, Math.Min(2, said.Length)));
                     Directory.Delete(cwd, true);
                     Directory.CreateDirectory(cwd);
                     Start(type, method, cwd, seconds);

@@ -44,7 +44,9 @@ namespace Tests.Common
                     if (!f.Modal || !f.Visible || handled.Contains(f)) continue;
                     handled.Add(f);
                     Seen.Add(Ui.Describe(f));
-                    f.DialogResult = answer(f);
+                    DialogResult r = answer(f);
+                    // a box the program shows on one of its own threads is closed on that thread
+                    if (f.InvokeRequired) f.BeginInvoke((Action)(() => f.DialogResult = r)); else f.DialogResult = r;
                 }
             };
             timer.Start();

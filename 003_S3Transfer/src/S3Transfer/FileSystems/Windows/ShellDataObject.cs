@@ -110,9 +110,9 @@ namespace S3Transfer.FileSystems.Windows
                     == DialogResult.No) return;
             }
 
-            // The request built below is given this file system, so the target folder must be set
-            // before it is queued.
-            AST.LocalFileSystem.CurrentDir = localFolderName;
+            // The request built below is given this file system and takes the target from the folder it
+            // shows, so the file system must show the target folder before it is queued.
+            AST.LocalFileSystem.NewFolderView(localFolderName, WindowForms.FileSystemListView.FileSystem.Shell);
 
             ThreadMessagesSpace.ContextPWS cpws = new ThreadMessagesSpace.ContextPWS(ThreadMessagesSpace.Operations.OpRemoteToLocal, its,
                 AST.LocalFileSystem, AST.S3RemoteFileSystem, AST);
