@@ -1,7 +1,8 @@
 // Stand-in for edtFTPnet's FTPConnection (EnterpriseDT.Net.Ftp), which is not here. It is not edtFTPnet:
 // it hands the work on to the NuGet package FluentFTP. ServerAddress may carry a port ("host:port", else 21).
 // Failures come out as IOException. The events are raised on the thread that made the connection when that is
-// a UI (STA) thread, through a hidden control made there; else on the thread that transfers.
+// a UI (STA) thread, through a hidden control made there, and the transfer waits until the handler has run, so that
+// the window keeps up with it (a click on Cancel is handled while the upload runs); else on the thread that transfers.
 using System;
 using System.IO;
 using System.Threading;
@@ -100,7 +101,7 @@ namespace EnterpriseDT.Net.Ftp
         void Raise(Action raise)
         {
             if (owner == null || !owner.InvokeRequired) raise();
-            else owner.BeginInvoke(raise);
+            else owner.Invoke(raise);
         }
 
         static void Run(Action a) => Run(() => { a(); return 0; });

@@ -120,6 +120,11 @@ namespace Tests.ChangeSerial
                 string[] started = File.ReadAllLines(install.Log);
                 Assert.EndsWith(".exe #$file ARCHlineXP2008.exe #$company Studio A #$user Anna #$password " + Serial, started[0]);
                 Assert.Equal("ARCHlineXP2008.exe ", started[1]);
+                using (var k = Registry.CurrentUser.OpenSubKey(@"Software\GalvaRix"))   // "Yes" remembers the serial too
+                {
+                    Assert.Equal("8888777766665555," + Serial, k.GetValue("Serials2008"));
+                    Assert.Equal("1111222233334444,5555666677778888", k.GetValue("Serials2009"));
+                }
             }
         });
 

@@ -201,23 +201,40 @@ namespace Tests.UploadProject
             }
         });
 
+        /// <summary>A real pointer click on the control (xdotool), with the window's messages handled meanwhile.</summary>
+        static void ClickOn(Control c)
+        {
+            for (int i = 0; i < 20; i++) { Application.DoEvents(); Thread.Sleep(20); }   // the window is mapped
+            var at = c.PointToScreen(new System.Drawing.Point(c.Width / 2, c.Height / 2));
+            using (var x = Process.Start("xdotool", $"mousemove {at.X} {at.Y} click 1"))
+                WaitFor(() => x.HasExited);
+            for (int i = 0; i < 20; i++) { Application.DoEvents(); Thread.Sleep(20); }
+        }
+
         [Fact]
         public void CancelStopsTheUploadAndDeletesTheRemoteFile() => Ui.Run(() =>
         {
+            string big = Path.Combine(ftp.Dir, "Gross.pro");   // large enough that the upload runs for a while at local speed
+            using (var file = File.Create(big)) file.SetLength(256L << 20);
+            SetProject(big);
             using (var f = Open())
             {
                 Get<CheckBox>(f, "cbPassive").Checked = false;   // active mode this time
                 Get<TextBox>(f, "tbDirectory").Text = "Jörg M";
                 Get<TextBox>(f, "tbNote").Text = "Abbruch";
                 var start = Get<Button>(f, "btStart");
-                start.PerformClick();
+                var status = Get<Label>(f, "lUploaded");
+                ClickOn(start);
                 Assert.Equal("Upload abbrechen", start.Text);
-                start.PerformClick();
-                WaitFor(() => Get<Label>(f, "lUploaded").Text == "Upload abgebrochen.");
+                WaitFor(() => status.Text.StartsWith("Fortschritt: "));
+                ClickOn(start);
+                WaitFor(() => status.Text == "Upload abgebrochen.");
+                for (int i = 0; i < 50; i++) { Application.DoEvents(); Thread.Sleep(20); }   // no second upload follows
 
                 string remote = Path.Combine(ftp.Root, "J_c3_b6rg+M", today);
-                Assert.True(File.Exists(Path.Combine(remote, "readme-Haus.txt")));
-                Assert.False(File.Exists(Path.Combine(remote, "Haus.pro")));
+                Assert.True(File.Exists(Path.Combine(remote, "readme-Gross.txt")));
+                Assert.False(File.Exists(Path.Combine(remote, "Gross.pro")));
+                Assert.Equal("Upload abgebrochen.", status.Text);
                 Assert.Equal("Upload starten", start.Text);
                 Assert.DoesNotContain(File.Exists(ftp.MailLog) ? File.ReadAllLines(ftp.MailLog) : new string[0], l => l.Contains("Jörg"));
             }

@@ -492,6 +492,9 @@ MessageBox.Show(e.Message,"none");
 					{	MessageBox.Show(MessageRegError.Text +"\n"+err.Message,CaptionError.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						return;
 					}
+					SaveSerials();
+					SaveUserData();
+					FillSerials();
 					if(MessageBox.Show(QuestionStartARCHline.Text,CaptionFinished.Text,MessageBoxButtons.YesNo,MessageBoxIcon.Information) == System.Windows.Forms.DialogResult.Yes)
 					{
 						Process process = new Process();
@@ -500,9 +503,6 @@ MessageBox.Show(e.Message,"none");
 						Process.Start(process.StartInfo);
 						Application.Exit();
 					}
-					SaveSerials();
-					SaveUserData();
-					FillSerials();
 				}
 			}
 		return;
