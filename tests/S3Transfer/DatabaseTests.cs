@@ -116,21 +116,26 @@ namespace Tests.S3Transfer
             var form = Sissle.Start();
             Show(form, "/$/" + bucket + "/");
             string opened = null;
-            using (new ModalAnswerer(f =>
-            {
-                var tree = ((DlgFolderTree)f).FolderTreeView;
-                opened = tree.SelectedNode.Text;
-                tree.SelectedNode.Expand();
-                tree.SelectedNode = tree.SelectedNode.Nodes.Cast<TreeNode>().Single(n => n.Text == "docs");
-                return DialogResult.OK;
-            }))
-            {
-                Sissle.Click(form, "remoteFolderDialogBtn");
-                Idle(form);
-            }
-            Assert.Equal(bucket, opened);
-            Assert.Equal("/$/" + bucket + "/docs/", Sissle.Field<TextBox>(form, "remoteFolderTextBox").Text);
-            Assert.Equal(new[] { "a.txt", "sub" }, PaneNames(form));
+            foreach (bool cancel in new[] { true, false })
+                using (var boxes = new ModalAnswerer(f =>
+                {   // docs clicked with the pointer, then Cancel; the next time docs/sub clicked, then OK
+                    var tree = ((DlgFolderTree)f).FolderTreeView;
+                    opened = tree.SelectedNode.Text;
+                    tree.SelectedNode.Expand();
+                    TreeNode node = tree.SelectedNode.Nodes.Cast<TreeNode>().Single(n => n.Text == "docs");
+                    if (!cancel) { node.Expand(); node = node.Nodes.Cast<TreeNode>().Single(n => n.Text == "sub"); }
+                    RemoteToolsTests.Pointer(tree, new System.Drawing.Point(node.Bounds.X + 8, node.Bounds.Y + node.Bounds.Height / 2));
+                    RemoteToolsTests.Pointer(Sissle.Field<Button>(f, cancel ? "cancelBtn" : "okBtn"), new System.Drawing.Point(20, 10));
+                    return cancel ? DialogResult.Cancel : DialogResult.OK;
+                }))
+                {
+                    Sissle.Click(form, "remoteFolderDialogBtn");
+                    Idle(form);
+                    Assert.Equal(new[] { "Remote Folders" }, boxes.Seen);
+                    Assert.Equal(bucket, opened);
+                    Assert.Equal("/$/" + bucket + (cancel ? "/" : "/docs/sub/"), Sissle.Field<TextBox>(form, "remoteFolderTextBox").Text);
+                }
+            Assert.Equal(new[] { "b.txt" }, PaneNames(form));
             form.Close();
         });
 

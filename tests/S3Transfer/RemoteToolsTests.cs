@@ -142,6 +142,16 @@ namespace Tests.S3Transfer
             using (new ModalAnswerer(Dest("syn-dst", "t", null))) { Sissle.Click(form, "synchToolStripMenuItem"); Continue(form); }
             Assert.Contains("t/one.txt", Keys("syn-dst"));
             Assert.Equal(S3().GetMetadata("syn-src", "s/two.txt")["lastwritetimeutc"], S3().GetMetadata("syn-dst", "t/two.txt")["lastwritetimeutc"]);
+            // a second synch after a change (the source now holds its folder marker) copies the changed file only
+            Func<string> rest = () => string.Join(" ", S3().listBucket("syn-dst", "", "", 0, "", null).Entries.Cast<ListEntry>()
+                .Where(e => e.Key != "t/two.txt").Select(e => e.Key + "@" + e.LastModified.ToString("o")));
+            string before = rest();
+            Sissle.Pump(1100);
+            File.WriteAllText("up.txt", "changed"); S3().UploadFile("syn-src", "s/two.txt", "up.txt", new DateTime(2021, 1, 2, 3, 4, 5, DateTimeKind.Utc), null);
+            Show(form, "/$/syn-src/", "s");
+            using (var boxes = new ModalAnswerer(Dest("syn-dst", "t", null))) { Sissle.Click(form, "synchToolStripMenuItem"); Continue(form); Assert.Equal(new[] { "Synchronise" }, boxes.Seen); }
+            Assert.Equal("2021-01-02T03:04:05.0000000Z", S3().GetMetadata("syn-dst", "t/two.txt")["lastwritetimeutc"]);
+            Assert.Equal(before, rest());
             form.Close();
         });
     
@@ -206,6 +216,7 @@ namespace Tests.S3Transfer
             var form = Begin(() => Put("acl", "o.txt"));
             Show(form, "/$/", "acl");
             Assert.False(AllUsersRead("acl", ""));
+            string owner = ACLDialog.ReadAcl("acl", "").AccessControlList.Owner.Id, other = new string('7', 64);
             Exception failed = new Exception("ACL dialog not shown");
             string answer = null;
             using (new ModalAnswerer(f =>
@@ -214,6 +225,12 @@ namespace Tests.S3Transfer
                 {
                     failed = null;
                     Assert.Equal(1, Sissle.Field<ListBox>(f, "listBox1").Items.Count);   // the owner's FULL_CONTROL
+                    Sissle.Click(f, "newEntry");   // another user's ID typed in, with READ
+                    var id = Sissle.Field<TextBox>(f, "idTextBox");
+                    var at = id.PointToScreen(new System.Drawing.Point(20, 8));
+                    Process.Start("xdotool", $"mousemove {at.X} {at.Y} click 1 sleep 0.3 key End shift+Home sleep 0.3 type {other}");
+                    Sissle.WaitFor(() => id.Text == other, 30);
+                    Sissle.Field<RadioButton>(f, "readRadio").Checked = true;
                     Sissle.Click(f, "newEntry");
                     Sissle.Field<RadioButton>(f, "grpRdnBtn").Checked = true;
                     Sissle.Field<RadioButton>(f, "allUsersRadioButton").Checked = true;
@@ -231,6 +248,8 @@ namespace Tests.S3Transfer
             if (failed != null) throw new Exception("ACL dialog", failed);
             Assert.DoesNotContain("Failed", answer);
             Assert.True(AllUsersRead("acl", ""));
+            Assert.Equal(new[] { owner + " FULL_CONTROL", other + " READ", "http://acs.amazonaws.com/groups/global/AllUsers READ" }.OrderBy(g => g),
+                ACLDialog.ReadAcl("acl", "").AccessControlList.ACLs.Values.Select(a => (a.Uri ?? a.Id) + " " + a.Permission).OrderBy(g => g));
             Assert.True(Sissle.Field<Button>(form, "ACLBtn").Enabled);
 
             Show(form, "/$/acl/", "o.txt");
@@ -356,7 +375,7 @@ namespace Tests.S3Transfer
                 int p = Sissle.FreePort();
                 string script = Path.Combine(Path.GetDirectoryName(here), "..", "..", "stubs", "CloudFront", "cloudfront_server.py");
                 var server = Process.Start(new ProcessStartInfo("python3", "\"" + script + "\" " + p) { UseShellExecute = false });
-                AppDomain.CurrentDomain.ProcessExit += (s, e) => { try { server.Kill(); } catch { } };
+                Sissle.StopAtEnd(server);
                 for (int i = 0; i < 100; i++)
                 {
                     try { using (new TcpClient("127.0.0.1", p)) break; } catch { Thread.Sleep(100); }
@@ -381,6 +400,15 @@ namespace Tests.S3Transfer
             g.EndEdit();
         }
 
+        /// <summary>Clicks the control at the point with the pointer, then types the text, as a user does (xdotool).</summary>
+        internal static void Pointer(Control c, System.Drawing.Point at, string text = "")
+        {
+            at = c.PointToScreen(at);
+            var x = Process.Start("xdotool", $"mousemove {at.X} {at.Y} sleep 0.2 click 1 sleep 0.3 type --delay 60 '{text}'");
+            Sissle.WaitFor(() => x.HasExited, 30);
+            Sissle.Pump(300);
+        }
+
         static void CloudFrontScenario() => Ui.Run(() =>
         {
             var settings = global::S3Transfer.Properties.Settings.Default;
@@ -389,9 +417,10 @@ namespace Tests.S3Transfer
             settings.CloudFrontPort = int.Parse(Environment.GetEnvironmentVariable("SISSLE_TEST_CF_PORT"));
             Show(form, "/$/", "cdn");
             Exception failed = new Exception("CloudFront form not shown");
-            using (new ModalAnswerer(f => { try { failed = null; CloudFrontForm(f); } catch (Exception e) { failed = e; } return DialogResult.OK; }))
+            using (var boxes = new ModalAnswerer(f => { try { failed = null; CloudFrontForm(f); } catch (Exception e) { failed = e; } return DialogResult.OK; }))
             {
                 Sissle.Click(form, "cloudFrontToolStripMenuItem");
+                Assert.Equal(new[] { "CloudFront" }, boxes.Seen);
             }
             if (failed != null) throw new Exception("CloudFront form", failed);
             form.Close();
@@ -406,15 +435,18 @@ namespace Tests.S3Transfer
             Sissle.Click(f, "getDistributionInfoToolStripMenuItem");
             Assert.Equal("Select a row first.", info.Text);
             foreach (string comment in new[] { "first", "other" })
-            {   // typed into the new row, then Create
+            {   // the new row's cells clicked and typed into, then Create clicked
                 int n = g.Rows.Count - 1;
-                Edit(g, n, "dgCname", "www.example.test");
-                Edit(g, n, "dgComment", comment);
-                Assert.Equal("cdn|cdn.s3.amazonaws.com|true", cell(n, "dgBucket") + "|" + cell(n, "dgOrigin") + "|" + cell(n, "dgEnabled"));
-                Sissle.Pump(200);
-                Sissle.Click(f, "createBtn");
+                foreach (var typed in new[] { "dgCname|www.example.test", "dgComment|" + comment, "dgEnabled|true" })
+                {
+                    var r = g.GetCellDisplayRectangle(g.Columns[typed.Split('|')[0]].Index, n, false);
+                    Pointer(g, new System.Drawing.Point(r.X + r.Width / 2, r.Y + r.Height / 2), typed.Split('|')[1]);
+                }
+                Assert.Equal("cdn|cdn.s3.amazonaws.com|www.example.test|" + comment, cell(n, "dgBucket") + "|" + cell(n, "dgOrigin") + "|" + cell(n, "dgCname") + "|" + cell(n, "dgComment"));
+                Pointer(Sissle.Field<Button>(f, "createBtn"), new System.Drawing.Point(30, 10));
             }
-            Assert.Equal(3, g.Rows.Count);   // two listed, and the new row
+            Pointer(Sissle.Field<Button>(f, "refreshBtn"), new System.Drawing.Point(30, 10));
+            Assert.Equal("first|other|", string.Join("|", g.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells["dgComment"].Value)));   // two listed, and the new row
             Assert.Equal("cdn.s3.amazonaws.com", cell(0, "dgOrigin"));
             g.Rows[0].Selected = true;
             Sissle.Click(f, "getDistributionInfoToolStripMenuItem");

@@ -30,12 +30,20 @@ namespace Tests.S3Transfer
                     moto = Process.Start(new ProcessStartInfo("moto_server", "-H 127.0.0.1 -p " + p) { UseShellExecute = false, RedirectStandardError = true, RedirectStandardOutput = true });
                     moto.ErrorDataReceived += (s, e) => { };
                     moto.BeginErrorReadLine(); moto.BeginOutputReadLine();
-                    AppDomain.CurrentDomain.ProcessExit += (s, e) => { try { moto.Kill(); } catch { } };
+                    StopAtEnd(moto);
                     for (int i = 0; i < 100 && !Listening(p); i++) Thread.Sleep(100);
                     Environment.SetEnvironmentVariable("SISSLE_TEST_S3_PORT", p.ToString());
                     return p;
                 }
             }
+        }
+
+        /// <summary>Stops a server the tests started when the run ends (the runner unloads the tests' domain).</summary>
+        public static void StopAtEnd(Process server)
+        {
+            EventHandler stop = (s, e) => { try { server.Kill(); } catch { } };
+            AppDomain.CurrentDomain.DomainUnload += stop;
+            AppDomain.CurrentDomain.ProcessExit += stop;
         }
 
         public static int FreePort()

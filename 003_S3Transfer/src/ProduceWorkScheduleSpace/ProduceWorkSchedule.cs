@@ -1249,6 +1249,8 @@ namespace ProduceWorkScheduleSpace
                     lkey = it.Path;
                     lkey = lkey.Substring(locLenCurrDir);
                     rkey = lkey.Replace(locSlashChar, '/');
+                    if (rkey == "/")
+                        continue; //avoid duplication
 
                     if (it.IsFolder)
                     {

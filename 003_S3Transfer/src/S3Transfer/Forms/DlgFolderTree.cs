@@ -36,13 +36,15 @@ namespace S3Transfer.Forms {
         }
 
         /// <summary>
-        /// Mono destroys a modal dialog's window when ShowDialog ends, and the tree then forgets
-        /// its selected node, which the caller reads next; the node chosen is put back.
+        /// Mono destroys a modal dialog's window when ShowDialog ends, and the tree then gives
+        /// back the node last set while it had no window (none, or one put back in an earlier
+        /// showing) instead of its selected node, which the caller reads next; the node chosen
+        /// in this showing is put back.
         /// </summary>
         public new DialogResult ShowDialog() {
             chosen = null;
             DialogResult dr = base.ShowDialog();
-            if( folderTreeView.SelectedNode == null && chosen != null && chosen.TreeView == folderTreeView )
+            if( chosen != null && chosen.TreeView == folderTreeView )
                 folderTreeView.SelectedNode = chosen;
             return dr;
         }

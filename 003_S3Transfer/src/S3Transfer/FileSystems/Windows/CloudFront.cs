@@ -294,6 +294,8 @@ namespace S3Transfer.FileSystems.Windows
 				{
 					FullListings();
 					cloudsDGV.AllowUserToAddRows = true;
+					dwNewRow = cloudsDGV.Rows.Count - 1;
+					cloudsDGV.Focus();   // Mono leaves no control focused after the click, and a click on the grid does not focus it
 				}
 			}
 			if (res != null)
@@ -471,8 +473,8 @@ namespace S3Transfer.FileSystems.Windows
 			// Turns off adding once the user starts a row, so only one pending new row exists and
 			// Create can find it at the end.
 			if (!cloudsDGV.Created) return;   // Mono raises this when the grid first shows its new row
-			if (e.Row.Cells["dgBucket"].Value == null) cloudsDGV_DefaultValuesNeeded(sender, e);   // Mono raises no DefaultValuesNeeded
-			cloudsDGV.BeginInvoke((MethodInvoker)delegate { cloudsDGV.AllowUserToAddRows = false; });   // Mono raises it before the row is added
+			if (e.Row.Index == 0 || cloudsDGV.Rows[e.Row.Index - 1].Cells["dgdId"].Value != null) { cloudsDGV_DefaultValuesNeeded(sender, e); return; }   // Mono raises it, and no DefaultValuesNeeded, each time the user enters the new row
+			cloudsDGV.BeginInvoke((MethodInvoker)delegate { cloudsDGV.AllowUserToAddRows = false; });   // Mono raises it while it moves into the new row below
 		}
 
 		private void cloudsDGV_CellEndEdit(object sender, DataGridViewCellEventArgs e)

@@ -520,15 +520,15 @@ namespace com.amazon.s3
         }
 
         /// <summary>
-        /// Copies references: the attribute list and the Owner object are shared with a, so a
-        /// change made through one ACL shows in the other.
+        /// Copies a: the attribute list is shared with a, the Owner is a copy of its own, so an ID
+        /// or name typed for one ACL does not show in the other.
         /// </summary>
         public ACL(ACL a)
         {
             this.granteeAtrribute = a.granteeAtrribute;
             this.uri  = a.uri;
             this.email  = a.email;
-            this.owner  = a.owner;
+            this.owner  = new Owner(a.owner.Id, a.owner.DisplayName);
             this.nameForListBox  = a.nameForListBox;
             this.permission  = a.permission;
             this.uriXsiType = a.uriXsiType;
