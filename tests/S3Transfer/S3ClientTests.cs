@@ -203,6 +203,7 @@ namespace Tests.S3Transfer
             WaitList(form, n => n.Contains("docs"));
             Enter(form, "docs");
             WaitList(form, n => n.Contains("readme.txt"));
+            Assert.DoesNotContain("docs", Names(form));   // its own marker is no file
             Sissle.Click(form, "UpRemoteBtn");
             WaitList(form, n => n.Contains("docs") && !n.Contains("readme.txt"));
             Sissle.Click(form, "UpRemoteBtn");

@@ -52,6 +52,7 @@ namespace Tests.S3Transfer
                 Assert.Subset(new HashSet<string>(tables), new HashSet<string> { "Directory", "DirectoryName", "DBBucket", "S3Bucket", "Batch" });
             }
             Assert.True(form.LocalFileSystem.Items.Count > 0);
+            foreach (Control c in form.Controls) Assert.True(form.ClientRectangle.Contains(c.Bounds), c.Name + " " + c.Bounds);
             form.Close();
         });
     }

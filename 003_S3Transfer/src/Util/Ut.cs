@@ -96,10 +96,10 @@ namespace Util
 
         /// <summary>
         /// Decides whether an object key stands for a folder. A key ending in the old-style marker
-        /// always counts and may raise a warning. The remaining tests apply only when
-        /// Options.Foreign is set: then a key equal to dir, or ending with any FolderMarkers entry,
-        /// counts. Example: with Foreign off, a key ending in a FolderMarkers suffix still returns
-        /// false.
+        /// always counts and may raise a warning, and so does a key equal to dir. The remaining
+        /// test applies only when Options.Foreign is set: then a key ending with any FolderMarkers
+        /// entry counts. Example: with Foreign off, a key ending in a FolderMarkers suffix still
+        /// returns false.
         /// </summary>
         static public bool DirMarker(string key, string dir)
         {
@@ -121,11 +121,11 @@ namespace Util
                 return true;
             }
 
+            if (key == dir) return true;   // the listed folder's own marker, as the program writes it
+
             // No further if not foreign
             if (!Options.Foreign)
                 return false;
-
-            if (key == dir) return true;
 
             // String.EndsWith here is case-sensitive and culture-sensitive, and the first matching
             // marker ends the search.

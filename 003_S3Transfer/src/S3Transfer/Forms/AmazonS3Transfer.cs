@@ -71,6 +71,7 @@ namespace S3Transfer.Forms {
         }
 
         private void Form1_Load(object sender, EventArgs e) {
+            ResizeForm(this, e);   // autoscaling has resized the form before its controls: lay them out again
             // To get api version as well
             Assembly a = Assembly.GetExecutingAssembly();
             Version v = a.GetName().Version;
