@@ -124,7 +124,7 @@ namespace Tests.S3Transfer
 
         static void Upload() => Ui.Run(() =>
         {
-            string dir = Dir("a.txt", "skip.txt", "sub/b.txt");
+            string dir = Dir("a.txt", "b.png", "skip.txt", "sub/b.txt");
             var form = StartWith("up1", "dest/");
             ShowLocal(form, dir);
             Press(form, "uploadButton");
@@ -132,7 +132,7 @@ namespace Tests.S3Transfer
             ShowS3(form, "/$/up1/dest/");
             Press(form, "uploadButton");
             Assert.Equal("Select Something to Transfer", Status(form));
-            Select(form.LocalFileSystem, "a.txt", "skip.txt", "sub");
+            Select(form.LocalFileSystem, "a.txt", "b.png", "skip.txt", "sub");
             Press(form, "uploadButton");
             Continue(form, it => !it.Text.Contains("skip"));
             var keys = Keys("up1");
@@ -142,6 +142,8 @@ namespace Tests.S3Transfer
             string back = Path.Combine(dir, "back"); DateTime date = DateTime.MinValue;
             new AWSAuthConnection().DownloadFile("up1", "dest/a.txt", back, ref date);
             Assert.Equal("local a.txt", File.ReadAllText(back));
+            Assert.Equal("text/plain", new AWSAuthConnection().GetMetadata("up1", "dest/a.txt")["content-type"]);   // contenttype.xml
+            Assert.Equal("image/png", new AWSAuthConnection().GetMetadata("up1", "dest/b.png")["content-type"]);
             Assert.DoesNotContain("dest/skip.txt", keys);
             form.Close();
         });
@@ -282,10 +284,10 @@ namespace Tests.S3Transfer
                 (Syncher.SynchTypes.LocalMaster, true, "both.txt:Uploading File,loc.txt:Uploading File"),
                 (Syncher.SynchTypes.RemoteMaster, true, "rem.txt:Downloading File,s2:Downloading Folder"),
                 (Syncher.SynchTypes.LocalMaster, false, "both.txt:Uploading File,loc.txt:Uploading File,rem.txt:Remote Delete File"),
-                (Syncher.SynchTypes.RemoteMaster, false, "both.txt:Downloading File,loc.txt:Local Delete File,rem.txt:Downloading File,s4:Downloading Folder"),
+                (Syncher.SynchTypes.RemoteMaster, false, "both.txt:Downloading File,ldir:Local Delete Folder,loc.txt:Local Delete File,rem.txt:Downloading File,s4:Downloading Folder,sub:Local Delete Folder,y.txt:Local Delete File,z.txt:Local Delete File"),
             };
             var names = Enumerable.Range(0, cases.Length).Select(i => "s" + i).ToArray();
-            string dir = Dir(names.SelectMany(f => new[] { f + "/both.txt", f + "/loc.txt" }).ToArray());
+            string dir = Dir(names.SelectMany(f => new[] { f + "/both.txt", f + "/loc.txt" }).Concat(new[] { "s4/ldir/y.txt", "s4/ldir/sub/z.txt" }).ToArray());
             var form = StartWith("sy1", names.SelectMany(f => new[] { f + "/both.txt", f + "/rem.txt" }).ToArray());
             ShowLocal(form, dir);
             for (int i = 0; i < cases.Length; i++)
@@ -304,7 +306,7 @@ namespace Tests.S3Transfer
                 Assert.True(folder < 0 || folder < ops.FindIndex(o => o.Contains("Downloading File")));
                 Continue(form);
             }
-            Assert.Equal(new[] { "both.txt", "rem.txt" }, Directory.GetFiles(Path.Combine(dir, "s4")).Select(Path.GetFileName).OrderBy(n => n));
+            Assert.Equal(new[] { "both.txt", "rem.txt" }, Directory.GetFileSystemEntries(Path.Combine(dir, "s4")).Select(Path.GetFileName).OrderBy(n => n));   // ldir went too
             Assert.Equal("content of s4/both.txt", File.ReadAllText(Path.Combine(dir, "s4", "both.txt")));
             Assert.DoesNotContain("s3/rem.txt", Keys("sy1"));
             Assert.Contains("s1/rem.txt", Keys("sy1"));
@@ -379,14 +381,24 @@ namespace Tests.S3Transfer
         static void Drop() => Ui.Run(() =>
         {
             string dir = Dir("d.txt", "df/e.txt");
-            var form = StartWith("dd1");
-            ShowS3(form, "/$/dd1/");
-            var data = new DataObject(DataFormats.FileDrop, new[] { Path.Combine(dir, "d.txt"), Path.Combine(dir, "df") });
-            var drop = new DragEventArgs(data, 0, 10, 10, DragDropEffects.Copy, DragDropEffects.Copy);
-            typeof(Control).GetMethod("OnDragDrop", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(form.S3RemoteFileSystem, new object[] { drop });
+            string bucket = "dd" + Guid.NewGuid().ToString("N").Substring(0, 8);    // a new one for each start
+            var form = StartWith(bucket);
+            ShowS3(form, "/$/" + bucket + "/");
+            // the drag source plays the desktop shell: pressed, it drags the two local items, dropped on the S3 pane by xdotool
+            var shell = new Form { TopMost = true, StartPosition = FormStartPosition.Manual, Bounds = new System.Drawing.Rectangle(950, 750, 300, 200) };
+            shell.MouseDown += (s, e) => shell.DoDragDrop(new DataObject(DataFormats.FileDrop, new[] { Path.Combine(dir, "d.txt"), Path.Combine(dir, "df") }), DragDropEffects.Copy);
+            shell.Show();
+            Sissle.Pump(300);
+            var at = shell.PointToScreen(new System.Drawing.Point(100, 80));
+            var to = form.S3RemoteFileSystem.PointToScreen(new System.Drawing.Point(60, 60));
+            System.Diagnostics.Process.Start("xdotool", $"mousemove {at.X} {at.Y} sleep 0.3 mousedown 1 sleep 0.3 mousemove {at.X - 30} {at.Y - 20} sleep 0.3 " +
+                $"mousemove {to.X} {to.Y} sleep 0.3 mousemove {to.X + 10} {to.Y + 10} sleep 0.5 mouseup 1");
+            Sissle.WaitFor(() => Keys(bucket).Count == 3, 60);
             Assert.Null(form.Tranny);
-            Sissle.WaitFor(() => Keys("dd1").Count == 3, 60);
-            Assert.Equal(new[] { "d.txt", "df/", "df/e.txt" }, Keys("dd1"));
+            Assert.Equal(new[] { "d.txt", "df/", "df/e.txt" }, Keys(bucket));
+            Sissle.WaitFor(() => Sissle.Field<Panel>(form, "TransferCommandPanel").Enabled, 20);   // the window unlocks after the drop
+            Assert.False(Sissle.Field<bool>(form, "controlsLocked"));
+            Assert.Empty(boxes.Seen);
             form.Close();
         });
 

@@ -403,7 +403,7 @@ namespace ExecuteWorkScheduleSpace
                   WorkOrderContainer files1 = new WorkOrderContainer( );
                   foreach ( Order order in localWork.Woc )
                   {
-                     if ( order.Fop == FHOperations.FHDeleteRemoteFolder )
+                     if ( order.Fop == FHOperations.FHDeleteRemoteFolder || order.Fop == FHOperations.FHDeleteLocalFolder )
                      {
                         folders1.Woc.Add( order );
                      }
@@ -412,6 +412,7 @@ namespace ExecuteWorkScheduleSpace
                         folders.Woc.Add( order );
                      }
                   }
+                  folders1.Woc.Sort( new Comparison<Order>( CompareFolders ) );   // deleted after the files, longest first, as RemoveLocalFileAndFolders does
                   foreach ( Order order in remoteWork.Woc )
                   {
                      if ( order.Fop == FHOperations.FHDeleteRemoteFile )

@@ -569,6 +569,7 @@ namespace ThreadCentralSpace
 
             ThreadCentral.ASTInvoke(ktr); 
             ThreadCentral.ASTInvoke(lc, true);
+            if (Options.JustDoIt) AST.BeginInvoke(lc, true);   // ASTInvoke skips the form after a drop, which must be unlocked too
            
 
             if (refreshMkr == true)
