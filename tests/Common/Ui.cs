@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -17,6 +18,20 @@ namespace Tests.Common
             t.Start();
             if (!t.Join(TimeSpan.FromMinutes(3))) throw new TimeoutException("UI test did not finish");
             if (error != null) throw new Exception("UI thread failed: " + error.Message, error);
+        }
+
+        /// <summary>Clicks the control at the point with the real pointer, then types the text, as a user does (xdotool);
+        /// the window's messages are handled meanwhile and for 300 ms after.</summary>
+        public static void Pointer(Control c, System.Drawing.Point at, string text = "")
+        {
+            at = c.PointToScreen(at);
+            var x = Process.Start("xdotool", $"mousemove {at.X} {at.Y} sleep 0.2 click 1 sleep 0.3 type --delay 60 '{text}'");
+            for (var until = DateTime.Now.AddSeconds(30); !x.HasExited; Thread.Sleep(10))
+            {
+                if (DateTime.Now > until) throw new TimeoutException("xdotool did not finish");
+                Application.DoEvents();
+            }
+            for (var until = DateTime.Now.AddMilliseconds(300); DateTime.Now < until; Thread.Sleep(10)) Application.DoEvents();
         }
 
         /// <summary>The caption and text of a message box, or the title of another modal form.</summary>

@@ -400,15 +400,6 @@ namespace Tests.S3Transfer
             g.EndEdit();
         }
 
-        /// <summary>Clicks the control at the point with the pointer, then types the text, as a user does (xdotool).</summary>
-        internal static void Pointer(Control c, System.Drawing.Point at, string text = "")
-        {
-            at = c.PointToScreen(at);
-            var x = Process.Start("xdotool", $"mousemove {at.X} {at.Y} sleep 0.2 click 1 sleep 0.3 type --delay 60 '{text}'");
-            Sissle.WaitFor(() => x.HasExited, 30);
-            Sissle.Pump(300);
-        }
-
         static void CloudFrontScenario() => Ui.Run(() =>
         {
             var settings = global::S3Transfer.Properties.Settings.Default;
@@ -440,12 +431,12 @@ namespace Tests.S3Transfer
                 foreach (var typed in new[] { "dgCname|www.example.test", "dgComment|" + comment, "dgEnabled|true" })
                 {
                     var r = g.GetCellDisplayRectangle(g.Columns[typed.Split('|')[0]].Index, n, false);
-                    Pointer(g, new System.Drawing.Point(r.X + r.Width / 2, r.Y + r.Height / 2), typed.Split('|')[1]);
+                    Ui.Pointer(g, new System.Drawing.Point(r.X + r.Width / 2, r.Y + r.Height / 2), typed.Split('|')[1]);
                 }
                 Assert.Equal("cdn|cdn.s3.amazonaws.com|www.example.test|" + comment, cell(n, "dgBucket") + "|" + cell(n, "dgOrigin") + "|" + cell(n, "dgCname") + "|" + cell(n, "dgComment"));
-                Pointer(Sissle.Field<Button>(f, "createBtn"), new System.Drawing.Point(30, 10));
+                Ui.Pointer(Sissle.Field<Button>(f, "createBtn"), new System.Drawing.Point(30, 10));
             }
-            Pointer(Sissle.Field<Button>(f, "refreshBtn"), new System.Drawing.Point(30, 10));
+            Ui.Pointer(Sissle.Field<Button>(f, "refreshBtn"), new System.Drawing.Point(30, 10));
             Assert.Equal("first|other|", string.Join("|", g.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells["dgComment"].Value)));   // two listed, and the new row
             Assert.Equal("cdn.s3.amazonaws.com", cell(0, "dgOrigin"));
             g.Rows[0].Selected = true;

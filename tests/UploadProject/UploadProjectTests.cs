@@ -201,16 +201,6 @@ namespace Tests.UploadProject
             }
         });
 
-        /// <summary>A real pointer click on the control (xdotool), with the window's messages handled meanwhile.</summary>
-        static void ClickOn(Control c)
-        {
-            for (int i = 0; i < 20; i++) { Application.DoEvents(); Thread.Sleep(20); }   // the window is mapped
-            var at = c.PointToScreen(new System.Drawing.Point(c.Width / 2, c.Height / 2));
-            using (var x = Process.Start("xdotool", $"mousemove {at.X} {at.Y} click 1"))
-                WaitFor(() => x.HasExited);
-            for (int i = 0; i < 20; i++) { Application.DoEvents(); Thread.Sleep(20); }
-        }
-
         [Fact]
         public void CancelStopsTheUploadAndDeletesTheRemoteFile() => Ui.Run(() =>
         {
@@ -224,10 +214,11 @@ namespace Tests.UploadProject
                 Get<TextBox>(f, "tbNote").Text = "Abbruch";
                 var start = Get<Button>(f, "btStart");
                 var status = Get<Label>(f, "lUploaded");
-                ClickOn(start);
+                var middle = new System.Drawing.Point(start.Width / 2, start.Height / 2);
+                Ui.Pointer(start, middle);
                 Assert.Equal("Upload abbrechen", start.Text);
                 WaitFor(() => status.Text.StartsWith("Fortschritt: "));
-                ClickOn(start);
+                Ui.Pointer(start, middle);
                 WaitFor(() => status.Text == "Upload abgebrochen.");
                 for (int i = 0; i < 50; i++) { Application.DoEvents(); Thread.Sleep(20); }   // no second upload follows
 
