@@ -426,19 +426,18 @@ namespace Tests.S3Transfer
             Sissle.Click(f, "getDistributionInfoToolStripMenuItem");
             Assert.Equal("Select a row first.", info.Text);
             foreach (string comment in new[] { "first", "other" })
-            {   // the new row's cells clicked and typed into, then Create clicked
+            {   // the new row's cells clicked and typed into, then Create clicked, the second time right after typing one cell
                 int n = g.Rows.Count - 1;
-                foreach (var typed in new[] { "dgCname|www.example.test", "dgComment|" + comment, "dgEnabled|true" })
+                foreach (var typed in comment == "first" ? new[] { "dgCname|www.example.test", "dgComment|first", "dgEnabled|true" } : new[] { "dgComment|other" })
                 {
                     var r = g.GetCellDisplayRectangle(g.Columns[typed.Split('|')[0]].Index, n, false);
                     Ui.Pointer(g, new System.Drawing.Point(r.X + r.Width / 2, r.Y + r.Height / 2), typed.Split('|')[1]);
                 }
-                Assert.Equal("cdn|cdn.s3.amazonaws.com|www.example.test|" + comment, cell(n, "dgBucket") + "|" + cell(n, "dgOrigin") + "|" + cell(n, "dgCname") + "|" + cell(n, "dgComment"));
                 Ui.Pointer(Sissle.Field<Button>(f, "createBtn"), new System.Drawing.Point(30, 10));
             }
             Ui.Pointer(Sissle.Field<Button>(f, "refreshBtn"), new System.Drawing.Point(30, 10));
             Assert.Equal("first|other|", string.Join("|", g.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells["dgComment"].Value)));   // two listed, and the new row
-            Assert.Equal("cdn.s3.amazonaws.com", cell(0, "dgOrigin"));
+            Assert.Equal("cdn.s3.amazonaws.com|www.example.test", cell(0, "dgOrigin") + "|" + cell(0, "dgCname"));
             g.Rows[0].Selected = true;
             Sissle.Click(f, "getDistributionInfoToolStripMenuItem");
             Assert.Equal("Deployed", cell(0, "dgStatus"));

@@ -268,9 +268,9 @@ namespace S3Transfer.FileSystems.Windows
 
 		private void createBtn_Click(object sender, EventArgs e)
 		{
-			// The last row is the one the user typed in, because UserAddedRow turns off adding and
-			// leaves no placeholder after it.
-			int last = cloudsDGV.Rows.Count - 1;
+			// dwNewRow is the row the user typed in. Under Mono the placeholder after it is still
+			// there when Create is clicked right after typing, as UserAddedRow removes it later.
+			int last = dwNewRow;
 			string origin = (string) cloudsDGV.Rows[last].Cells["dgBucket"].Value;
 			string cname = (string) cloudsDGV.Rows[last].Cells["dgCallReference"].Value ;
 			string orig = (string) cloudsDGV.Rows[last].Cells["dgCname"].Value;
@@ -474,7 +474,8 @@ namespace S3Transfer.FileSystems.Windows
 			// Create can find it at the end.
 			if (!cloudsDGV.Created) return;   // Mono raises this when the grid first shows its new row
 			if (e.Row.Index == 0 || cloudsDGV.Rows[e.Row.Index - 1].Cells["dgdId"].Value != null) { cloudsDGV_DefaultValuesNeeded(sender, e); return; }   // Mono raises it, and no DefaultValuesNeeded, each time the user enters the new row
-			cloudsDGV.BeginInvoke((MethodInvoker)delegate { cloudsDGV.AllowUserToAddRows = false; });   // Mono raises it while it moves into the new row below
+			int typed = e.Row.Index - 1;
+			cloudsDGV.BeginInvoke((MethodInvoker)delegate { if (cloudsDGV.Rows[typed].Cells["dgdId"].Value == null) cloudsDGV.AllowUserToAddRows = false; });   // Mono raises it while it moves into the new row below; a Create clicked meanwhile has listed the row
 		}
 
 		private void cloudsDGV_CellEndEdit(object sender, DataGridViewCellEventArgs e)
