@@ -31,7 +31,14 @@ namespace Tests.Common
                 if (DateTime.Now > until) throw new TimeoutException("xdotool did not finish");
                 Application.DoEvents();
             }
-            for (var until = DateTime.Now.AddMilliseconds(300); DateTime.Now < until; Thread.Sleep(10)) Application.DoEvents();
+            Pump(300);
+        }
+
+        /// <summary>Handles the window's messages for the given milliseconds.</summary>
+        public static void Pump(int ms)
+        {
+            var until = DateTime.Now.AddMilliseconds(ms);
+            do { Application.DoEvents(); Thread.Sleep(10); } while (DateTime.Now < until);
         }
 
         /// <summary>The caption and text of a message box, or the title of another modal form.</summary>

@@ -125,7 +125,7 @@ namespace Tests.S3Transfer
                     TreeNode node = tree.SelectedNode.Nodes.Cast<TreeNode>().Single(n => n.Text == "docs");
                     if (!cancel) { node.Expand(); node = node.Nodes.Cast<TreeNode>().Single(n => n.Text == "sub"); }
                     node.EnsureVisible();   // scrolled to, as a user does when the run's buckets fill the tree
-                    Sissle.Pump(300);
+                    Ui.Pump(300);
                     Ui.Pointer(tree, new System.Drawing.Point(node.Bounds.X + 8, node.Bounds.Y + node.Bounds.Height / 2));
                     Ui.Pointer(Sissle.Field<Button>(f, cancel ? "cancelBtn" : "okBtn"), new System.Drawing.Point(20, 10));
                     return cancel ? DialogResult.Cancel : DialogResult.OK;

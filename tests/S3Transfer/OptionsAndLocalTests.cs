@@ -116,7 +116,7 @@ namespace Tests.S3Transfer
             Assert.Equal(77, Options.DeleteBatchSize);
             form.Show();
             Sissle.WaitFor(() => DbClient() != null);   // opened; a database found wanting would be made new right after
-            Sissle.Pump(1000);
+            Ui.Pump(1000);
             Assert.Equal(1, SqlCount("select count(*) from DirectoryName where name='kept'"));
             form.Close();
         });

@@ -84,7 +84,7 @@ namespace Tests.S3Transfer
             catch (TimeoutException) { throw new Exception("no list: " + Status(form) + " | " + (t == null ? "no window" : Sissle.Field<Label>(t, "statusLabel").Text)); }
             t.continueButtonAction();
             Sissle.WaitFor(() => t.bFinishedCleanly || t.IsDisposed, 60);
-            Sissle.Pump(300);
+            Ui.Pump(300);
         }
 
         /// <summary>Answers the source/destination dialog with the given destination.</summary>
@@ -146,7 +146,7 @@ namespace Tests.S3Transfer
             Func<string> rest = () => string.Join(" ", S3().listBucket("syn-dst", "", "", 0, "", null).Entries.Cast<ListEntry>()
                 .Where(e => e.Key != "t/two.txt").Select(e => e.Key + "@" + e.LastModified.ToString("o")));
             string before = rest();
-            Sissle.Pump(1100);
+            Ui.Pump(1100);
             File.WriteAllText("up.txt", "changed"); S3().UploadFile("syn-src", "s/two.txt", "up.txt", new DateTime(2021, 1, 2, 3, 4, 5, DateTimeKind.Utc), null);
             Show(form, "/$/syn-src/", "s");
             using (var boxes = new ModalAnswerer(Dest("syn-dst", "t", null))) { Sissle.Click(form, "synchToolStripMenuItem"); Continue(form); Assert.Equal(new[] { "Synchronise" }, boxes.Seen); }

@@ -77,7 +77,7 @@ namespace Tests.S3Transfer
             Options.AwsAccessKeyId = "AKIDSISSLETEST";
             Options.AwsSecretAccessKey = "sissle-test-secret";
             form.Show();
-            Pump(500);
+            Ui.Pump(500);
             return form;
         }
 
@@ -88,14 +88,8 @@ namespace Tests.S3Transfer
             while (!done())
             {
                 if (DateTime.Now > until) throw new TimeoutException("condition not reached");
-                Pump(50);
+                Ui.Pump(50);
             }
-        }
-
-        public static void Pump(int ms)
-        {
-            var until = DateTime.Now.AddMilliseconds(ms);
-            do { Application.DoEvents(); Thread.Sleep(10); } while (DateTime.Now < until);
         }
 
         /// <summary>A control or menu item of the form, by its field name.</summary>

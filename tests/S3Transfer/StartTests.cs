@@ -41,7 +41,7 @@ namespace Tests.S3Transfer
         {
             var form = Sissle.Start();
             Sissle.WaitFor(() => File.Exists("sissleDataBase.db"));
-            Sissle.Pump(1000);
+            Ui.Pump(1000);
             using (var db = new SqliteConnection("Data Source=sissleDataBase.db"))
             {
                 db.Open();

@@ -88,7 +88,7 @@ namespace Tests.S3Transfer
             if (check != null) foreach (ListViewItem it in Sissle.Field<ListView>(tranny, "listView").Items) it.Checked = check(it);
             Sissle.Click(tranny, "continueButton");
             Sissle.WaitFor(() => form.Tranny == null, 60);
-            Sissle.Pump(300);
+            Ui.Pump(300);
         }
 
         /// <summary>Waits until the transfer window lists the proposed work.</summary>
@@ -191,16 +191,16 @@ namespace Tests.S3Transfer
             Sissle.Click(form.Tranny, "abortButton");
             Sissle.WaitFor(() => form.Tranny == null, 60);
             Assert.Empty(Keys("ap1"));
-            Sissle.Pump(500);
+            Ui.Pump(500);
             Select(form.LocalFileSystem, Enumerable.Range(0, 8).Select(i => "m" + i + ".txt").ToArray());
             Press(form, "uploadButton");
             Ready(form);
             var t = form.Tranny;
             Sissle.Click(t, "continueButton");
             Sissle.Click(t, "pauseButton");
-            Sissle.Pump(1500);
+            Ui.Pump(1500);
             int held = Keys("ap1").Count;
-            Sissle.Pump(1000);
+            Ui.Pump(1000);
             Assert.True(held < 8);
             Assert.Equal(held, Keys("ap1").Count);
             Sissle.Click(t, "pauseButton");
@@ -388,7 +388,7 @@ namespace Tests.S3Transfer
             var shell = new Form { TopMost = true, StartPosition = FormStartPosition.Manual, Bounds = new System.Drawing.Rectangle(950, 750, 300, 200) };
             shell.MouseDown += (s, e) => shell.DoDragDrop(new DataObject(DataFormats.FileDrop, new[] { Path.Combine(dir, "d.txt"), Path.Combine(dir, "df") }), DragDropEffects.Copy);
             shell.Show();
-            Sissle.Pump(300);
+            Ui.Pump(300);
             var at = shell.PointToScreen(new System.Drawing.Point(100, 80));
             var to = form.S3RemoteFileSystem.PointToScreen(new System.Drawing.Point(60, 60));
             System.Diagnostics.Process.Start("xdotool", $"mousemove {at.X} {at.Y} sleep 0.3 mousedown 1 sleep 0.3 mousemove {at.X - 30} {at.Y - 20} sleep 0.3 " +
@@ -417,7 +417,7 @@ namespace Tests.S3Transfer
             shell.DragOver += (s, e) => e.Effect = DragDropEffects.Move;
             shell.DragDrop += (s, e) => { foreach (string f in (string[])e.Data.GetData(DataFormats.FileDrop)) File.Move(f, Path.Combine(dest, Path.GetFileName(f))); };
             shell.Show();
-            Sissle.Pump(300);
+            Ui.Pump(300);
             var pane = form.S3RemoteFileSystem;
             var at = pane.PointToScreen(pane.Items[pane.SelectedIndices[0]].GetBounds(ItemBoundsPortion.Label).Location);
             var to = shell.PointToScreen(new System.Drawing.Point(100, 80));

@@ -220,7 +220,7 @@ namespace Tests.UploadProject
                 WaitFor(() => status.Text.StartsWith("Fortschritt: "));
                 Ui.Pointer(start, middle);
                 WaitFor(() => status.Text == "Upload abgebrochen.");
-                for (int i = 0; i < 50; i++) { Application.DoEvents(); Thread.Sleep(20); }   // no second upload follows
+                Ui.Pump(1000);   // no second upload follows
 
                 string remote = Path.Combine(ftp.Root, "J_c3_b6rg+M", today);
                 Assert.True(File.Exists(Path.Combine(remote, "readme-Gross.txt")));
