@@ -410,6 +410,7 @@ namespace WindowForms
 			}
 			VirtualListSize = 0;   // a virtual list holds no items to clear
 			arrCacheItems.Clear();
+			keepItem = null;   // a kept item belongs to the list it was drawn in
 
 			if(_enableParentFolderSelection)
 			{
