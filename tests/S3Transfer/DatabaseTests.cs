@@ -95,6 +95,7 @@ namespace Tests.S3Transfer
 
             Show(form, "/$/" + bucket + "/docs/");
             var s3 = PaneNames(form);
+            Query("update Directory set size = '3000000000' where name = 'a.txt'");   // a file of over 2 GB
             Sissle.Click(form, "DBS3Btn");
             Idle(form);
             Assert.Equal("DB", Sissle.Field<Button>(form, "DBS3Btn").Text);
@@ -102,6 +103,7 @@ namespace Tests.S3Transfer
             Show(form, "/$/" + bucket + "/docs/");
             Assert.Equal(new[] { "a.txt", "sub" }, s3);
             Assert.Equal(s3, PaneNames(form));
+            Assert.Equal(3000000000L, form.S3RemoteFileSystem.ArrFolderItems.Cast<IBaseFolderItem>().Single(i => i.Name == "a.txt").Size);
             Sissle.Click(form, "DBS3Btn");
             Assert.Equal("S3", Sissle.Field<Button>(form, "DBS3Btn").Text);
             form.Close();

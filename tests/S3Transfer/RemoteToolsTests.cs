@@ -252,6 +252,22 @@ namespace Tests.S3Transfer
                 ACLDialog.ReadAcl("acl", "").AccessControlList.ACLs.Values.Select(a => (a.Uri ?? a.Id) + " " + a.Permission).OrderBy(g => g));
             Assert.True(Sissle.Field<Button>(form, "ACLBtn").Enabled);
 
+            // the ACL of an object deleted meanwhile cannot be read: the dialog still takes input, and the kept list stays
+            File.WriteAllText("up.txt", "gone");
+            S3().UploadFile("acl", "gone.txt", "up.txt", DateTime.UtcNow, null);
+            Show(form, "/$/acl/", "gone.txt");
+            S3().delete("acl", "gone.txt", null);
+            using (new ModalAnswerer(f =>
+            {
+                try { answer = Sissle.Field<TextBox>(f, "errorTextBox").Text; Sissle.Field<RadioButton>(f, "readRadio").Checked = true; Sissle.Field<RadioButton>(f, "emailRdnBtn").Checked = true; }
+                catch (Exception e) { failed = e; }
+                return DialogResult.Cancel;
+            }))
+                Sissle.Click(form, "readACLToolStripMenuItem");
+            if (failed != null) throw new Exception("ACL dialog", failed);
+            Assert.Equal("Failed to Read ACL", answer);
+            Assert.True(Sissle.Field<Button>(form, "ACLBtn").Enabled);
+
             Show(form, "/$/acl/", "o.txt");
             Assert.False(AllUsersRead("acl", "o.txt"));
             Sissle.Click(form, "ACLBtn");

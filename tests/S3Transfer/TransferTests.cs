@@ -214,15 +214,17 @@ namespace Tests.S3Transfer
 
         static void DeleteRemote() => Ui.Run(() =>
         {
-            var form = StartWith("del1", "f/", "f/g/x.txt", "f/y.txt", "keep.txt", "z.txt");
+            var form = StartWith("del1", "f/", "f/g/x.txt", "f/y.txt", "keep.txt", "z.txt", "m/", "m/a.txt", "m/b.log");
             Select(form.S3RemoteFileSystem, "del1");
             Press(form, "remoteDeleteBtn");
             Assert.Equal("Use Delete Bucket", Status(form));
             ShowS3(form, "/$/del1/");
-            Select(form.S3RemoteFileSystem, "f", "z.txt");
+            Sissle.Field<TextBox>(form, "incexcTextBox").Text = "*.txt";   // b.log is left out, so its folder stays
+            Select(form.S3RemoteFileSystem, "f", "m", "z.txt");
             Press(form, "remoteDeleteBtn");
             Continue(form);
-            Assert.Equal(new[] { "keep.txt" }, Keys("del1"));
+            Assert.Equal(new[] { "keep.txt", "m/", "m/b.log" }, Keys("del1").OrderBy(k => k, StringComparer.Ordinal));
+            Sissle.Field<TextBox>(form, "incexcTextBox").Text = "";
             ShowS3(form, "/$/");
             Select(form.S3RemoteFileSystem, "del1");
             Press(form, "deleteBucket");
@@ -353,6 +355,8 @@ namespace Tests.S3Transfer
             var form = StartWith("rs1");
             boxes.Dispose();
             boxes = new ModalAnswerer(f => { return f.Text == "Amazon S3 Recovery Procedure" ? DialogResult.No : f.Text == "Amazon S3 Network Error" ? DialogResult.Cancel : DialogResult.OK; });
+            Press(form, "retryDownloadToolStripMenuItem");   // before any segmented download there is none to choose
+            Assert.Equal(new[] { new DlgChooseRecoveryRangeDownloads().Text }, boxes.Seen);
             Put("rs1", "big.bin", Bytes(40000, 2));
             OptionsSpace.Options.SplitSize = 100;
             OptionsSpace.Options.Repeats = 1;

@@ -77,6 +77,7 @@ namespace AmazonFileSystem
 
             string[] objName = name.Split("/".ToCharArray());
             if (objName.Length == 3) return;
+            if (objName.Length < 3) { bucketName = bucketRooty; keyName = keyRooty; return; }   // the plain root "/", as the constructor takes it
 
             this.bucketName = objName[2];
 

@@ -135,14 +135,14 @@ namespace AmazonFileSystem
         }
 
         /// <summary>
-        /// A path ending in the slash has no file name, so the text GetDirectoryName returns for it
-        /// is appended instead.
+        /// A path ending in the slash has no file name, so the name of the last folder in it is
+        /// appended instead.
         /// </summary>
         public static string FormFolderFromPath(string folder, string path, string slash)
         {
             if (path.EndsWith(slash))
             {
-                return FormFolder(folder, System.IO.Path.GetDirectoryName(path), slash);
+                return FormFolder(folder, System.IO.Path.GetFileName(System.IO.Path.GetDirectoryName(path)), slash);
             }
             return FormFolder(folder, System.IO.Path.GetFileName(path), slash);
         }

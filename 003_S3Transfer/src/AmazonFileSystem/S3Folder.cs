@@ -176,6 +176,8 @@ public class S3Folder : S3ExcLog, IBaseFolder {
 			}
 			const int millisecondsTimeout          = 10000;
 			Thread.Sleep(millisecondsTimeout);
+		} else {
+			throw e;
 		}
 	}
 	//--------------------------------------------------------------

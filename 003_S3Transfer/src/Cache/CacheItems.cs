@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Runtime.CompilerServices;
 using AmazonFileSystem;
 using BaseFileSystem;
 using ThreadMessagesSpace;
@@ -14,8 +15,10 @@ namespace Cache {
     /// do not need to query the remote folder.
     /// </summary>
     public static class CacheItems {
+        // Folder list commands run in parallel, so the methods that touch the cache are synchronized.
         private static SortedList<string, CacheStore> cache = new SortedList<string, CacheStore>();
 
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public static IBaseFolderItems GetFromCache(string key) {
             if (!OptionsSpace.Options.UseCacheItems)
                 return null;
@@ -24,6 +27,7 @@ namespace Cache {
             return cache[key].sfi;
         }
 
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public static bool GetFromCacheUTC(string key) {
             if (!OptionsSpace.Options.UseCacheItems)
                 return false;
@@ -32,6 +36,7 @@ namespace Cache {
             return cache[key].bUTC;
         }
 
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public static void AddToCache(string key, IBaseFolderItems sfis) {
             if (OptionsSpace.Options.UseCacheItems && !cache.ContainsKey(key))
                 cache.Add(key, new CacheStore(sfis));
@@ -87,6 +92,7 @@ namespace Cache {
             return rsfi;
         }
 
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public static void CacheUTC(string path) {
             if (!OptionsSpace.Options.UseCacheItems)
                 return;
@@ -99,6 +105,7 @@ namespace Cache {
             }
         }
 
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public static void TrimCacheRecursive(string path) {
             if (!OptionsSpace.Options.UseCacheItems)
                 return;
@@ -115,6 +122,7 @@ namespace Cache {
             }
         }
 
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public static void TrimCacheExact(string path) {
             if (!OptionsSpace.Options.UseCacheItems)
                 return;
@@ -188,6 +196,7 @@ namespace Cache {
         /// root and sub-directories and add them to the cache.
         /// </summary>
         /// <param name="sfi">The item to add to the cache</param>
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public static void AddItemToCache(IBaseFolderItem sfi) {
             if (!OptionsSpace.Options.UseCacheItems)
                 return;

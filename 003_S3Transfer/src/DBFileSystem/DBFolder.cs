@@ -64,7 +64,7 @@ namespace DBFileSystem
         {
             int pid = int.Parse(parentId);
             DateTime dt = Util.Ut.DateParse(time);
-            int sz = int.Parse(size);
+            long sz = long.Parse(size);
             DBFolderItem dbi = new DBFolderItem(
                 new BucketAndKeyName(dirNamePath),
                 dt,
@@ -107,7 +107,7 @@ namespace DBFileSystem
 
                 DateTime dt = Util.Ut.DateParse(dbif.time);
                 int pid = int.Parse(dbif.parentId);
-                int sz = int.Parse(dbif.size);
+                long sz = long.Parse(dbif.size);
 
                 DBFolderItem dbi = new DBFolderItem(
                     new BucketAndKeyName(dbif.dirNamePath),
@@ -244,7 +244,7 @@ namespace DBFileSystem
 
 					DateTime dt = Util.Ut.DateParse(dbif.time);
 					int pid = int.Parse(dbif.parentId);
-					int sz = int.Parse(dbif.size);
+					long sz = long.Parse(dbif.size);
 
 					DBFolderItem dbi = new DBFolderItem(
 							new BucketAndKeyName(dbif.dirNamePath),
@@ -373,7 +373,7 @@ namespace DBFileSystem
                 DateTime dt = Util.Ut.MyMinValue();
                 dt = Util.Ut.DateParse(dbif.time);
                 int pid = int.Parse(dbif.parentId);
-                int sz = int.Parse(dbif.size);
+                long sz = long.Parse(dbif.size);
 
                 String newdir = dir + dbif.name + (dbif.dirId != "0"? "/" : "");
                 DBFolderItem dbi = new DBFolderItem(
@@ -452,10 +452,7 @@ namespace DBFileSystem
         public DBFolder(object vdir, DBFolderItem dbit)
             : base(dbit)
         {
-            if (vdir == null)
-                return;
-
-            if (vdir.ToString() == DBFolder.rooty)
+            if (vdir == null || vdir.ToString() == DBFolder.rooty)
                 folderName = new BucketAndKeyName();
             else
             {
@@ -493,7 +490,7 @@ namespace DBFileSystem
 
                 DateTime dt = Util.Ut.DateParse(dbif.time);
                 int pid = int.Parse(dbif.parentId);
-                int sz = int.Parse(dbif.size);
+                long sz = long.Parse(dbif.size);
 
                 DBFolderItem dbi = new DBFolderItem(
                         new BucketAndKeyName(dbif.dirNamePath),

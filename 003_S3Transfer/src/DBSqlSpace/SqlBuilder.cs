@@ -201,7 +201,7 @@ namespace DBSqlSpace
 
          insertHdr(ref insert, table);
          addValueInts(ref insert, Values);
-         if (Values.Length == 0)
+         if (Values.Length != 0)
          {
             insert += (string)",";
          }

@@ -222,10 +222,11 @@ namespace Encrypter
             // plaintext is never longer than ciphertext.
             byte[] plainTextBytes = new byte[cipherTextBytes.Length];
 
-            // Start decrypting.
-            int decryptedByteCount = cryptoStream.Read(plainTextBytes,
-                                                       0,
-                                                       plainTextBytes.Length);
+            // Start decrypting; the stream may hand the plaintext over in several reads.
+            int decryptedByteCount = 0, read;
+            while ((read = cryptoStream.Read(plainTextBytes, decryptedByteCount,
+                                             plainTextBytes.Length - decryptedByteCount)) > 0)
+                decryptedByteCount += read;
 
             // Close both streams.
             memoryStream.Close();

@@ -913,7 +913,7 @@ namespace ProduceWorkScheduleSpace
                     RecDeleteFillOutWorkOrder(tn1, op, ffolder, dp2, ref cnt);
                     if (cnt > 0)
                     {
-                        workOrderNew.RemoveAt(workOrderNew.Count - 1);
+                        workOrderNew.Remove(ordset);   // the folder keeps the items left out
                         leftcnt++;
                     }
                     tn.Nodes.Add(tn1);
@@ -1285,7 +1285,6 @@ namespace ProduceWorkScheduleSpace
                 case Syncher.SynchTypes.LocalMaster:  NewLocalMasterOp(); break;
                 case Syncher.SynchTypes.RemoteMaster: NewRemoteMasterOp(); break;
             }
-            CommWithCentral(true);
         }
 
         //-------------------------------------
@@ -1695,7 +1694,11 @@ namespace ProduceWorkScheduleSpace
             {
                 string delpath;
                 if (local)
-                    workOrder.Add(new OrdLocalDelete(leftOnlyListBFI[key].bfi));
+                {
+                    // a pseudo folder (the root too) holds kept items: only its local-only content goes
+                    if (!leftOnlyListBFI[key].DummyOp)
+                        workOrder.Add(new OrdLocalDelete(leftOnlyListBFI[key].bfi));
+                }
                 else
                 {
 

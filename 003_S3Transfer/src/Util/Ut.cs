@@ -496,11 +496,11 @@ namespace Util
                 string snote = xmsg.Message;
             }
 
-            if (IsExternalBucket(buckName)) return;
+            if (IsExternalBucket(Name)) return;
 
-            if (BucketInfoExists(buckName))
+            if (BucketInfoExists(Name))
             {
-                BucketInfo[buckName].SissleMkr = true;
+                BucketInfo[Name].SissleMkr = true;
                 return;
             }
 

@@ -107,7 +107,7 @@ namespace WindowForms
 		// our ACL representation
 		private	AccessControlList accessControlList;
 		// the ACL within the above ACL we are editing
-		private	ACL currACL;
+		private	ACL currACL = new ACL();   // a blank entry for the controls until one is loaded
 
 		private bool verbose;
 
@@ -642,11 +642,8 @@ namespace WindowForms
 			// Required for Windows Form Designer support
 			InitializeComponent();
 
-            // Clearing the kept set here means LoadAnAcl leaves Restore disabled until Keep is
-            // pressed in this dialog.
+            // A set kept in an earlier showing stays kept: LoadAnAcl enables Restore for it.
             iuri = 0;
-
-            Options.OptAccessControlList = null;
 
 		}
 

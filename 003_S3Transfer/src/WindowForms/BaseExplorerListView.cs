@@ -119,16 +119,16 @@ namespace WindowForms {
         [Category("Appearance")]
         public bool DisplaySizeColumn {
             get { return _displaySizeColumn; }
-            // The header goes back at index 2 when more than two columns exist, else at the end;
-            // with Name, Type and Date present the order becomes Name, Type, Size, Date.
+            // The header goes back at index 1, after Name, when more than one column exists, else at
+            // the end; with Name, Type and Date present the order becomes Name, Size, Type, Date.
             set {
                 _displaySizeColumn = value;
                 if (!_displaySizeColumn) {
                     Columns.Remove(columnHeaderSize);
                 } else {
                     if (!Columns.Contains(columnHeaderSize)) {
-                        if (Columns.Count > 2) {
-                            Columns.Insert(2, columnHeaderSize);
+                        if (Columns.Count > 1) {
+                            Columns.Insert(1, columnHeaderSize);
                         } else {
                             Columns.Add(columnHeaderSize);
                         }
@@ -139,16 +139,16 @@ namespace WindowForms {
         [Category("Appearance")]
         public bool DisplayTypeColumn {
             get { return _displayTypeColumn; }
-            // The header goes back at index 1 when more than one column exists; with only Name
-            // present it is appended and lands at index 1 anyway.
+            // The header goes back at index 2, after Name and Size, when more than two columns
+            // exist; with fewer it is appended.
             set {
                 _displayTypeColumn = value;
                 if (!_displayTypeColumn) {
                     Columns.Remove(columnHeaderType);
                 } else {
                     if (!Columns.Contains(columnHeaderType)) {
-                        if (Columns.Count > 1) {
-                            Columns.Insert(1, columnHeaderType);
+                        if (Columns.Count > 2) {
+                            Columns.Insert(2, columnHeaderType);
                         } else {
                             Columns.Add(columnHeaderType);
                         }

@@ -702,8 +702,9 @@ namespace WindowForms
 				else 
 				{
 					int cnt = 0;
-					foreach(ExplorerListViewItem item in MySelectedItems) 
+					foreach(int index in SelectedIndices) 
 					{
+						ExplorerListViewItem item = (ExplorerListViewItem)Items[index];
 						if (item.ShellItemType == ShellItemType.File)
 						{
 							cnt++;
@@ -711,8 +712,9 @@ namespace WindowForms
 					}
 					items = new FileListViewItem[cnt];
 					int i=0;
-					foreach(ExplorerListViewItem item in MySelectedItems) 
+					foreach(int index in SelectedIndices) 
 					{
+						ExplorerListViewItem item = (ExplorerListViewItem)Items[index];
 						if (item.ShellItemType == ShellItemType.File)
 						{
 							items[i] = (FileListViewItem)item;

@@ -520,7 +520,7 @@ namespace S3Transfer.Forms
             string baseAt = Directory.GetCurrentDirectory() + "\\temp";
             ReadersDigest rd = new ReadersDigest();
 
-            string[] dirs = Directory.GetDirectories(baseAt);
+            string[] dirs = Directory.Exists(baseAt) ? Directory.GetDirectories(baseAt) : new string[0];   // none before the first segmented download
             DlgChooseRecoveryRangeDownloads frm = new DlgChooseRecoveryRangeDownloads();
             frm.SetList(dirs);
             if (frm.ShowDialog() == DialogResult.OK)

@@ -346,7 +346,7 @@ namespace S3Transfer.Forms
             if (!e.Data.GetDataPresent
                 (DataFormats.FileDrop) &&
                 dataObj == null)
-                e.Effect = DragDropEffects.Copy;
+                e.Effect = DragDropEffects.None;   // no files: nothing to upload
             else if (!e.Data.GetDataPresent
                 (DataFormats.FileDrop) ||
                 dataObj == null)

@@ -1231,8 +1231,8 @@ namespace S3Transfer.Forms
 
 
         /// <summary>
-        /// Clears four algorithm radios, checks the one for the current index, then fills the
-        /// password and IV boxes from that index's slot. Checking a radio here raises its
+        /// Clears four algorithm radios, fills the password and IV boxes from the current index's
+        /// slot, then checks the radio for that index. Checking a radio here raises its
         /// CheckedChanged handler too.
         /// </summary>
         private void setupEncryptionType()
@@ -1243,8 +1243,13 @@ namespace S3Transfer.Forms
             desRadio.Checked = false;
             rijndaelRadio.Checked = false;
 
+            // The boxes are filled from the stored slot first: the CheckedChanged handler that
+            // runs during the switch below saves the boxes into the current slot.
+            passwordTextBox.Text = CryptoPassIV[CryptoStreamEncryptionType].CryptoStreamKeyPassword;
+            ivTextBox.Text = CryptoPassIV[CryptoStreamEncryptionType].CryptoStreamInitialVector;
+
             // Indexes 1 to 5 map to DES, RC2, Rijndael, DES3 and RC4. Any other value checks
-            // nothing here and still reads the boxes from that index.
+            // nothing here and keeps the boxes of that index.
             switch ( cryptoStreamEncryptionType )
             {
 
@@ -1267,11 +1272,6 @@ namespace S3Transfer.Forms
                     break;
 
             }
-
-            // Reading the boxes from the array last means they show the stored slot even after the
-            // CheckedChanged handler has run during the switch above.
-            passwordTextBox.Text = CryptoPassIV[CryptoStreamEncryptionType].CryptoStreamKeyPassword;
-            ivTextBox.Text = CryptoPassIV[CryptoStreamEncryptionType].CryptoStreamInitialVector;
         }
 
 

@@ -136,11 +136,6 @@ namespace S3Transfer.Forms
                 PostWorkSheet(new WorkSheet(Operations.OpSynchFolderFill, work, ev));
                 return;
             }
-            if (running)
-            {
-                // the work was already sent on (Synchronisation reports its list twice)
-                return;
-            }
             are = ev;
             FillList(work);
             listReady = true;

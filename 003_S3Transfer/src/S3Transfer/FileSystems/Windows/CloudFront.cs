@@ -323,6 +323,7 @@ namespace S3Transfer.FileSystems.Windows
 						DisplayDistributionSummary(dsf);
 					}
 				}
+				response.RespConnectionClose();
 			}
 			// Row indices change after a relist, so no row stays armed.
 			armedRow = -1;

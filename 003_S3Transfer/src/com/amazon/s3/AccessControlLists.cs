@@ -627,12 +627,12 @@ namespace com.amazon.s3
         //-------------------------------------------------------------------------------	
         private static String ACLListName = "ACLLists";
         /// <summary>
-        /// Seven fixed columns are followed by four name/value slot pairs for Grantee attributes;
-        /// DBStore and DBLoad both depend on this order and count.
+        /// Seven fixed columns are followed by four name/value slot pairs for Grantee attributes
+        /// and the e-mail address; DBStore and DBLoad both depend on this order and count.
         /// </summary>
         private static String[] ACLNames =
                         {"parentRowId" ,"nameForListBox","uri" ,"owner" ,"permission" ,"uriXsiType" ,"granteeType",
-                            "Name0","Value0","Name1","Value1","Name2","Value2","Name3","Value3"};
+                            "Name0","Value0","Name1","Value1","Name2","Value2","Name3","Value3","email"};
         //-------------------------------------------------------------------------------	
         public static void DBCreate(SQLiteClient db)
         {
@@ -665,7 +665,7 @@ namespace com.amazon.s3
 				            this.permission, 
 				            this.uriXsiType, 
 				            ACL.TypeGranteeToInt(this.granteeType).ToString(),
-                            "Name0","Value0","Name1","Value1","Name2","Value2","Name3","Value3"};
+                            "Name0","Value0","Name1","Value1","Name2","Value2","Name3","Value3", this.email};
 
                 sqlbuilder sqlb = new sqlbuilder();
 
@@ -724,6 +724,7 @@ namespace com.amazon.s3
                 if (key != " ")
                     granteeAtrribute.Add(new NameValue(key, val));
             }
+            email = (String)arr[offset++];
        }
     }
 }
