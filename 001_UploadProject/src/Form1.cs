@@ -88,7 +88,7 @@ namespace UploadProject {
 
             if (path.Length == 0) {
                 key2 = Registry.LocalMachine.OpenSubKey("SOFTWARE\\GalvaRix\\ARCHline.XP2008\\Environment Params");
-                path = key2.GetValue("DRAWINGDIR").ToString();
+                path = Convert.ToString(key2?.GetValue("DRAWINGDIR"));
             }
             if (path.Length == 0) {
                 path = "C:\\";
@@ -162,6 +162,7 @@ namespace UploadProject {
                 catch (IOException) {
                     MessageBox.Show("Verbindung zum ftp Server fehlgeschlagen!\nBitte überprüfen Sie Ihre Interneteinstellungen und starten Sie das Programm neu!", "Fehler bei Verbindung", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     Application.Exit();
+                    Environment.Exit(0);
                 }
             }
             bool existiert = false;
@@ -233,6 +234,7 @@ namespace UploadProject {
                         notepath = Path.GetTempFileName();
                         File.WriteAllText(notepath, this.tbNote.Text);
                         this.ftp.UploadFile(notepath, "readme-" + Path.GetFileNameWithoutExtension(this.actProject) + ".txt");
+                        File.Delete(notepath);
                     }
                     this.ftp.BytesTransferred += new BytesTransferredHandler(this.BytesTransferedHandler);
                     this.ftp.Uploaded += new FTPFileTransferEventHandler(this.UploadFinishedHandler);
@@ -259,6 +261,7 @@ namespace UploadProject {
             this.bpUpload.Value = 0;
             this.uploadRunning = false;
             this.btStart.Text = "Upload starten";
+            this.ftp.Close();
         }
 
         private void BytesTransferedHandler(object sender, BytesTransferredEventArgs e) {
@@ -307,19 +310,19 @@ namespace UploadProject {
             tbUser.ReadOnly = false;
             tbPass.ReadOnly = false;
             cbPassive.Enabled = true;
-            btStart.Enabled = true;
+            btStart.Enabled = File.Exists(actProject);
 
 
         }
 
         private void tbNote_TextChanged(object sender, EventArgs e) {
             if (tbNote.Text.Length > 0) {
-                btStart.Enabled = true;
+                btStart.Enabled = File.Exists(actProject);
             } else {
                 btStart.Enabled = false;
             }
 
-            if (btStart.Enabled) {
+            if (tbNote.Text.Length > 0) {
                 lUploaded.Text = "";
             } else {
                 lUploaded.Text = "Bitte geben Sie Notizen zum Projekt ein!";
@@ -337,12 +340,12 @@ namespace UploadProject {
 
         private void tbDirectory_TextChanged(object sender, EventArgs e) {
             if (tbDirectory.Text.Length > 0) {
-                btStart.Enabled = true;
+                btStart.Enabled = File.Exists(actProject);
             } else {
                 btStart.Enabled = false;
             }
 
-            if (btStart.Enabled) {
+            if (tbDirectory.Text.Length > 0) {
                 lUploaded.Text = "";
             } else {
                 lUploaded.Text = "Bitte geben Sie ein Verzeichnis ein!";

@@ -74,6 +74,9 @@ namespace EnterpriseDT.Net.Ftp
 
         public void DeleteFile(string remoteFile) => Run(() => client.DeleteFile(remoteFile));
 
+        /// <summary>Logs out and drops the connection.</summary>
+        public void Close() { if (client != null) client.Dispose(); client = null; }
+
         /// <summary>Stops the running upload (or the next one, when none runs yet) after its current block.</summary>
         public void CancelTransfer() { cancel = true; }
 

@@ -124,6 +124,17 @@ namespace Tests.UploadProject
                 f.Show();
                 Assert.Equal(new[] { "Projekt wählen" }, boxes.Seen);
                 Assert.Equal("0.00 MB", Get<Label>(f, "lFileSize").Text);
+                Get<TextBox>(f, "tbNote").Text = "x";   // a note alone starts no upload without a project
+                Assert.False(Get<Button>(f, "btStart").Enabled);
+            }
+            // no drawing folder set for the user nor for the machine
+            Registry.CurrentUser.DeleteSubKeyTree(@"SOFTWARE\GalvaRix\ARCHline.XP2008\Environment Params", false);
+            Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\GalvaRix\ARCHline.XP2008\Environment Params", false);
+            using (var boxes = new ModalAnswerer(DialogResult.Cancel))
+            using (var f = new global::UploadProject.Form1())
+            {
+                f.Show();
+                Assert.Equal(new[] { "Projekt wählen" }, boxes.Seen);
             }
         });
 
