@@ -120,7 +120,7 @@ namespace Shell32FileSystem {
                 }
                 return nameCache;
             }
-            set { folderItem.Name = value; }
+            set { folderItem.Name = value; bNameCached = bPathCached = false; }
         }
         public string Md5Hash {
             get {
@@ -199,6 +199,10 @@ namespace Shell32FileSystem {
                 ShellFolderItem sfi = new ShellFolderItem(folderItems.Item(index));
                 return sfi;
             }
+            // the list, like the shell's FolderItems, is read by position or by name
+            for(int i = 0; i < afolderItems.Count; i++)
+                if(index is string ? ((Shell32.FolderItem)afolderItems[i]).Name == (string)index : i == Convert.ToInt32(index))
+                    return new ShellFolderItem((Shell32.FolderItem)afolderItems[i]);
             return null;
         }
     }
