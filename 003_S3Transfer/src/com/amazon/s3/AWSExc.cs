@@ -214,7 +214,7 @@ namespace com.amazon.s3
             }
             else
             {
-                String msg = "Failure: Has occurred in split mode. Your optional number of retries have been tried and failed\\n\r\nYou now have the following possibilities:\\n\r\n1. Yes to abandon all data so far retrieved and restart downloading file from scratch.\\n\r\n2. No  to abandon all data so far retrieved and start downloading the next file.\\n\r\n3. Cancel to start Recovery process. The first stage is to abandon all current processes.\\n\r\n   Then you can select Options / Recovery \\n\r\n\\n\\n\r\nYes to Abandon,    No to Skip,   Cancel to abort and allow Recovery process.";
+                String msg = "Failure: Has occurred in split mode. Your optional number of retries have been tried and failed\r\nYou now have the following possibilities:\r\n1. Yes to abandon all data so far retrieved and restart downloading file from scratch.\r\n2. No  to abandon all data so far retrieved and start downloading the next file.\r\n3. Cancel to start Recovery process. The first stage is to abandon all current processes.\r\n   Then you can select Options / Recovery \r\n\r\nYes to Abandon,    No to Skip,   Cancel to abort and allow Recovery process.";
                 System.Windows.Forms.DialogResult response = System.Windows.Forms.MessageBox.Show(msg, "Amazon S3 Recovery Procedure", MessageBoxButtons.YesNoCancel);
                 switch (response)
                 {
