@@ -579,7 +579,7 @@ namespace DBFileSystem
                 }
                 catch (SQLiteException se)
                 {
-                    MessageBox.Show("Items::DataBase failure", se.Message, MessageBoxButtons.OK);
+                    MessageBox.Show(se.Message, "Items::DataBase failure", MessageBoxButtons.OK);
                     throw;
                 }
                 return ret;

@@ -215,6 +215,11 @@ namespace DBSqlSpace
                 Transaction(rollback);
                 throw;
             }
+            catch (Exception)
+            {
+                Transaction(rollback);
+                throw;
+            }
         }
         public void RecFill(IBaseFolderItem folditem, int parentrowid, DBBucketClass bc)
         {
@@ -290,6 +295,7 @@ namespace DBSqlSpace
             }
             catch (Exception e)
             {
+                throw;
             }
         }
         public int S3InsertBucket(string name, BucketClass bc)
@@ -1062,7 +1068,7 @@ namespace DBSqlSpace
             }
             catch (SQLiteException e)
             {
-                MessageBox.Show("Items-id::DataBase failure", e.Message + " - " + db.errorMessage, MessageBoxButtons.OK);
+                MessageBox.Show(e.Message + " - " + db.errorMessage, "Items-id::DataBase failure", MessageBoxButtons.OK);
                 throw;
             }
         }
