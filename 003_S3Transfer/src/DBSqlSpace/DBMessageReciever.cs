@@ -250,6 +250,7 @@ namespace DBSqlSpace
                 catch (Exception exc)
                 {
                     String msg = exc.Message;
+                    MyMessageBox.Show(msg, "DataBase failure", System.Windows.Forms.MessageBoxButtons.OK);
                 }
             } // while
         }
@@ -397,6 +398,7 @@ namespace DBSqlSpace
                 if (TransactionState > 0)
                     Transaction(commit);
                 db.Close();
+                dBOpen = false;
             }
             catch (Exception exc)
             {
