@@ -194,9 +194,9 @@ namespace ExecuteWorkScheduleSpace
                      break;
                   case EWType.Abort:
                      pauser = false;
-                     if ( freeStoppers.Count != NumberOfBalls )
+                     if ( freeStoppers.Count != eWSEventThreadStopped.Length )
                      {
-                        for ( int i = 0; i < NumberOfBalls; i++ )
+                        for ( int i = 0; i < eWSEventThreadStopped.Length; i++ )
                         {
                            eWSEventThreadStopped[i].Reset( );
                         }
@@ -210,7 +210,7 @@ namespace ExecuteWorkScheduleSpace
                            eWSEventStopThread.Set( );
                            if ( WaitHandle.WaitAll( eWSEventThreadStopped, 100, true ) )
                            {
-                              for ( int i = 0; i < NumberOfBalls; i++ )
+                              for ( int i = 0; i < eWSEventThreadStopped.Length; i++ )
                               {
                                  eWSEventThreadStopped[i].Reset();
                               }
@@ -560,6 +560,8 @@ namespace ExecuteWorkScheduleSpace
          catch (Exception e)
          {
             string msg = e.Message;
+            order.OrdTransferStatusInfoChange( false, msg );
+            MyMessageBox.Show( "Operation Failed:" + order.Error, "Local Operation failed", MessageBoxButtons.OK );
          }
       }
       #endregion Executing WorkSheets
