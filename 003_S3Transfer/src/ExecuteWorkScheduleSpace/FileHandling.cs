@@ -674,8 +674,7 @@ namespace ExecuteWorkScheduleSpace
             }
             catch
             {
-                Options.Answer = "Reading Metadata Failed";
-                CommWithExecError("Reading Metadata Failed");
+                Options.Answer = "Reading Metadata Failed";   // Metadata has reported the failure
                 return;
             }
 
@@ -1036,6 +1035,7 @@ namespace ExecuteWorkScheduleSpace
             catch (Exception ex)
             {
                 string s = ex.Message;
+                throw;  // already reported: the caller must not go on as if the folder were made
             }
         }
         public void GetUTCFH()
