@@ -41,6 +41,7 @@ namespace RC4Space
                 offset += salt.Length;
 
                 prev = digest.ComputeHash(dx, 0, offset);
+                digest.Dispose();
 
                 n = 0;
                 if (key_len > 0)
