@@ -422,8 +422,9 @@ namespace S3Transfer.Forms
                 s.Save();
 
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message, "Saving Options Failed", MessageBoxButtons.OK);
             }
         }
 
@@ -521,6 +522,7 @@ namespace S3Transfer.Forms
             {
                 if (dlg.ShowDialog() != DialogResult.Yes)
                 {
+                    dlg.Dispose();
                     return false;
                 }
                 try
@@ -632,6 +634,7 @@ namespace S3Transfer.Forms
                     // Meaning: when I type in something weird I should not die.
                     // various stupid DB related Get may fail, let me reuse old options so there is an option to exist.
                     MessageBox.Show("You entered some nasty input text. I am reverting to stored options. Try again ! Carefully !!", "Illegal Input", MessageBoxButtons.OK);
+                    dlg.Dispose();
 
                     LoadOptions();
                     SaveOptions();
@@ -642,6 +645,7 @@ namespace S3Transfer.Forms
                 }
                 break;
             }
+            dlg.Dispose();
             SaveOptions();
             Settings.Default.Save();
             LoadOptions();
