@@ -541,7 +541,7 @@ namespace S3Transfer.Forms
                 Ut.ReadManager(baseAt, out remotePath, out name, out path, out tempFileStr,
                                                                     splits, rd);
 
-                using (FileStream fsnew = File.OpenWrite(PathBuilder.FormFileFromPath(
+                using (FileStream fsnew = File.OpenRead(PathBuilder.FormFileFromPath(
                                             baseAt, name, PathBuilder.WindowSlash)))
                 {
                     fromSize = fsnew.Length;
@@ -694,6 +694,7 @@ namespace S3Transfer.Forms
                             break;
                     }
                 }
+                textReader.Close();
 
                 XmlTextReader textReaderAC = new XmlTextReader("alreadycompressed.xml");
                 textReaderAC.XmlResolver = null;
@@ -729,6 +730,7 @@ namespace S3Transfer.Forms
                             break;
                     }
                 }
+                textReaderAC.Close();
 
                 XmlTextReader textReaderBF = new XmlTextReader("badfolders.xml");
                 textReaderBF.XmlResolver = null;
@@ -764,6 +766,7 @@ namespace S3Transfer.Forms
                             break;
                     }
                 }
+                textReaderBF.Close();
 
                 XmlTextReader textReaderFM = new XmlTextReader("foldermarkers.xml");
                 textReaderFM.XmlResolver = null;
@@ -799,6 +802,7 @@ namespace S3Transfer.Forms
                             break;
                     }
                 }
+                textReaderFM.Close();
  
             }
             catch (Exception)
