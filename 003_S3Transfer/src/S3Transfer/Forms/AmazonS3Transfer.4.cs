@@ -404,7 +404,7 @@ namespace S3Transfer.Forms
 			ReadBatches();
 			List<Batch> batch = null;
 			string  key = batchName.Text;
-			bool  batchOK = true;
+			bool  batchOK = ! string.IsNullOrEmpty( key );
 			if( ! string.IsNullOrEmpty( key ) )
 			{
 				try
