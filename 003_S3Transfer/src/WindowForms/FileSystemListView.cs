@@ -1037,11 +1037,14 @@ namespace WindowForms
 			{
 				_itemType = ShellItemType.SpecialFolder;
 			}
-			else if (folderItem.IsFolder && folderItem.IsFileSystem && modifyDateTime.Year != 1899) 
+			else if (folderItem.IsFolder && folderItem.IsFileSystem) 
 			{
-				SubItemModifiedDate = String.Format("{0} {1}",
-					modifyDateTime.ToShortDateString(), 
-					modifyDateTime.ToLongTimeString());
+				if(modifyDateTime.Year != 1899)
+				{
+					SubItemModifiedDate = String.Format("{0} {1}",
+						modifyDateTime.ToShortDateString(), 
+						modifyDateTime.ToLongTimeString());
+				}
 				_itemType = ShellItemType.FileSystemFolder;
 			}
 			else 
