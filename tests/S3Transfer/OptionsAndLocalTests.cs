@@ -190,6 +190,16 @@ namespace Tests.S3Transfer
             Assert.Equal(cwd + "\\", list.CurrentDir);
             for (int i = 0; i < 20 && !list.CurrentDir.StartsWith("::"); i++) Sissle.Click(form, "upLocalBtn");
             Assert.Contains("/", Names(form));
+
+            form.LocalFolderTextBox.Text = cwd;
+            using (new ModalAnswerer(DialogResult.OK))
+                Sissle.Click(form, "localFolderDialogBtn");
+            list.SelectedIndices.Add(Names(form).IndexOf("sub"));
+            Directory.Delete("sub", true);   // gone since it was listed; its listing fails and no repeat is asked
+            using (new ModalAnswerer(DialogResult.Cancel))
+                Raise(list, "OnDoubleClick", EventArgs.Empty);
+            Assert.Equal(cwd + "/sub\\", list.CurrentDir);
+            Assert.Empty(Names(form));   // not the list of the folder before
             form.Close();
         });
 

@@ -441,7 +441,10 @@ namespace WindowForms
 							}
 
 							if(MessageBox.Show(ex.Message + "\n", "Repeat", MessageBoxButtons.OKCancel) != DialogResult.OK)
+							{
+								folderItems = new ShellFolderItems(new ArrayList());   // not listed: the folder shows no items
 								done = true;
+							}
 						}
 					}
 					arrFolderItems = new ArrayList(folderItems.Count);
@@ -761,7 +764,10 @@ namespace WindowForms
 					}
 
 					if(MessageBox.Show(ex.Message + "\n", "Repeat", MessageBoxButtons.OKCancel) != DialogResult.OK)
+					{
+						_cur = new ShellFolderItems(new ArrayList());   // not listed: no parent item is found
 						done1 = true;
+					}
 				}
 			}
 			arrCacheItems = new SortedList();
