@@ -103,7 +103,7 @@ namespace Tests.S3Transfer
 
         static void CopyMoveRename() => Ui.Run(() =>
         {
-            var form = Begin(() => { Put("cmr-src", "a.txt", "b.txt"); Put("cmr-dst"); });
+            var form = Begin(() => { Put("cmr-src", "a.txt", "b.txt", "d/e.txt"); Put("cmr-dst"); });
             Show(form, "/$/", "cmr-src", "cmr-dst");
             Sissle.Click(form, "copyToolStripMenuItem");
             Assert.Equal("Can not Select multiple Buckets", Status(form));
@@ -116,6 +116,9 @@ namespace Tests.S3Transfer
             using (new ModalAnswerer(Dest("cmr-dst", "", null))) { Sissle.Click(form, "moveToolStripMenuItem"); Continue(form); }
             Assert.Contains("b.txt", Keys("cmr-dst"));
             Assert.DoesNotContain("b.txt", Keys("cmr-src"));
+            Show(form, "/$/cmr-src/", "d");   // a folder keeps its name as a folder
+            using (new ModalAnswerer(Dest("cmr-dst", "", null))) { Sissle.Click(form, "moveToolStripMenuItem"); Continue(form); }
+            Assert.Equal(new[] { "b.txt", "d/", "d/e.txt" }, Keys("cmr-dst").Where(k => !k.StartsWith("in")).ToArray());
 
             Show(form, "/$/cmr-src/", "a.txt");
             using (var boxes = new ModalAnswerer(Dest(null, null, null)))

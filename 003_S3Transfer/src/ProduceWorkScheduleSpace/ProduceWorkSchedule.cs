@@ -589,7 +589,7 @@ namespace ProduceWorkScheduleSpace
                         {
                             dpath = destFolder + src.Name + "/";
                         }
-                        if (string.IsNullOrEmpty(ctx.RemoteFile))
+                        else if (string.IsNullOrEmpty(ctx.RemoteFile))
                             dpath = destFolder + src.Name;
                         else
                             dpath = destFolder + ctx.RemoteFile;
