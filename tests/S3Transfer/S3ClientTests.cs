@@ -286,6 +286,14 @@ namespace Tests.S3Transfer
                     else Assert.Equal(new[] { new LinkForm(new[] { 9, 0, 0, 0 }, new[] { 1, 4, 0, 0 }, new string[0]).Text }, boxes.Seen);
                 }
             }
+            Put(bucket, "version.txt", "Version 2.0 is out, see the site\n");   // not four version lines
+            using (var boxes = new ModalAnswerer(DialogResult.OK))
+            {
+                Sissle.Click(form, "toolStripMenuItem1");
+                Settings.Default.VersionKey = "gone.txt";   // no version file to read, as when offline
+                Sissle.Click(form, "toolStripMenuItem1");
+                Assert.Equal(2, boxes.Seen.Count(s => s.StartsWith("Check For Updates|The check for updates failed: ")));
+            }
             form.Close();
         });
     }

@@ -898,9 +898,16 @@ namespace S3Transfer.Forms
 		
 		private void checkUpdatesStripMenuItem_Click( object sender, EventArgs e )
 		{
-			if( ! CheckUpdates() )
+			try
 			{
-		        MyMessageBox.Show( "Your Sissle is the Latest Version", "Check For Updates", MessageBoxButtons.OK );
+				if( ! CheckUpdates() )
+				{
+			        MyMessageBox.Show( "Your Sissle is the Latest Version", "Check For Updates", MessageBoxButtons.OK );
+				}
+			}
+			catch( Exception ex )
+			{
+				MyMessageBox.Show( "The check for updates failed: " + ex.Message, "Check For Updates", MessageBoxButtons.OK );
 			}
 		}
 

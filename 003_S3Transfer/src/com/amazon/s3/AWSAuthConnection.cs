@@ -561,8 +561,8 @@ namespace com.amazon.s3
         /// <summary>
         /// The version file named by the settings VersionBucket and VersionKey, read from the S3
         /// endpoint: lines major, minor, build, revision and the text that follows. When no file
-        /// is named or it cannot be read, the buffer is empty, which the update check takes as
-        /// "no newer version".
+        /// is named, the buffer is empty, which the update check takes as "no newer version"; a
+        /// file that cannot be read gives the WebException.
         /// </summary>
         public byte[] UpdateBuffer()
         {
@@ -570,32 +570,25 @@ namespace com.amazon.s3
             string key = S3Transfer.Properties.Settings.Default.VersionKey;
             if (string.IsNullOrEmpty(bucket) || string.IsNullOrEmpty(key))
                 return new byte[0];
+            HttpWebRequest request = makeRequest("GET", bucket, key, null, null, null, null);
+            prepare(request, null);
+            GetResponse resp = new GetResponse().getTheResponse(request);
+            LogResponse(resp);
             try
             {
-                HttpWebRequest request = makeRequest("GET", bucket, key, null, null, null, null);
-                prepare(request, null);
-                GetResponse resp = new GetResponse().getTheResponse(request);
-                LogResponse(resp);
-                try
+                using (Stream rs = resp.GetResponseStream())
+                using (MemoryStream ms = new MemoryStream())
                 {
-                    using (Stream rs = resp.GetResponseStream())
-                    using (MemoryStream ms = new MemoryStream())
-                    {
-                        byte[] buf = new byte[4096];
-                        int n;
-                        while ((n = rs.Read(buf, 0, buf.Length)) > 0)
-                            ms.Write(buf, 0, n);
-                        return ms.ToArray();
-                    }
-                }
-                finally
-                {
-                    resp.RespConnectionClose();
+                    byte[] buf = new byte[4096];
+                    int n;
+                    while ((n = rs.Read(buf, 0, buf.Length)) > 0)
+                        ms.Write(buf, 0, n);
+                    return ms.ToArray();
                 }
             }
-            catch (WebException)
+            finally
             {
-                return new byte[0];
+                resp.RespConnectionClose();
             }
         }
 
