@@ -239,6 +239,12 @@ namespace Tests.S3Transfer
                 Assert.Contains("up/f.txt", Keys(bucket));                   // step 1 ended before step 2 began
                 Sissle.Click(Step(form), "continueButton");
                 Sissle.WaitFor(() => !Util.Ut.BatchRunning, 60);
+                Query("insert into Batch (name, operation) values ('odd', 'Delete')");   // an entry no step runs
+                batchName.Text = "odd";
+                Sissle.WaitFor(() => Sissle.Field<Button>(form, "runBtn").Enabled, 60);
+                Sissle.Click(form, "runBtn");
+                Assert.False(Util.Ut.BatchRunning);
+                Assert.Contains("Batch Fail|Batch entry 1 (Delete) can not be run", boxes.Seen);
             }
             Assert.Equal("sissle", File.ReadAllText("local/down/docs/a.txt"));
             Assert.Equal(local + "/down/", form.LocalFileSystem.CurrentDir.TrimEnd('\\', '/') + "/");

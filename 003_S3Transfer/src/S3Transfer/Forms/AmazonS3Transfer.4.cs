@@ -370,6 +370,9 @@ namespace S3Transfer.Forms
 				case Operations.OpDB:
 				case Operations.OpTool:
 				case Operations.OpLocation:
+				default:
+					Ut.BatchRunning = false;    // no step runs that would end it
+					MessageBox.Show( "Batch entry " + batchCnt + " (" + b.operation + ") can not be run", "Batch Fail", MessageBoxButtons.OK );
 					break;
 			}
 		}
