@@ -63,20 +63,22 @@ public class S3FolderItem : S3ExcLog, IBaseFolderItem {
 				string suffix = "";
 				if (IsFolder) {
 					bModifyDateUtc = true;
-					internalModifyDateUtc = DateTime.Now;
+					internalModifyDateUtc = DateTime.UtcNow;
 					return internalModifyDateUtc;
 				}
 				int RepeatCount = OptionsSpace.Options.Repeats;
-				try {
-					com.amazon.s3.AWSAuthConnection conn = new com.amazon.s3.AWSAuthConnection();
-					conn.Init();
-					internalModifyDateUtc = conn.GetMetadataDate(fullName.BucketName, 
-						                                         Util.Ut.DecodeName(fullName.KeyName+suffix));
-					bModifyDateUtc = true;
-				} catch (System.Net.WebException e)
-				{
-					HandleRepeatExceptions(e, ref RepeatCount);
-					throw e;
+				while (true) {
+					try {
+						com.amazon.s3.AWSAuthConnection conn = new com.amazon.s3.AWSAuthConnection();
+						conn.Init();
+						internalModifyDateUtc = conn.GetMetadataDate(fullName.BucketName, 
+							                                         Util.Ut.DecodeName(fullName.KeyName+suffix));
+						bModifyDateUtc = true;
+						break;
+					} catch (System.Net.WebException e)
+					{
+						HandleRepeatExceptions(e, ref RepeatCount);   // throws once the repeats are spent and the user cancels
+					}
 				}
 			}
 			return internalModifyDateUtc;       

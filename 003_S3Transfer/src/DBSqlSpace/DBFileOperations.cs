@@ -145,7 +145,6 @@ namespace DBSqlSpace
                         MyMessageBox.Show("Multiple Transaction Begins = " + trans.ToString() + "\nWill try and recover.", "Transaction Fault", MessageBoxButtons.OK);
                         db.Execute(commit);
                         trans = 1;
-                        return;
                     }
                 }
                 else if (transaction == commit)
@@ -170,6 +169,7 @@ namespace DBSqlSpace
             }
             catch (Exception e)
             {
+                MyMessageBox.Show("Transaction::DataBase failure", e.Message + " - " + db.errorMessage, MessageBoxButtons.OK);
             }
         }
         public void Fill(IBaseFolderItem item)

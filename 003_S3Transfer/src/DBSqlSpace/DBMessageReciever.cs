@@ -562,23 +562,25 @@ namespace DBSqlSpace
                         if (!Ut.DBExists(bc.Name))
                         {
                             MyMessageBox.Show("The Bucket " + s2 + " is not in the Data Base and must be recovered before this DB status can be altered.\n Use Recover DataBase Dialog.", "Bucket DB Operation not relevant.", System.Windows.Forms.MessageBoxButtons.OK);
-                            continue;
                         }
-                        DBBucketClass dbbc = Ut.DBBucketInfo[bc.Name];
-                        if (dbbc.DBStatus == DBBucketClass.DBOk)
+                        else
                         {
-                            System.Windows.Forms.DialogResult dr = MyMessageBox.Show("You are about to delete the Data Base for the Bucket '" + s2 + "'. It can be recreated using the Create Data Base Dialög. \nDo you wish to continue? \n\n   Note. The deletion is of entries (name,legth,...) in the Data Base, NOT the files or folders on Amazon S3.", "Bucket DB about to be deleted", System.Windows.Forms.MessageBoxButtons.OKCancel);
-                            if (dr == System.Windows.Forms.DialogResult.OK)
+                            DBBucketClass dbbc = Ut.DBBucketInfo[bc.Name];
+                            if (dbbc.DBStatus == DBBucketClass.DBOk)
                             {
-                                using (DBFileOperations dbfo = new DBFileOperations(db))
+                                System.Windows.Forms.DialogResult dr = MyMessageBox.Show("You are about to delete the Data Base for the Bucket '" + s2 + "'. It can be recreated using the Create Data Base Dialög. \nDo you wish to continue? \n\n   Note. The deletion is of entries (name,legth,...) in the Data Base, NOT the files or folders on Amazon S3.", "Bucket DB about to be deleted", System.Windows.Forms.MessageBoxButtons.OKCancel);
+                                if (dr == System.Windows.Forms.DialogResult.OK)
                                 {
-                                    dbfo.DeleteBucketDirectoryAll(dbbc.Name, dbbc.DBId.ToString());
+                                    using (DBFileOperations dbfo = new DBFileOperations(db))
+                                    {
+                                        dbfo.DeleteBucketDirectoryAll(dbbc.Name, dbbc.DBId.ToString());
+                                    }
                                 }
                             }
-                        }
-                        else if (bcc.DBStatus == DBBucketClass.DBOk)
-                        {
-                            MyMessageBox.Show("Please use the Recover Data Base Dialog for this function for the Bucket '" + s2 + "'. ", "Use Recover DB Dialog", System.Windows.Forms.MessageBoxButtons.OK);
+                            else if (bcc.DBStatus == DBBucketClass.DBOk)
+                            {
+                                MyMessageBox.Show("Please use the Recover Data Base Dialog for this function for the Bucket '" + s2 + "'. ", "Use Recover DB Dialog", System.Windows.Forms.MessageBoxButtons.OK);
+                            }
                         }
                     }
                     if (changed)

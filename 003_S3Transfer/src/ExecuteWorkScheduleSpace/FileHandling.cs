@@ -866,6 +866,7 @@ namespace ExecuteWorkScheduleSpace
             // Don't do the root bucket
             if (order.Buck.NameS3 == "/")
             {
+                CommWithExecOk();   // removes the order from the Current Orders
                 return;
             }
             List<string> lOrg = new List<string>();

@@ -120,6 +120,7 @@ namespace RC4Space
             this.j = rd.j;
             this.k = rd.k;
             this.tmp = rd.tmp;
+            this.box = new int[256];   // a new instance has no box before Init
             for (int x = 0; x < 256; x++)
             {
                 this.box[x] = rd.box[x];

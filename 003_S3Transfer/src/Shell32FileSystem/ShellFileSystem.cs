@@ -102,7 +102,7 @@ namespace Shell32FileSystem {
                         }
                     } catch(Exception e) {
                         string s = e.Message;
-                        modifyDateUtcCache = System.DateTime.Now;
+                        modifyDateUtcCache = Ut.MyMinValue();
                     }
                 }
                 return modifyDateUtcCache;

@@ -776,6 +776,7 @@ namespace BaseFileSystem
                 TwoStrings x = new TwoStrings(fullName.Parent, parentKeyn);
                 CentralCommMsg cm = new CentralCommMsg(CMType.CMTDBFindRemoteFile, x, new AutoResetEvent(false));
                 DBSqlSpace.DBMessageReciever.queueDB.ProduceAndWait(cm, cm.procAre);
+                cm.procAre.Close();
 
                 DBFileItem dbItem = (DBFileItem)cm.output;
 

@@ -106,8 +106,9 @@ namespace S3Transfer.Forms
 					ThreadCentral.QueueMC.Produce( msg );
 				}
 			}
-			catch( Exception )
+			catch( Exception ex )
 			{
+				MessageBox.Show( ex.Message, "Data Base Recovery / Maintenance failed", MessageBoxButtons.OK );
 			}
 		}
 

@@ -2792,7 +2792,7 @@ namespace S3Transfer.Forms
             rc2Descr.Size = new System.Drawing.Size( 77, 20 );
             rc2Descr.TabIndex = 13;
             rc2Descr.Text = "IV 8   PW 16 ";
-            rc2Descr.MouseHover += new EventHandler( des3Radio_MouseHover );
+            rc2Descr.MouseHover += new EventHandler( rc2Radio_MouseHover );
             // 
             // des3Descr
             // 

@@ -510,7 +510,7 @@ namespace S3Transfer.FileSystems.Windows
 			{
 				DataGridViewCell cell = cloudsDGV[e.ColumnIndex, e.RowIndex];
 				cell.ErrorText = errstr;
-				// Tag holds the cell's original padding the first time it errors, and a non-null
+				// Tag holds the cell's original padding while the cell is in error, and a non-null
 				// Tag marks that the cell has an error to clear. The extra 18 pixels of right
 				// padding leave room for the error icon.
 				if (cell.Tag == null)
@@ -537,6 +537,7 @@ namespace S3Transfer.FileSystems.Windows
 					cell.ErrorText = String.Empty;
 					cellInError = new Point(-2, -2);
 					cell.Style.Padding = (Padding)cell.Tag;
+					cell.Tag = null;
 					if (errorTooltip != null)
 					{
 						errorTooltip.Hide(cloudsDGV);

@@ -166,6 +166,10 @@ namespace com.amazon.s3
             {
 
             }
+            finally
+            {
+                if (resp != null) resp.Close();   // also when the body could not be read
+            }
         }
 
         public static string LogHandleWebException(WebException ex, string LogRequest)

@@ -193,10 +193,12 @@ namespace com.amazon.s3
                             {
                                 // Int32.Parse throws on empty or non-numeric text, and the
                                 // XmlException handler does not catch it.
+                                distributionList.sMaxItems = n.InnerText;
                                 distributionList.MaxItems = Int32.Parse(n.InnerText);
                             }
                             else if (n.Name.Equals("IsTruncated"))
                             {
+                                distributionList.sIsTruncated = n.InnerText;
                                 distributionList.IsTruncated = Boolean.Parse(n.InnerText);
                             }
                             else if (n.Name.Equals("DistributionSummary"))
