@@ -68,9 +68,9 @@ namespace ExecuteWorkScheduleSpace
          usedStoppers = new List<int>( NumberOfBalls );
          if ( OptionsSpace.Options.NagleOff )
          {
+            ServicePointManager.DefaultConnectionLimit = NumberOfBalls;
             ServicePointManager.UseNagleAlgorithm = false;
          }
-         ServicePointManager.DefaultConnectionLimit = NumberOfBalls;
          InitThreadDataAndEvents( );
       }
 
