@@ -70,15 +70,10 @@ namespace UploadProject {
         /// </summary>
         /// <returns></returns>
         private string OpenProject() {
-            string path = null;
-            string defaultExt="";
+            string path = "";
             RegistryKey key = null;
             RegistryKey key2 = null;
 
-            key = null;
-            key2 = null;
-            defaultExt = "";
-            path = "";
             key = Registry.CurrentUser.OpenSubKey("SOFTWARE\\GalvaRix\\ARCHline.XP2008\\Environment Params");
             try {
                 path = key.GetValue("DRAWINGDIR").ToString();
@@ -122,16 +117,16 @@ namespace UploadProject {
         }
 
         private void ShowFileSize() {
-            double project;
+            double size;
             FileInfo f = null;
             if (File.Exists(actProject)) {
                 f = new FileInfo(actProject);
                 UploadFileSize = f.Length;
-                project = Math.Round(UploadFileSize / 1024, 2);
-                lFileSize.Text = project.ToString() + " KB";
-                if (project > 1024) {
-                    project = Math.Round(project / 1024, 2);
-                    lFileSize.Text = project.ToString() + " MB";
+                size = Math.Round(UploadFileSize / 1024, 2);
+                lFileSize.Text = size.ToString() + " KB";
+                if (size > 1024) {
+                    size = Math.Round(size / 1024, 2);
+                    lFileSize.Text = size.ToString() + " MB";
                 }
                 btStart.Enabled = true;
 
@@ -277,24 +272,12 @@ namespace UploadProject {
         /// Prüft, ob die angegebene Anwendung in einem anderen Prozess läuft
         /// </summary>
         private bool SwitchToApplication(string appName) {
-            System.Collections.IEnumerator myEnumerator;
-            bool toReturn;
-            Process thisProcess;
-
-
-            thisProcess = null;
-
-            Process[] pr = Process.GetProcessesByName(appName);
-            myEnumerator = pr.GetEnumerator();
-            while (myEnumerator.MoveNext()) {
-                thisProcess = (Process)myEnumerator.Current;
-                if (thisProcess.Id != Process.GetCurrentProcess().Id) {
-                    toReturn = true;
-                    return toReturn;
+            foreach (Process process in Process.GetProcessesByName(appName)) {
+                if (process.Id != Process.GetCurrentProcess().Id) {
+                    return true;
                 }
             }
-            toReturn = false;
-            return toReturn;
+            return false;
         }
 
 
@@ -332,8 +315,7 @@ namespace UploadProject {
         }
 
         private void btHelp_Click(object sender, EventArgs e) {
-            help dlg=null;
-            dlg = new help();
+            help dlg = new help();
             dlg.helpBrowser.Navigate("file://" + Application.StartupPath + "\\UploadHelp.html");
             dlg.ShowDialog();
         }
@@ -360,7 +342,6 @@ namespace UploadProject {
             Process p;
             string tempDir = null;
             string notiz = null;
-            p = null;
             try {
 
                 tempDir = HttpUtility.UrlEncode(tbDirectory.Text);
