@@ -20,12 +20,12 @@ archline() { # the ARCHline.XP stand-in: its registry keys (when absent) and its
 }
 case "${1:-}" in
   001)
-    build 001_UploadProject/UploadProject.csproj; archline
+    build UploadProject/UploadProject.csproj; archline
     ftpdir=${FTP_DIR:-$HOME/ftp-upload}; mkdir -p "$ftpdir"
     /usr/bin/python3 -m pyftpdlib -i 127.0.0.1 -p 21 -u archline -P archline -d "$ftpdir" -w >/dev/null 2>&1 & pids+=($!)
     export PATH=$top/stubs/explorer:$PATH
     echo "FTP server: 127.0.0.1:21, user archline, password archline; uploads arrive in $ftpdir"
-    cd 001_UploadProject/bin/Debug/net48 && mono UploadProject.exe ;;
+    cd UploadProject/bin/Debug/net48 && mono UploadProject.exe ;;
   002)
     build 002_ChangeSerial/ChangeSerial.csproj; archline
     cd 002_ChangeSerial/bin/Debug/net48 && mono ChangeSerial.exe ;;

@@ -1,5 +1,5 @@
 // Stand-in for the Krypton toolkit (ComponentFactory.Krypton.Toolkit), which is not here. It is not the toolkit:
-// plain WinForms controls with the members 001_UploadProject uses. No palettes are drawn; the Values
+// plain WinForms controls with the members UploadProject uses. No palettes are drawn; the Values
 // (Text, ExtraText, Image) the designer sets are kept, and Text and Image are shown on the control.
 using System.ComponentModel;
 using System.Drawing;
