@@ -41,7 +41,7 @@ namespace Tests.Common
             bool own = cwd == null;
             cwd = cwd ?? NewFolder();
             // A program start that fails is started once more before the test fails: the program's own threads
-            // race now and then (see the closing notes), and a second failure is a real one.
+            // race now and then, and a second failure is a real one.
             try
             {
                 try { Start(type, method, cwd, seconds); }
