@@ -63,7 +63,7 @@ namespace ChangeSerial
 		}
 		private void InitializeComponent()
 		{
-			System.ComponentModel.ComponentResourceManager resources = (new System.ComponentModel.ComponentResourceManager(typeof(Form1)));
+			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Form1));
 			this.tbName = new System.Windows.Forms.TextBox();
 			this.label1 = new System.Windows.Forms.Label();
 			this.label2 = new System.Windows.Forms.Label();
@@ -414,8 +414,8 @@ serials="";
 			if (serials!="")
 			{
 				char[] separator={' ',',',';'};
-				string[] serialss=serials.Split(separator);
-				foreach (string serial in serialss)
+				string[] serialList=serials.Split(separator);
+				foreach (string serial in serialList)
 				{if (!serial.Trim().Equals(""))
 					tbSerial.Items.Add(serial.Trim());
 				}
@@ -479,7 +479,6 @@ MessageBox.Show(e.Message,"none");
 						Process.Start(process.StartInfo).WaitForExit();
 						System.IO.File.Delete(InstallerFileName);
 					}
-					string av=tbSerial.Text;
 					try
 					{	RegistryKey rk = Microsoft.Win32.Registry.LocalMachine;
 						rk=rk.OpenSubKey("Software",true);						
@@ -527,13 +526,8 @@ MessageBox.Show(e.Message,"none");
 		}
 		private bool ARCHlineRunning()
 		{
-			bool r;
-			string[] args={ "ARCHlineXP"+version};
-			System.Diagnostics.Process[] processesS=System.Diagnostics.Process.GetProcessesByName(args[0]);
-			int aas=processesS.GetLength(0);
-			if (aas>0) r= true;
-			else r= false;
-			return r;
+			System.Diagnostics.Process[] processes=System.Diagnostics.Process.GetProcessesByName("ARCHlineXP"+version);
+			return processes.Length>0;
 		}		
 
 		protected override void Dispose(bool disposing )
