@@ -27,8 +27,8 @@ case "${1:-}" in
     echo "FTP server: 127.0.0.1:21, user archline, password archline; uploads arrive in $ftpdir"
     cd UploadProject/bin/Debug/net48 && mono UploadProject.exe ;;
   002)
-    build 002_ChangeSerial/ChangeSerial.csproj; archline
-    cd 002_ChangeSerial/bin/Debug/net48 && mono ChangeSerial.exe ;;
+    build ChangeSerial/ChangeSerial.csproj; archline
+    cd ChangeSerial/bin/Debug/net48 && mono ChangeSerial.exe ;;
   003)
     build 003_S3Transfer/S3Transfer.csproj
     s3port=${S3_PORT:-9000}
