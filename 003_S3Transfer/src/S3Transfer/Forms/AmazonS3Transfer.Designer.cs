@@ -1288,7 +1288,7 @@ namespace S3Transfer.Forms
             this.SizeGripStyle = System.Windows.Forms.SizeGripStyle.Show;
             this.StartPosition = System.Windows.Forms.FormStartPosition.WindowsDefaultBounds;
             this.Text = "File Transfer Amazon S3  -   Sissle";
-            this.Load += new System.EventHandler(this.Form1_Load);
+            this.Load += new System.EventHandler(this.AmazonS3Transfer_Load);
             this.SizeChanged += new System.EventHandler(this.ResizeForm);
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.FormNowClosing);
             this.TransferCommandPanel.ResumeLayout(false);

@@ -62,7 +62,7 @@ namespace S3Transfer.Forms {
         public TransferStatus Tranny { get { return tranny; } }
 
         private static void Application_ThreadException(object sender, ThreadExceptionEventArgs e) {
-            _ = MessageBox.Show(e.Exception.Message);
+            MessageBox.Show(e.Exception.Message);
         }
         [STAThread]
         private static void Main() {
@@ -70,7 +70,7 @@ namespace S3Transfer.Forms {
             Application.Run(new AmazonS3Transfer());
         }
 
-        private void Form1_Load(object sender, EventArgs e) {
+        private void AmazonS3Transfer_Load(object sender, EventArgs e) {
             ResizeForm(this, e);   // autoscaling has resized the form before its controls: lay them out again
             // To get api version as well
             Assembly a = Assembly.GetExecutingAssembly();
@@ -93,13 +93,13 @@ namespace S3Transfer.Forms {
 
             // Licensing problem - can do small group of things!
             if (!LicenseStrings.RegStatus) {
-                _ = MessageBox.Show("Trial Period has expired. Please obtain a license", "");
+                MessageBox.Show("Trial Period has expired. Please obtain a license", "");
                 if (Options.AwsAccessKeyId.Length == 0) {
                     Options.TestAmazonS3OK = false;      // Must do a test me after no change to Key fields
                     OptionDialogLoad();
 
                     if (!Options.TestAmazonS3OK) {
-                        _ = MessageBox.Show("You have not performed the simplest of tests on your access codes to see if they work. If you proceed you are in danger of wasting time and money as the licensing process will lock to your encrypted Amazon ID","");
+                        MessageBox.Show("You have not performed the simplest of tests on your access codes to see if they work. If you proceed you are in danger of wasting time and money as the licensing process will lock to your encrypted Amazon ID","");
                     }
                 } else {
                     OptionDialogLoad();
@@ -115,8 +115,7 @@ namespace S3Transfer.Forms {
             try {
                 s3RemoteFileSystem.Initialize();
                 LockControls(false);
-            } catch (Exception ex) {
-                string barf = ex.Message;
+            } catch (Exception) {
             }
 
             localFileSystem.ColumnHeaderName.Text = "Local Disk Name";
@@ -208,7 +207,6 @@ namespace S3Transfer.Forms {
             }
 
             string locfolder = localFileSystem.CurrentDir;
-            string locsel = ((IBaseFolderItem)localSelected[0]).Path;                                // unused
             string sysdir = Environment.SystemDirectory;
             string windir = PathBuilder.ParentOfFile(sysdir);
 
@@ -219,7 +217,7 @@ namespace S3Transfer.Forms {
             }
 
             if ((Options.SynchType != Syncher.SynchTypes.LocalMaster) && (windir != "" && locfolder.StartsWith(windir))) {  // Not allowed because it cannot be successful Windows protection
-                _ = MessageBox.Show("Synchronising to the Windows folder is only allowed in Synchronise Local is Master mode.", "Operation not allowed", MessageBoxButtons.OK);
+                MessageBox.Show("Synchronising to the Windows folder is only allowed in Synchronise Local is Master mode.", "Operation not allowed", MessageBoxButtons.OK);
                 return;
             }
 
@@ -294,7 +292,7 @@ namespace S3Transfer.Forms {
                     }
 
                     if (!string.IsNullOrEmpty(s)) {
-                        _ = Options.Filters.Add(s.Trim());
+                        Options.Filters.Add(s.Trim());
                     }
                 }
             }
@@ -389,7 +387,7 @@ namespace S3Transfer.Forms {
             String progfiles = PathBuilder.ParentOfFolder(winDir);
 
             if (winDir != "" && thisCurDir.StartsWith(winDir)) {
-                _ = MessageBox.Show("Copying directly to the Windows folder is not allowed. \nCreate a temporary folder and copy to that and then copy from there to Windows with windows Explorer. \nInterferring with the Windows folder can be dangerous and Sissle does not wish to damage your system.", "Operation not allowed", MessageBoxButtons.OK);
+                MessageBox.Show("Copying directly to the Windows folder is not allowed. \nCreate a temporary folder and copy to that and then copy from there to Windows with windows Explorer. \nInterferring with the Windows folder can be dangerous and Sissle does not wish to damage your system.", "Operation not allowed", MessageBoxButtons.OK);
                 return;
             }
 
@@ -605,8 +603,6 @@ namespace S3Transfer.Forms {
         private void LocalMkDir(string newLocalDir) {
             string parentPath = localFileSystem.ParentFolderItem.Path;
             if (localFileSystem.ParentFolderItem.IsFolder && localFileSystem.ParentFolderItem.IsFileSystem) {
-
-                _ = new Shell32FileSystem.ShellFolderItem();
 
                 Ut.MkDir(parentPath, newLocalDir, Ut.MyMinValue());
             }
