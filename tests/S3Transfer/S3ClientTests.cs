@@ -19,7 +19,7 @@ using Settings = global::S3Transfer.Properties.Settings;
 
 namespace Tests.S3Transfer
 {
-    /// <summary>Issue 5: the S3 client against moto_server and the jobs resting on it.</summary>
+    /// <summary>The S3 client against moto_server and the form's work that rests on it.</summary>
     public class S3ClientTests
     {
         static string NewBucket() => "s5-" + Guid.NewGuid().ToString("N").Substring(0, 12);
@@ -119,10 +119,10 @@ namespace Tests.S3Transfer
             Assert.Equal("a/1", File.ReadAllText(f));
         }
 
-        // ---- J37 options: test the codes ----
+        // ---- options: test the codes ----
 
         [Fact]
-        public void J37_TestTheCodesSucceedsAgainstTheServerAndFailsOnAClosedPort() => Sissle.Run(typeof(S3ClientTests), nameof(TestCodes), withS3: true);
+        public void TestTheCodesSucceedsAgainstTheServerAndFailsOnAClosedPort() => Sissle.Run(typeof(S3ClientTests), nameof(TestCodes), withS3: true);
 
         static void TestCodes() => Ui.Run(() =>
         {
@@ -146,10 +146,10 @@ namespace Tests.S3Transfer
             form.Close();
         });
 
-        // ---- J1 browse, J16 buckets, J17 folders ----
+        // ---- browse, buckets, folders ----
 
         [Fact]
-        public void J1_J16_J17_BrowseCreateBucketsAndAFolder() => Sissle.Run(typeof(S3ClientTests), nameof(BrowseAndCreate), withS3: true);
+        public void BrowseCreateBucketsAndAFolder() => Sissle.Run(typeof(S3ClientTests), nameof(BrowseAndCreate), withS3: true);
 
         static void BrowseAndCreate() => Ui.Run(() =>
         {
@@ -222,10 +222,10 @@ namespace Tests.S3Transfer
             }
         });
 
-        // ---- J12 display in the browser, J13 web link ----
+        // ---- display in the browser, web link ----
 
         [Fact]
-        public void J12_J13_SignedLinksFetchTheObject() => Sissle.Run(typeof(S3ClientTests), nameof(Links), withS3: true);
+        public void SignedLinksFetchTheObject() => Sissle.Run(typeof(S3ClientTests), nameof(Links), withS3: true);
 
         static void Links() => Ui.Run(() =>
         {
@@ -264,10 +264,10 @@ namespace Tests.S3Transfer
             form.Close();
         });
 
-        // ---- J40 check for updates ----
+        // ---- check for updates ----
 
         [Fact]
-        public void J40_CheckForUpdatesComparesTheVersionFile() => Sissle.Run(typeof(S3ClientTests), nameof(Updates), withS3: true);
+        public void CheckForUpdatesComparesTheVersionFile() => Sissle.Run(typeof(S3ClientTests), nameof(Updates), withS3: true);
 
         static void Updates() => Ui.Run(() =>
         {
