@@ -127,7 +127,7 @@ namespace com.amazon.s3
             }
             else if (ex is IOException)
             {
-                CalvotecException e = new CalvotecException(5, ((IOException)ex).Message);
+                CalvotecException e = new CalvotecException(5, ex.Message);
                 throw (e);
            
             }

@@ -377,19 +377,19 @@ namespace com.amazon.s3
         public static TypeGrantee IntToTypeGrantee(String stype)
         {
             if ( stype == "true")
-                 return (TypeGrantee)(TypeGrantee.FullID);
+                 return TypeGrantee.FullID;
             
                 int type = int.Parse(stype);
                 switch (type)
                 {
                     case 1: 
-                        return (TypeGrantee)(TypeGrantee.FullID);
+                        return TypeGrantee.FullID;
                     case 2:
-                        return (TypeGrantee)(TypeGrantee.Group);
+                        return TypeGrantee.Group;
                     case 3:
-                        return (TypeGrantee)(TypeGrantee.EMail);
+                        return TypeGrantee.EMail;
                 }
-                return (TypeGrantee)(TypeGrantee.FullID);
+                return TypeGrantee.FullID;
         }
 
 	    //-------------------------------------------------------------------------------	
