@@ -127,8 +127,7 @@ namespace com.amazon.s3
             }
             else if (ex is IOException)
             {
-                CalvotecException e = new CalvotecException(5, ex.Message);
-                throw (e);
+                throw new CalvotecException(5, ex.Message);
            
             }
             else if (ex is WebException)
@@ -137,8 +136,7 @@ namespace com.amazon.s3
             }
             else
             {
-                CalvotecException e = new CalvotecException(5, ex.Message);
-                throw (e);
+                throw new CalvotecException(5, ex.Message);
             }
 
         }

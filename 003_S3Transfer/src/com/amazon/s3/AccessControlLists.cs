@@ -89,10 +89,9 @@ namespace com.amazon.s3
 
             // CREATE
             sqlbuilder sqlb = new sqlbuilder();
-            String sql = "";
             // The column set comes from AccessControlListsVariableNames, so changing that array
             // changes both the schema and the value order insertStrings expects.
-            sql = sqlb.createString(AccessControlListsTableName, AccessControlListsVariableNames , false);
+            String sql = sqlb.createString(AccessControlListsTableName, AccessControlListsVariableNames , false);
             db.Execute(sql);
 
             // Child tables are recreated as well, so calling this wipes every stored list and
@@ -112,8 +111,7 @@ namespace com.amazon.s3
                 {
                     // insertStrings takes values in column order; here the only value is the key
                     // itself.
-                    string[] vals = { key };
-                    string[] objNames = vals;
+                    string[] objNames = { key };
                     sqlbuilder sqlb = new sqlbuilder();
 
                     String sql = sqlb.insertStrings(AccessControlListsTableName, objNames);
@@ -281,8 +279,7 @@ namespace com.amazon.s3
 
             // CREATE
             sqlbuilder sqlb = new sqlbuilder();
-            String sql = "";
-            sql = sqlb.createString(AccessControlListTableName, AccessControlListVariableNames , false);
+            String sql = sqlb.createString(AccessControlListTableName, AccessControlListVariableNames , false);
             db.Execute(sql);
 
             // The grant table is rebuilt too, which removes every stored grant.
@@ -293,14 +290,12 @@ namespace com.amazon.s3
 		public void DBStore(SQLiteClient db)
 		{
 			//"'nameList','canBtn','canned','ownerId' ,'ownerName'
-				String[] vcs = {name,canBtn?"true":"false",canned, owner.Id, owner.DisplayName};
+				String[] objNames = {name,canBtn?"true":"false",canned, owner.Id, owner.DisplayName};
 				// canBtn is saved as the text "true" or "false", and DBLoad treats anything other
 				// than "true" as false.
-				String[] objNames = vcs;
 				sqlbuilder sqlb = new sqlbuilder();
-                String sql;
 
-                sql = sqlb.insertStrings(AccessControlListTableName, objNames);
+                String sql = sqlb.insertStrings(AccessControlListTableName, objNames);
                 db.Execute(sql);
 
 				// The new row's rowid becomes parentRowId on each grant row, which is how
@@ -339,7 +334,7 @@ namespace com.amazon.s3
 				// is shifted by one.
 				int rowid = int.Parse((String)row[offset++]);
 				name = (String)row[offset++];
-				canBtn = ((String)row[offset++]) =="true"?true:false;
+				canBtn = (String)row[offset++] == "true";
 				canned = (String)row[offset++];
 				owner.Id = (String)row[offset++];
 				owner.DisplayName = (String)row[offset++];
@@ -646,9 +641,8 @@ namespace com.amazon.s3
 
             // CREATE
             sqlbuilder sqlb = new sqlbuilder();
-            String sql = "";
             // Drop-then-create runs on every call, so stored grants do not survive DBCreate.
-            sql = sqlb.createString(ACLListName, ACLNames, false);
+            String sql = sqlb.createString(ACLListName, ACLNames, false);
             db.Execute(sql);
 
 

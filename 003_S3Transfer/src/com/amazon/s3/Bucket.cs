@@ -44,9 +44,7 @@ namespace com.amazon.s3
             }
             else if (aNode.Name.Equals("CreationDate"))
             {
-               string aString;
-               aString = aNode.InnerText;
-               this.creationDate = Ut.DateParse(aString);
+               this.creationDate = Ut.DateParse(aNode.InnerText);
             }
          }
       }

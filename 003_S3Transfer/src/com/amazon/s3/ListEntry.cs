@@ -59,8 +59,7 @@ namespace com.amazon.s3 {
             // Drops the first and last character, e.g. "abc" with its surrounding quotes becomes
             // abc; a null ETag throws NullReferenceException and one shorter than two characters
             // throws ArgumentOutOfRangeException.
-            etag = etag.Substring(1, etag.Length - 2);
-            this.etag = etag;
+            this.etag = etag.Substring(1, etag.Length - 2);
             this.size = size;
             this.storageClass = storageClass;
             this.owner = owner;
