@@ -275,11 +275,11 @@ namespace com.amazon.s3
 
             if (path == null)
             {
-                HttpWebRequest mkr = makeRequest("PUT", bucket, key, null, null, headers, Options.UploadTimeouts);
-                prepare(mkr, null);
-                Response mkrResp = new Response().getAResponse(mkr);
-                LogResponse(mkrResp);
-                mkrResp.RespConnectionClose();
+                HttpWebRequest markerRequest = makeRequest("PUT", bucket, key, null, null, headers, Options.UploadTimeouts);
+                prepare(markerRequest, null);
+                Response markerResp = new Response().getAResponse(markerRequest);
+                LogResponse(markerResp);
+                markerResp.RespConnectionClose();
                 return;
             }
 

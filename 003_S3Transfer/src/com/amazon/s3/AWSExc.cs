@@ -194,9 +194,9 @@ namespace com.amazon.s3
         {
             string log = LogHandleWebException(ex, LogRequest);
 
-            Boolean resp = Util.MyMessageBox.Show(log, "Amazon S3 Network Error", MessageBoxButtons.OKCancel) == DialogResult.OK;
+            Boolean retry = Util.MyMessageBox.Show(log, "Amazon S3 Network Error", MessageBoxButtons.OKCancel) == DialogResult.OK;
 
-            if (HandleRepeatExceptionsCommon(ref RepeatCount, resp))
+            if (HandleRepeatExceptionsCommon(ref RepeatCount, retry))
             {
                 return true;
             }
@@ -208,9 +208,9 @@ namespace com.amazon.s3
         {
             string log = LogHandleWebException(ex, logARequest);
 
-            Boolean resp = System.Windows.Forms.MessageBox.Show(log + "\n\n Press Cancel To Initiate Recovery Process", "Amazon S3 Network Error", MessageBoxButtons.OKCancel) == DialogResult.OK;
+            Boolean retry = System.Windows.Forms.MessageBox.Show(log + "\n\n Press Cancel To Initiate Recovery Process", "Amazon S3 Network Error", MessageBoxButtons.OKCancel) == DialogResult.OK;
 
-            if (HandleRepeatExceptionsCommon(ref RepeatCount, resp))
+            if (HandleRepeatExceptionsCommon(ref RepeatCount, retry))
             {
                 return true;
             }

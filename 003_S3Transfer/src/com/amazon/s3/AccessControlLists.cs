@@ -111,10 +111,10 @@ namespace com.amazon.s3
                 {
                     // insertStrings takes values in column order; here the only value is the key
                     // itself.
-                    string[] objNames = { key };
+                    string[] values = { key };
                     sqlbuilder sqlb = new sqlbuilder();
 
-                    String sql = sqlb.insertStrings(AccessControlListsTableName, objNames);
+                    String sql = sqlb.insertStrings(AccessControlListsTableName, values);
                     db.Execute(sql);
 
                     aCLists[key].DBStore(db);
@@ -290,12 +290,12 @@ namespace com.amazon.s3
 		public void DBStore(SQLiteClient db)
 		{
 			//"'nameList','canBtn','canned','ownerId' ,'ownerName'
-				String[] objNames = {name,canBtn?"true":"false",canned, owner.Id, owner.DisplayName};
+				String[] values = {name,canBtn?"true":"false",canned, owner.Id, owner.DisplayName};
 				// canBtn is saved as the text "true" or "false", and DBLoad treats anything other
 				// than "true" as false.
 				sqlbuilder sqlb = new sqlbuilder();
 
-                String sql = sqlb.insertStrings(AccessControlListTableName, objNames);
+                String sql = sqlb.insertStrings(AccessControlListTableName, values);
                 db.Execute(sql);
 
 				// The new row's rowid becomes parentRowId on each grant row, which is how
@@ -541,13 +541,13 @@ namespace com.amazon.s3
             // Incremented before use, so after a reset to -1 the first grant is named "0".
             ACL.cnt++;
             this.nameForListBox = cnt.ToString();
-            foreach (System.Xml.XmlNode nGrant in node.ChildNodes)
+            foreach (System.Xml.XmlNode child in node.ChildNodes)
             {
-                if (nGrant.Name.Equals("Grantee"))
+                if (child.Name.Equals("Grantee"))
                 {
-                    for (int i = 0; i < nGrant.Attributes.Count; i++)
+                    for (int i = 0; i < child.Attributes.Count; i++)
                     {
-                        this.granteeAtrribute.Add(new NameValue(nGrant.Attributes[i].Name, nGrant.Attributes[i].Value));
+                        this.granteeAtrribute.Add(new NameValue(child.Attributes[i].Name, child.Attributes[i].Value));
                     }
                     // The second attribute's value is taken as the xsi type, e.g. attributes
                     // xmlns:xsi and xsi:type="CanonicalUser" give CanonicalUser; with fewer than
@@ -561,14 +561,14 @@ namespace com.amazon.s3
                         this.UriXsiType = "NOT FOUND";
                     }
                     
-                    foreach (System.Xml.XmlNode n in nGrant.ChildNodes)
+                    foreach (System.Xml.XmlNode n in child.ChildNodes)
                     {
                         if (n.Name.Equals("ID"))
                         {
                             this.granteeType = ACL.TypeGrantee.FullID;
                             // The whole Grantee element is passed to Owner, not the ID child
                             // alone.
-                            this.owner =  new Owner(nGrant);
+                            this.owner =  new Owner(child);
                             continue;
                         }
                         else
@@ -595,9 +595,9 @@ namespace com.amazon.s3
                     }
                     continue;
                 }
-                if (nGrant.Name.Equals("Permission"))
+                if (child.Name.Equals("Permission"))
                 {
-                    this.permission = (nGrant.InnerText);
+                    this.permission = child.InnerText;
                 }
             }
         }
@@ -652,7 +652,7 @@ namespace com.amazon.s3
         {
             //"parentRowId" ,"nameForListBox","uri" ,"owner" ,"permission" ,"uriXsiType" ,"granteeType",
             //        "Name0","Value0","Name1","Value1","Name2","Value2","Name3","Value3"
-            String[] objNames = {	rowid.ToString(),
+            String[] values = {	rowid.ToString(),
                             this.nameForListBox, 
                             this.uri,
                             this.owner.Id,
@@ -667,16 +667,16 @@ namespace com.amazon.s3
                 // Unused slots are written as a single space, which DBLoad reads back as no
                 // attribute.
                 for (int i = 7; i <(7+8); i++)
-                    objNames[i] = " ";
+                    values[i] = " ";
                 // Attribute i fills positions 7+2i and 8+2i, e.g. the second attribute fills
-                // objNames[9] and [10]; the array has room for only four attributes.
+                // values[9] and [10]; the array has room for only four attributes.
                 for (int i = 0; i < GranteeAtrribute.Count; i++)
                 {
-                    objNames[7+2*i] = GranteeAtrribute[i].Name;
-                    objNames[7+2*i+1] = GranteeAtrribute[i].Value;
+                    values[7+2*i] = GranteeAtrribute[i].Name;
+                    values[7+2*i+1] = GranteeAtrribute[i].Value;
                 }
 
-                String sql = sqlb.insertStrings(ACLListName, objNames);
+                String sql = sqlb.insertStrings(ACLListName, values);
                 db.Execute(sql);
         }
 	    //-------------------------------------------------------------------------------	

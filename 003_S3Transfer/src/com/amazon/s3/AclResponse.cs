@@ -82,11 +82,11 @@ namespace com.amazon.s3 {
                         else
                             if (n.Name.Equals("AccessControlList"))
                             {
-                                foreach (System.Xml.XmlNode nxt in n.ChildNodes)
+                                foreach (System.Xml.XmlNode grant in n.ChildNodes)
                                 {
-                                    if (nxt.Name.Equals("Grant"))
+                                    if (grant.Name.Equals("Grant"))
                                     {
-                                        ACL aCL = new ACL(nxt);
+                                        ACL aCL = new ACL(grant);
 
                                         // Read after the constructor has incremented it, so cnt is
                                         // this grant's own number; a repeated key would make Add

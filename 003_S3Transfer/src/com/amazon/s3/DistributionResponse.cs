@@ -124,18 +124,18 @@ namespace com.amazon.s3
         {
             try
             {
-                foreach (XmlNode nodes in node.ChildNodes)
+                foreach (XmlNode n in node.ChildNodes)
                 {
-                    if ( nodes.Name.Equals("Origin") ) {
-                        distributionConfig.Origin = nodes.InnerText;
-                    } else if ( nodes.Name.Equals("CallerReference") ) {
-                        distributionConfig.CallerReference = nodes.InnerText;
-                    } else if ( nodes.Name.Equals("CNAME") ) {
-                        distributionConfig.Cname = nodes.InnerText;
-                    } else if ( nodes.Name.Equals("Comment") ) {
-                        distributionConfig.Comment = nodes.InnerText;
-                    } else if ( nodes.Name.Equals("Enabled") ) {
-                        distributionConfig.sEnabled = nodes.InnerText;
+                    if ( n.Name.Equals("Origin") ) {
+                        distributionConfig.Origin = n.InnerText;
+                    } else if ( n.Name.Equals("CallerReference") ) {
+                        distributionConfig.CallerReference = n.InnerText;
+                    } else if ( n.Name.Equals("CNAME") ) {
+                        distributionConfig.Cname = n.InnerText;
+                    } else if ( n.Name.Equals("Comment") ) {
+                        distributionConfig.Comment = n.InnerText;
+                    } else if ( n.Name.Equals("Enabled") ) {
+                        distributionConfig.sEnabled = n.InnerText;
                         // Boolean.Parse accepts "true" or "false" regardless of case and
                         // surrounding whitespace; any other text throws a FormatException that
                         // escapes this constructor.
