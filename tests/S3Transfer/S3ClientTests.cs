@@ -22,7 +22,7 @@ namespace Tests.S3Transfer
     /// <summary>The S3 client against moto_server and the form's work that rests on it.</summary>
     public class S3ClientTests
     {
-        static string NewBucket() => "s5-" + Guid.NewGuid().ToString("N").Substring(0, 12);
+        static string NewBucket() => "client-" + Guid.NewGuid().ToString("N").Substring(0, 12);
 
         static void Point(int port) { Settings.Default.S3Host = "127.0.0.1"; Settings.Default.S3Port = port; }
 
