@@ -660,7 +660,6 @@ namespace S3Transfer.Forms
                 XmlTextReader textReader = new XmlTextReader("contenttype.xml");
                 textReader.XmlResolver = null;
                 // Read until end of file
-                ReadState xx = textReader.ReadState;
 
                 string fileextension = "";
                 string contenttype = "";
@@ -699,7 +698,6 @@ namespace S3Transfer.Forms
                 XmlTextReader textReaderAC = new XmlTextReader("alreadycompressed.xml");
                 textReaderAC.XmlResolver = null;
                 // Read until end of file
-                ReadState xxAC = textReaderAC.ReadState;
 
                 string fileextensionAC = "";
 
@@ -735,7 +733,6 @@ namespace S3Transfer.Forms
                 XmlTextReader textReaderBF = new XmlTextReader("badfolders.xml");
                 textReaderBF.XmlResolver = null;
                 // Read until end of file
-                ReadState xxBF = textReaderBF.ReadState;
 
                 string foldername = "";
 
@@ -771,7 +768,6 @@ namespace S3Transfer.Forms
                 XmlTextReader textReaderFM = new XmlTextReader("foldermarkers.xml");
                 textReaderFM.XmlResolver = null;
                 // Read until end of file
-                ReadState xxFM = textReaderFM.ReadState;
 
                 string marker = "";
 

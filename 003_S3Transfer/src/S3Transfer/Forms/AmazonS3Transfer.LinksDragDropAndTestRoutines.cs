@@ -277,7 +277,6 @@ namespace S3Transfer.Forms
                         destFolder = PathBuilder.ParentOfFolder(fbigItem.Path);
                     }
                     fSmallItem = fbigItem.FolderItem;
-                    string tempDestPath = fSmallItem.Path;
                 }
                 else
                 {
@@ -287,7 +286,6 @@ namespace S3Transfer.Forms
                         destFolder = PathBuilder.ParentOfFile(f.FullName);
                     }
                     fSmallItem = sf.Items().Item(f.Name);
-                    string tempDestPath = fSmallItem.Path;
                 }
                 farAR.Add(fSmallItem);
             }

@@ -430,8 +430,7 @@ namespace S3Transfer.Forms
 
         private void OptionDialog_Load(object sender, EventArgs e)
         {
-            bool itorked = OptionDialogLoad();
-            if (itorked)
+            if (OptionDialogLoad())
             {
                 s3RemoteFileSystem.Initialize();
                 remoteFolderTextBox.Text = "/$/";
@@ -627,10 +626,8 @@ namespace S3Transfer.Forms
 
                     OptionsSpace.Options.ChkUpdateDays = dlg.ChkUpdateDays;
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
-                    string s = ex.Message;
-
                     // Meaning: when I type in something weird I should not die.
                     // various stupid DB related Get may fail, let me reuse old options so there is an option to exist.
                     MessageBox.Show("You entered some nasty input text. I am reverting to stored options. Try again ! Carefully !!", "Illegal Input", MessageBoxButtons.OK);
