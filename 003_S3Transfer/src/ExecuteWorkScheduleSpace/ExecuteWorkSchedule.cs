@@ -299,7 +299,7 @@ namespace ExecuteWorkScheduleSpace
             if ((juggling>0) && (freeStoppers.Count > 0))
             {
                juggling--;
-               order.EventStopIndex = (int)freeStoppers[0];
+               order.EventStopIndex = freeStoppers[0];
                // used stoppers and free stoppers need to be maintained for locking
                // purposes, eventStop as event synch, usedStopper as bookkeeping, 
                usedStoppers.Add( order.EventStopIndex );

@@ -384,7 +384,7 @@ namespace ExecuteWorkScheduleSpace
                         headers = new SortedList();
                         headers.Add("x-amz-acl", p.Canned);
                     }
-                    if ((int)p.Mode == (int)AmazonFileSystem.S3Type.BackUpMode)
+                    if (p.Mode == AmazonFileSystem.S3Type.BackUpMode)
                         bn = Ut.Md5Hash(Options.AwsAccessKeyId) + "-" + bn;
 
                     Response res = conn.createBucket(Ut.EncodeBucketName(bn), p.Location, headers);
@@ -888,7 +888,7 @@ namespace ExecuteWorkScheduleSpace
                     conn.Init();
                     // Get results
                     response = conn.listBucket(Ut.EncodeBucketName(order.Buck.BucketName), Ut.EncodeName(marker),
-                              Ut.EncodeName(saveMarker), maxKeys, Ut.EncodeName(internalDelim), (SortedList)null);
+                              Ut.EncodeName(saveMarker), maxKeys, Ut.EncodeName(internalDelim), null);
                     succeeded = true;
                 }
                 catch (Exception ex)
@@ -933,7 +933,7 @@ namespace ExecuteWorkScheduleSpace
                         conn.Init();
                         // Get results
                         response = conn.listBucket(Ut.EncodeBucketName(order.Buck.BucketName), Ut.EncodeName(marker),
-                            Ut.EncodeName(saveMarker), maxKeys, Ut.EncodeName(internalDelim), (SortedList)null);
+                            Ut.EncodeName(saveMarker), maxKeys, Ut.EncodeName(internalDelim), null);
                         succeeded = true;
                     }
                     catch (Exception ex)

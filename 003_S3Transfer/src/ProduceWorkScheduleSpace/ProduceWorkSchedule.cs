@@ -79,7 +79,7 @@ namespace ProduceWorkScheduleSpace
                         if (ThreadCentralSpace.ThreadCentral.PWSEventStopThread.WaitOne(0, true))
                             ThreadCentralSpace.ThreadCentral.PWSEventThreadStopped.Set();
                         CentralCommMsg ccm = new CentralCommMsg(CMType.PWSAborted);
-                        ThreadCentralSpace.ThreadCentral.QueueMC.Produce((object)ccm);
+                        ThreadCentralSpace.ThreadCentral.QueueMC.Produce(ccm);
                         break;
 
                     case WSType.FillCache:
@@ -144,7 +144,7 @@ namespace ProduceWorkScheduleSpace
             WorkSheet wsRet = new WorkSheet(workSheet.op, workOrder, workSheet.are);
             CentralCommMsg ccm = new CentralCommMsg(CMType.WorkSheetProduced, wsRet);
             ccm.status = bstatus;
-            ThreadCentralSpace.ThreadCentral.QueueMC.Produce((object)ccm);
+            ThreadCentralSpace.ThreadCentral.QueueMC.Produce(ccm);
         }
 
         //-------------file ops-------------------
@@ -397,7 +397,7 @@ namespace ProduceWorkScheduleSpace
                 CentralCommMsg ccm = new CentralCommMsg((extAct == true) ? CMType.WorkSheetProduced :
                                                 CMType.WorkSheetProducedNoChildAction, wsRet);
                 ccm.status = true;
-                ThreadCentralSpace.ThreadCentral.QueueMC.Produce((object)ccm);
+                ThreadCentralSpace.ThreadCentral.QueueMC.Produce(ccm);
                 while (true)
                 {
 
@@ -634,7 +634,7 @@ namespace ProduceWorkScheduleSpace
              newNode.Checked = true;
              newNode.ThreeStateChecked = ThreeState.Checked;
              newNode.Text = name;
-             newNode.Tag = (Object)path;
+             newNode.Tag = path;
            return newNode;
         }
 

@@ -46,7 +46,7 @@ namespace ThreadMessagesSpace
             : this(bck, key, destFolder, src.Path)
         {
             SrcItem = src;
-            Size = (long)src.Size;
+            Size = src.Size;
             DtDisplay = Options.TimeInUTC ? src.ModifyDateUtc : src.ModifyDate;
             IntTypeSrc = src.IntType;
         }

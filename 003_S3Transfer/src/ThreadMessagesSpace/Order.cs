@@ -271,7 +271,7 @@ namespace ThreadMessagesSpace
             Buck = new BucketAndKeyName(BucketAndKey);
             RemoteFolderChanged = destFolder;
             From = src.Path;
-            Size = (long)src.Size;
+            Size = src.Size;
             DtDisplay = Options.TimeInUTC ? src.ModifyDateUtc : src.ModifyDate;
             IntTypeSrc = Ut.Shell;
             S3p = Options.S3PropertiesGlobal;
@@ -289,7 +289,7 @@ namespace ThreadMessagesSpace
             SrcItem = src;
             RemoteFolderChanged = SrcItem.Path;
             From = src.Path;
-            Size = (long)src.Size;
+            Size = src.Size;
             DtDisplay = Options.TimeInUTC ?  src.ModifyDateUtc : src.ModifyDate;
             IntTypeSrc = Ut.Shell;
         }
@@ -309,7 +309,7 @@ namespace ThreadMessagesSpace
             SrcItem = src;
             BFolder = src.IsFolder;
             From = src.Path;
-            Size = (long)src.Size;
+            Size = src.Size;
             DtDisplay = Options.TimeInUTC ? src.ModifyDateUtc : src.ModifyDate;
             IntTypeSrc = Ut.S3;
             S3p = Options.S3PropertiesGlobal;
@@ -330,7 +330,7 @@ namespace ThreadMessagesSpace
             Buck = new BucketAndKeyName(src.Path);
             DestFolder = destFolder;
             From = src.Path;
-            Size = (long)src.Size;
+            Size = src.Size;
             DtDisplay = Options.TimeInUTC ? src.ModifyDateUtc : src.ModifyDate;
             IntTypeSrc = Ut.S3;
         }

@@ -1074,9 +1074,9 @@ namespace Util
         static public void GrabLocations()
         {
             List<string> buckets = new List<string>();
-            foreach(object o in Ut.BucketInfo.Keys)
+            foreach(string key in Ut.BucketInfo.Keys)
             {
-                buckets.Add((string)o);
+                buckets.Add(key);
             }
             GrabLocations(buckets);
         }
