@@ -424,10 +424,7 @@ namespace Util
         /// </summary>
         static public bool IsExternalBucket(string buck)
         {
-            if (ExtBuckets.ExternalBuckets != null && ExtBuckets.ExternalBuckets.Count != 0 && ExtBuckets.ExternalBuckets.Contains(buck))
-                return true;
-
-            return false;
+            return ExtBuckets.ExternalBuckets != null && ExtBuckets.ExternalBuckets.Count != 0 && ExtBuckets.ExternalBuckets.Contains(buck);
         }
 
         /// <summary>
@@ -602,14 +599,7 @@ namespace Util
        static public bool LetsCompress(string file)
         {
             string ext = Path.GetExtension(file).ToLower();
-            if (Ut.AlreadyCompressedTypes[ext] == null)
-            {
-                return true;
-            }
-            else
-            {
-                return false;
-            }
+            return Ut.AlreadyCompressedTypes[ext] == null;
         }
 
         static private SortedList contentTypes = new SortedList();
@@ -690,10 +680,7 @@ namespace Util
         /// </summary>
         static int ReadInt(StreamReader sr)
         {
-            string s;
-            s = sr.ReadLine();
-            int e = Int32.Parse(s);
-            return e;
+            return Int32.Parse(sr.ReadLine());
         }
 
         /// <summary>
@@ -1025,9 +1012,7 @@ namespace Util
         {
             Stopwatch sw = (Stopwatch)watch;
             sw.Stop();
-            long f = sw.ElapsedMilliseconds;
-            sw = null;
-            return f;
+            return sw.ElapsedMilliseconds;
         }
 
         /// <summary>
@@ -1055,15 +1040,13 @@ namespace Util
                 return sz.ToString("#,0") + " KB";
             }
 
-            long szs = fileSize;
-            if(szs > 0)
+            if(fileSize > 0)
             {
-            return szs.ToString("#,0") + "  b";
+            return fileSize.ToString("#,0") + "  b";
             }
-            else if (szs == 0)
+            else if (fileSize == 0)
             {
-                int a = 0;
-                return a.ToString("#,0") + "  b";
+                return 0.ToString("#,0") + "  b";
             }
             return 1.ToString("#,0") + "  b"; // tidy reporting infinitisimal file sizes
         }
@@ -1201,14 +1184,7 @@ namespace Util
         /// </summary>
         public static void WaitCurse(bool locks)
         {
-            if (locks)
-            {
-                bCurse = true;
-            }
-            else
-            {
-                bCurse = false;
-            }
+            bCurse = locks;
         }
 
         /// <summary>
@@ -1397,8 +1373,7 @@ namespace Util
         /// </summary>
         static public string Version(int[] vers)
         {
-            string sver = vers[0].ToString() + "." + vers[1].ToString() + "." + vers[2].ToString() + " Revision " + vers[3].ToString();
-            return sver;
+            return vers[0].ToString() + "." + vers[1].ToString() + "." + vers[2].ToString() + " Revision " + vers[3].ToString();
         }
 
         /// <summary>
