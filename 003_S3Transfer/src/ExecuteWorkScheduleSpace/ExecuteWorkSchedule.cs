@@ -52,11 +52,7 @@ namespace ExecuteWorkScheduleSpace
          }
          public bool Find( int val )
          {
-            if ( val == findVal )
-            {
-               return true;
-            }
-            return false;
+            return val == findVal;
          }
       }
       public ExecuteWorkSchedule( )
@@ -80,10 +76,6 @@ namespace ExecuteWorkScheduleSpace
          ThreadPool.GetMinThreads( out minThreads, out minIOThreads );
          int newMinThreads = 11;
          ThreadPool.SetMinThreads( newMinThreads, minIOThreads );
-         int AvailableThreads, AvailableIOThreads;
-         ThreadPool.GetAvailableThreads( out AvailableThreads, out AvailableIOThreads );
-         int MaxThreads, MaxIOThreads;
-         ThreadPool.GetMaxThreads( out MaxThreads, out MaxIOThreads );
 
          usedStoppers.Clear();
          freeStoppers.Clear();

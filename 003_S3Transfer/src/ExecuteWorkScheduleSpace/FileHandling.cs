@@ -343,12 +343,9 @@ namespace ExecuteWorkScheduleSpace
             string error = "Create Bucket Failure: " + order.Buck.NameS3 + " - ";
             int repeatsVal = Options.Repeats;
 
-            DateTime emptyDate = Ut.MyMinValue();
             S3Properties p = order.S3p;
             AWSAuthConnection conn = null;
             string bn = order.Buck.BucketName;
-            string newBucket = "/$/";
-            BucketAndKeyName bkn = new BucketAndKeyName(newBucket);
             bool succeeded = false;
             while (!succeeded)
             {
@@ -391,7 +388,6 @@ namespace ExecuteWorkScheduleSpace
 
                     if (res.Status != HttpStatusCode.OK)
                     {
-                        HttpStatusCode code = res.Status;
                         string mess = res.StatusDescription;
                         res.RespConnectionClose();
                         CommWithExecError(error + mess); // this way I get a messageBox

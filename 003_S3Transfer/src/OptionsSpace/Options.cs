@@ -303,7 +303,7 @@ namespace OptionsSpace
       {
          get
          {
-            if (!(cacheControl == null || cacheControl == "") ||
+            return !(cacheControl == null || cacheControl == "") ||
                  !(contentDisposition == null || contentDisposition == "") ||
                  !(contentEncoding == null || contentEncoding == "") ||
                  !(contentLanguage == null || contentLanguage == "") ||
@@ -311,11 +311,7 @@ namespace OptionsSpace
                  ((!(hdrName1 == null || hdrName1 == "")) && 
                   (!(hdrValue1 == null || hdrValue1 == "")) ||
                  ((!(hdrName2 == null || hdrName2 == "")) && 
-                  (!(hdrValue2 == null || hdrValue2 == ""))))
-               )
-               return true;
-            else
-               return false;
+                  (!(hdrValue2 == null || hdrValue2 == ""))));
          }
       }
 

@@ -629,8 +629,7 @@ namespace ProduceWorkScheduleSpace
         }
         public ThreeStateTreeNode NewTreeNode(string name, string path)
         {
-            ThreeStateTreeNode newNode = null;
-             newNode = new ThreeStateTreeNode();
+            ThreeStateTreeNode newNode = new ThreeStateTreeNode();
              newNode.Checked = true;
              newNode.ThreeStateChecked = ThreeState.Checked;
              newNode.Text = name;
@@ -727,9 +726,7 @@ namespace ProduceWorkScheduleSpace
             {
                 if (AST == null || AST.Tranny == null)
                     return;
-                AddTreeNode _mid = new AddTreeNode(AST.Tranny.AddTreeNode);
-                AST.Tranny.Invoke(_mid, args);
-                _mid = null;
+                AST.Tranny.Invoke(new AddTreeNode(AST.Tranny.AddTreeNode), args);
             }
         }
 

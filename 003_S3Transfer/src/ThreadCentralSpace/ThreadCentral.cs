@@ -100,7 +100,7 @@ namespace ThreadCentralSpace
             produceWorkScheduleThread.IsBackground = true;
             produceWorkScheduleThread.Start();
 
-            ExecuteWorkSchedule eWS = new ExecuteWorkSchedule();
+            new ExecuteWorkSchedule();
 
             threadStart              = new ThreadStart(ExecuteWorkSchedule.OperationEW);
             this.executeWorkThread = new Thread(threadStart);
@@ -128,8 +128,7 @@ namespace ThreadCentralSpace
         {
             while(true)
             { 
-                 object obj = queueMC.Consume();
-                 CentralCommMsg commMsg = (CentralCommMsg)obj;
+                 CentralCommMsg commMsg = (CentralCommMsg)queueMC.Consume();
 
                  try
                  {
@@ -662,21 +661,19 @@ namespace ThreadCentralSpace
         
         private void Log(ThreadMessagesSpace.Order order, StreamWriter sw)
         {
-            ThreadMessagesSpace.Order o = order;
-            
             sw.Write(DateTime.Now.ToShortDateString());
             sw.Write(" ");
             sw.Write(DateTime.Now.ToShortTimeString());
             sw.Write(" ");
-            sw.Write(ThreadMessagesSpace.OpEnum.OpsString(o.Op));
+            sw.Write(ThreadMessagesSpace.OpEnum.OpsString(order.Op));
             sw.Write(" ");
-            sw.Write(ThreadMessagesSpace.OpEnum.FHOpsString(o.Fop));
+            sw.Write(ThreadMessagesSpace.OpEnum.FHOpsString(order.Fop));
             sw.Write(" ");
-            sw.Write(o.From);
+            sw.Write(order.From);
             sw.Write(" ");
-            sw.Write(o.LocalFileName);
+            sw.Write(order.LocalFileName);
             sw.Write(" ");
-            sw.Write(o.Size);
+            sw.Write(order.Size);
             sw.Write(" ");
             sw.WriteLine("");
        }
@@ -689,8 +686,7 @@ namespace ThreadCentralSpace
             string opFileName = "operations.log";
        
 
-            ThreadMessagesSpace.Order o = order;
-            if (Options.LogErrors == true &&  o.Status == false)
+            if (Options.LogErrors == true &&  order.Status == false)
             {
                 using (StreamWriter sw = File.AppendText(errorFileName))
                 {
@@ -698,13 +694,13 @@ namespace ThreadCentralSpace
 
                     this.Log(order, sw);
 
-                    sw.Write(o.Error);
+                    sw.Write(order.Error);
                     sw.WriteLine("");
                     sw.WriteLine("");
                 }
             }
 
-            if (Options.LogOperation == true && o.Op != Operations.OpGrabItems)
+            if (Options.LogOperation == true && order.Op != Operations.OpGrabItems)
             {
                 using (StreamWriter sw = File.AppendText(opFileName))
                 {

@@ -263,12 +263,7 @@ namespace ThreadMessagesSpace
             DestFolder = destFolder;
             BFolder = false;
             SrcItem = src;
-            
-            
-
-            string BucketAndKey = PathBuilder.FormFileFromPath(destFolder, src.Path, PathBuilder.S3Slash);
-
-            Buck = new BucketAndKeyName(BucketAndKey);
+            Buck = new BucketAndKeyName(PathBuilder.FormFileFromPath(destFolder, src.Path, PathBuilder.S3Slash));
             RemoteFolderChanged = destFolder;
             From = src.Path;
             Size = src.Size;
