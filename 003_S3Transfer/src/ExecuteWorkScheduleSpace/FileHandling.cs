@@ -424,18 +424,18 @@ namespace ExecuteWorkScheduleSpace
         public void DeleteDirFH()
         {
             int repeatsVal = Options.Repeats;
-            string fileWithoutPath = order.SrcItem.Path;
+            string folderPath = order.SrcItem.Path;
             bool succeeded = false;
             while (!succeeded)
             {
-                string nameItem = "Delete Dir: " + fileWithoutPath + " - ";
+                string nameItem = "Delete Dir: " + folderPath + " - ";
                 try
                 {
                     // Delete the folder created by the GUI
-                    DeleteKeyName(fileWithoutPath + Ut.FileAsDirectory);
+                    DeleteKeyName(folderPath + Ut.FileAsDirectory);
                     if (Options.DeleteOldStyleFolderMkr)
                     {
-                        DeleteKeyName(fileWithoutPath + Ut.OldFileAsDirectory);
+                        DeleteKeyName(folderPath + Ut.OldFileAsDirectory);
                     }
                     CommWithExecOk();
                     succeeded = true;

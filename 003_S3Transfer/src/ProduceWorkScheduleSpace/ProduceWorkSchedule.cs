@@ -670,28 +670,28 @@ namespace ProduceWorkScheduleSpace
                 if (CheckTranny() == false)
                     return false;
 
-                BaseFileSystem.IBaseFolderItem da = (BaseFileSystem.IBaseFolderItem)o;
+                BaseFileSystem.IBaseFolderItem selectedItem = (BaseFileSystem.IBaseFolderItem)o;
 
-                if (da.IsFolder)
+                if (selectedItem.IsFolder)
                 {
-                    if (da.IsFileSystem == false)
+                    if (selectedItem.IsFileSystem == false)
                         continue;
-                    if (Ut.CheckBaddies(da.Path) == false)
+                    if (Ut.CheckBaddies(selectedItem.Path) == false)
                         continue;
-                    if (da.IntType == Ut.S3)
+                    if (selectedItem.IntType == Ut.S3)
                     {
-                        FillCache(da.GetFolder, false, true);
+                        FillCache(selectedItem.GetFolder, false, true);
                     }
                     // selected folder,  iterate through all the files in folder, create a tree
-                    if (!RecIterateThruFolders(da, ref _destItem, lcp, SaveDestFolderPath, tn, ref leftcnt))
+                    if (!RecIterateThruFolders(selectedItem, ref _destItem, lcp, SaveDestFolderPath, tn, ref leftcnt))
                     {
                         return false;
                     }
 
                 }
-                else if (Ut.FilterFile(da.Name))  //one file
+                else if (Ut.FilterFile(selectedItem.Name))  //one file
                 {
-                    if (!ChkAddWorkOrder(da, ref _destItem, SaveDestFolderPath, lcp))
+                    if (!ChkAddWorkOrder(selectedItem, ref _destItem, SaveDestFolderPath, lcp))
                     {
                         return false;
                     }
@@ -868,12 +868,12 @@ namespace ProduceWorkScheduleSpace
             {
                 if (srcItems.Count == 0)
                     return;
-                BaseFileSystem.IBaseFolderItem av2 = (BaseFileSystem.IBaseFolderItem)srcItems[0];
-                BaseFileSystem.IBaseFolderItems itms = ConstructFileSystem.ConstructFolderItems(av2.IntType);
+                BaseFileSystem.IBaseFolderItem firstItem = (BaseFileSystem.IBaseFolderItem)srcItems[0];
+                BaseFileSystem.IBaseFolderItems itms = ConstructFileSystem.ConstructFolderItems(firstItem.IntType);
                 foreach (object o in srcItems)
                 {
-                    BaseFileSystem.IBaseFolderItem v1 = (BaseFileSystem.IBaseFolderItem)o;
-                    itms.FolderItemsAdd(v1);
+                    BaseFileSystem.IBaseFolderItem item = (BaseFileSystem.IBaseFolderItem)o;
+                    itms.FolderItemsAdd(item);
                 }
                 ifis = itms;
             }
@@ -955,12 +955,12 @@ namespace ProduceWorkScheduleSpace
             {
                 if (srcItems.Count == 0)
                     return;
-                BaseFileSystem.IBaseFolderItem av2 = (BaseFileSystem.IBaseFolderItem)srcItems[0];
-                BaseFileSystem.IBaseFolderItems itms = ConstructFileSystem.ConstructFolderItems(av2.IntType);
+                BaseFileSystem.IBaseFolderItem firstItem = (BaseFileSystem.IBaseFolderItem)srcItems[0];
+                BaseFileSystem.IBaseFolderItems itms = ConstructFileSystem.ConstructFolderItems(firstItem.IntType);
                 foreach (object o in srcItems)
                 {
-                    BaseFileSystem.IBaseFolderItem v1 = (BaseFileSystem.IBaseFolderItem)o;
-                    itms.FolderItemsAdd(v1);
+                    BaseFileSystem.IBaseFolderItem item = (BaseFileSystem.IBaseFolderItem)o;
+                    itms.FolderItemsAdd(item);
                 }
                 ifis = itms;
             }

@@ -707,10 +707,9 @@ namespace Util
                     rd.box[n] = ReadInt(sr);
                 }
                 // Number of split cells that follow; each cell takes three lines.
-                string frog = sr.ReadLine();
-                int lot = Int32.Parse(frog);
+                int splitCount = ReadInt(sr);
                 splits.Clear();
-                for (int i = 0; i < lot; i++)
+                for (int i = 0; i < splitCount; i++)
                 {
                     splitCell split = new splitCell();
                     string ss = sr.ReadLine();
@@ -1242,13 +1241,13 @@ namespace Util
             }
 
             // A name formed like an IP address is not permitted
-            int v1 = 0;
+            int digits = 0;
             int dot = 0;
             foreach (char v in name)
             {
                 if (Char.IsDigit(v))
                 {
-                    v1++;
+                    digits++;
                     continue;
                 }
                 if (v == '.')
@@ -1259,7 +1258,7 @@ namespace Util
                 return true;
             }
 
-            if (dot == 3 && (v1 > 3 && v1 < 13))
+            if (dot == 3 && (digits > 3 && digits < 13))
             {
                 return false;
             }
