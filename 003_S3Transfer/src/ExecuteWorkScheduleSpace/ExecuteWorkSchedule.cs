@@ -97,7 +97,7 @@ namespace ExecuteWorkScheduleSpace
             ewm = (ExecuteWorkSheetMsg)queueEW.Consume( );
             try
             {
-               switch ( ewm.CmType )
+               switch ( ewm.EwType )
                {
                   case EWType.NewWorkSheet:
                      pauser = false;
@@ -211,14 +211,14 @@ namespace ExecuteWorkScheduleSpace
                            ExecuteWorkSheetMsg ewmp = (ExecuteWorkSheetMsg)queueEW.Peek( );
                            if ( ewmp != null )
                            {
-                              if ( ( ewmp.CmType == EWType.TestActivate) || ( ewmp.CmType == EWType.S3OperationsCompleted)) 
+                              if ( ( ewmp.EwType == EWType.TestActivate) || ( ewmp.EwType == EWType.S3OperationsCompleted)) 
                               {
                                  // only one normal command in queue. Must always consume as we are saturating
                                  // queue with abort commands which might lead to dead lock as nobody else gets
                                  // time to consume
                                  ewm = (ExecuteWorkSheetMsg)queueEW.Consume();
                               }
-                              if ( ewmp.CmType == EWType.S3OperationsCompleted)
+                              if ( ewmp.EwType == EWType.S3OperationsCompleted)
                               {
                                  int s = ewmp.Order.EventStopIndex;
                                  eWSEventThreadStopped[s].Set();

@@ -590,39 +590,39 @@ namespace ThreadMessagesSpace
 
     public class ExecuteWorkSheetMsg : ProcMsg
     {
-        private EWType cmType;
+        private EWType ewType;
         private Order order;
         private WorkSheet workSheet;
 
-        public ExecuteWorkSheetMsg(EWType cmType)
+        public ExecuteWorkSheetMsg(EWType ewType)
         {
-            status = true; this.cmType = cmType;
+            status = true; this.ewType = ewType;
             this.debugInfo = new DebugInfo(2);
         }
 
-        public ExecuteWorkSheetMsg(EWType cmType, Order order)
+        public ExecuteWorkSheetMsg(EWType ewType, Order order)
         {
-            status = true; this.cmType = cmType; this.order = order;
+            status = true; this.ewType = ewType; this.order = order;
             this.debugInfo = new DebugInfo(2);
         }
 
-        public ExecuteWorkSheetMsg(EWType cmType, WorkSheet workSheet)
+        public ExecuteWorkSheetMsg(EWType ewType, WorkSheet workSheet)
         {
-            status = true; this.cmType = cmType; this.workSheet = workSheet;
+            status = true; this.ewType = ewType; this.workSheet = workSheet;
             this.debugInfo = new DebugInfo(2);
         }
 
         #region Accssors
-        public EWType CmType
+        public EWType EwType
         {
             get
             {
-                return cmType;
+                return ewType;
             }
 
             set
             {
-                cmType = value;
+                ewType = value;
             }
         }
 
