@@ -272,8 +272,8 @@ namespace S3Transfer.FileSystems.Windows
 			// there when Create is clicked right after typing, as UserAddedRow removes it later.
 			int last = dwNewRow;
 			string origin = (string) cloudsDGV.Rows[last].Cells["dgBucket"].Value;
-			string cname = (string) cloudsDGV.Rows[last].Cells["dgCallReference"].Value ;
-			string orig = (string) cloudsDGV.Rows[last].Cells["dgCname"].Value;
+			string callerReference = (string) cloudsDGV.Rows[last].Cells["dgCallReference"].Value ;
+			string cname = (string) cloudsDGV.Rows[last].Cells["dgCname"].Value;
 			string comment = (string) cloudsDGV.Rows[last].Cells["dgComment"].Value;
 			string enabled_ = (string) cloudsDGV.Rows[last].Cells["dgEnabled"].Value;
 			// Only the exact text "true" enables the distribution; anything else, including null,
@@ -281,7 +281,7 @@ namespace S3Transfer.FileSystems.Windows
 			bool enabled =
 					(enabled_ == "true") ? true : false;
 			com.amazon.s3.DistributionConfig distconfig =
-				new com.amazon.s3.DistributionConfig(origin, cname, orig, comment, enabled);
+				new com.amazon.s3.DistributionConfig(origin, callerReference, cname, comment, enabled);
 
 			com.amazon.s3.AWSAuthConnection conn = new com.amazon.s3.AWSAuthConnection(com.amazon.s3.Utils.HostCF);
 			conn.Init();
