@@ -275,11 +275,9 @@ namespace S3Transfer.FileSystems.Windows
 			string callerReference = (string) cloudsDGV.Rows[last].Cells["dgCallReference"].Value ;
 			string cname = (string) cloudsDGV.Rows[last].Cells["dgCname"].Value;
 			string comment = (string) cloudsDGV.Rows[last].Cells["dgComment"].Value;
-			string enabled_ = (string) cloudsDGV.Rows[last].Cells["dgEnabled"].Value;
 			// Only the exact text "true" enables the distribution; anything else, including null,
 			// gives false.
-			bool enabled =
-					(enabled_ == "true") ? true : false;
+			bool enabled = (string) cloudsDGV.Rows[last].Cells["dgEnabled"].Value == "true";
 			com.amazon.s3.DistributionConfig distconfig =
 				new com.amazon.s3.DistributionConfig(origin, callerReference, cname, comment, enabled);
 
@@ -316,7 +314,6 @@ namespace S3Transfer.FileSystems.Windows
 				{
 					com.amazon.s3.DistributionListResponse dlr =
 						new com.amazon.s3.DistributionListResponse(response);
-					com.amazon.s3.DistributionList dlfList = dlr.DistributionList;
 					cloudsDGV.Rows.Clear();
 					foreach(com.amazon.s3.DistributionSummary dsf in dlr.DistributionList.ListDistributionSummary)
 					{
@@ -409,7 +406,7 @@ namespace S3Transfer.FileSystems.Windows
 						(string) dgr.Cells["dgCallReference"].Value,
 						(string) dgr.Cells["dgCname"].Value,
 						(string) dgr.Cells["dgComment"].Value,
-						((string) dgr.Cells["dgEnabled"].Value == "true") ? true : false);
+						(string) dgr.Cells["dgEnabled"].Value == "true");
 						com.amazon.s3.AWSAuthConnection conn = new com.amazon.s3.AWSAuthConnection(com.amazon.s3.Utils.HostCF);
 						conn.Init();
 						com.amazon.s3.Response response = conn.SetDistributionConfig(
@@ -612,7 +609,6 @@ namespace S3Transfer.FileSystems.Windows
 
 		private void cloudsDGV_RowHeaderMouseClick(object sender, DataGridViewCellMouseEventArgs e)
 		{
-			int col = e.ColumnIndex;
 			int row = e.RowIndex;
 
 			if (cloudsDGV.Rows[row].IsNewRow)
