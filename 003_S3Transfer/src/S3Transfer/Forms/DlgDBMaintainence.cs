@@ -122,8 +122,8 @@ namespace S3Transfer.Forms {
         /// </summary>
         private void fillLV()       {
             List<int> indices = new List<int>();
-            foreach( int ii in dbListView.SelectedIndices)
-                indices.Add( ii );
+            foreach( int index in dbListView.SelectedIndices)
+                indices.Add( index );
             dbListView.Items.Clear();
             {
                 ListViewItem lvi = new ListViewItem( sall, 0 );
@@ -140,8 +140,8 @@ namespace S3Transfer.Forms {
             }
             dbListView.Focus();
             try {
-				foreach( int iii in indices )
-					dbListView.Items[iii].Selected = true;
+				foreach( int index in indices )
+					dbListView.Items[index].Selected = true;
 			}
 			catch {}
        }
@@ -173,43 +173,43 @@ namespace S3Transfer.Forms {
             Text = "Create Data Base of Buckets";
         }
 
-        private void listView1_SelectedIndexChanged(object sender, EventArgs e) {
+        private void dbListView_SelectedIndexChanged(object sender, EventArgs e) {
 
         }
         /// <summary>
         /// Unchanged values show plain, and changed ones are wrapped, so a changed Sissle value
         /// reads ** Sissle **.
         /// </summary>
-        private String NewValue( String s, bool newish ) {            return newish? s: "** " + s + " **";
+        private String NewValue( String s, bool unchanged ) {            return unchanged? s: "** " + s + " **";
         }
         public ListViewItem AddAllColumns( String bucketName, BucketClass bck, BucketClass origbck ) {
         	ListViewItem lvi = new ListViewItem( bucketName, 0 );
         	// Needed for the pink BackColor set on single subitems to show; otherwise the item's
         	// own style covers them.
         	lvi.UseItemStyleForSubItems = false;
-        	Boolean newish = origbck.SissleBucket == bck.SissleBucket;
-			lvi.SubItems.Add( NewValue( bck.SissleBucket ? "Sissle" : "Non Sissle", newish ) );
-			if( !newish )
+        	Boolean unchanged = origbck.SissleBucket == bck.SissleBucket;
+			lvi.SubItems.Add( NewValue( bck.SissleBucket ? "Sissle" : "Non Sissle", unchanged ) );
+			if( !unchanged )
 				lvi.SubItems[1].BackColor = System.Drawing.Color.Pink;
-        	newish = origbck.BucketApplication == bck.BucketApplication;
+        	unchanged = origbck.BucketApplication == bck.BucketApplication;
 			// A Sissle bucket shows a blank application, but the cell is still marked if the
 			// application differs from the original.
 			if( bck.SissleBucket ) {
-				lvi.SubItems.Add( NewValue( " ", newish ) );
+				lvi.SubItems.Add( NewValue( " ", unchanged ) );
 			} else {
-				lvi.SubItems.Add( NewValue( BucketApplicationPersist.BucketApplicationToString( bck.BucketApplication ), newish ) );
+				lvi.SubItems.Add( NewValue( BucketApplicationPersist.BucketApplicationToString( bck.BucketApplication ), unchanged ) );
 			}
-			if( !newish )
+			if( !unchanged )
 				lvi.SubItems[2].BackColor = System.Drawing.Color.Pink;
-			newish = origbck.DBStatus == bck.DBStatus;
+			unchanged = origbck.DBStatus == bck.DBStatus;
         	// The status text table is offset by one from the status value, so status 1 reads
         	// entry 0.
-        	lvi.SubItems.Add( NewValue( DBBucketClass.StringDBStatus[bck.DBStatus - 1], newish) );
-			if( !newish )
+        	lvi.SubItems.Add( NewValue( DBBucketClass.StringDBStatus[bck.DBStatus - 1], unchanged) );
+			if( !unchanged )
 				lvi.SubItems[3].BackColor = System.Drawing.Color.Pink;
-			newish = origbck.LocationName == bck.LocationName;
-        	lvi.SubItems.Add( NewValue( bck.LocationName, newish ) );
-			if( !newish )
+			unchanged = origbck.LocationName == bck.LocationName;
+        	lvi.SubItems.Add( NewValue( bck.LocationName, unchanged ) );
+			if( !unchanged )
 				lvi.SubItems[4].BackColor = System.Drawing.Color.Pink;
         	lvi.Name = bucketName;
         	lvi.Checked = true;
@@ -341,7 +341,7 @@ namespace S3Transfer.Forms {
             dbListView.TabIndex = 19;
             dbListView.UseCompatibleStateImageBehavior = false;
             dbListView.View = View.Details;
-            dbListView.SelectedIndexChanged += listView1_SelectedIndexChanged;
+            dbListView.SelectedIndexChanged += dbListView_SelectedIndexChanged;
             // 
             // Choice
             // 
