@@ -42,7 +42,7 @@ namespace S3Transfer.Forms {
                 return;
             // The button text names the value to apply: Sissle sets the flag true, anything else
             // sets it false, and the text then flips to the other value.
-            sissleState = sissleBtn.Text == "Sissle" ? true : false;
+            sissleState = sissleBtn.Text == "Sissle";
             foreach(ListViewItem lvi in dbListView.SelectedItems) {
                 String key = lvi.SubItems[0].Text;
                 // The first row stands for every bucket and has no entry in copyBucketInfo, so

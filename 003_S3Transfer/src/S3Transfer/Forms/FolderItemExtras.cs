@@ -54,9 +54,7 @@ namespace S3Transfer.Forms {
 
 	public class SelectComparer : IComparer<SelectId>{
 		public int Compare(SelectId id1, SelectId id2){
-			int compareResult =  id1.line == id2.line ? 0 : (id1.line > id2.line ? 1 : -1);
-
-			return compareResult;
+			return id1.line == id2.line ? 0 : (id1.line > id2.line ? 1 : -1);
 		}
 	}
 

@@ -38,16 +38,16 @@ namespace S3Transfer.Forms {
 			
 			switch(ColumnToSort) {
 				case 0:	// name
-					compareResult = CompareString((string)x1.SubItems[0].Text, (string)y1.SubItems[0].Text); 
+					compareResult = CompareString(x1.SubItems[0].Text, y1.SubItems[0].Text); 
 					break;
 				case 1:	// extensions
-					compareResult = CompareString((string)x1.SubItems[1].Text, (string)y1.SubItems[1].Text); 
+					compareResult = CompareString(x1.SubItems[1].Text, y1.SubItems[1].Text); 
 					break;
 				case 2:	// version id
-					compareResult = CompareString((string)x1.SubItems[2].Text, (string)y1.SubItems[2].Text); 
+					compareResult = CompareString(x1.SubItems[2].Text, y1.SubItems[2].Text); 
 					break;
 				case 3:	// content
-					compareResult = CompareString((string)x1.SubItems[3].Text, (string)y1.SubItems[3].Text); 
+					compareResult = CompareString(x1.SubItems[3].Text, y1.SubItems[3].Text); 
 					break;
 				case 4:	// size
 					// The Tag must hold a boxed Int64; unboxing null or any other type throws an
@@ -77,20 +77,16 @@ namespace S3Transfer.Forms {
 		}
 
 		public int CompareDateTime(DateTime firstDate, DateTime secondDate) {
-			int compareResult = DateTime.Compare(firstDate, secondDate);
-			return compareResult;
+			return DateTime.Compare(firstDate, secondDate);
 		}
 
 		public int CompareLong(Int64 firstValue, Int64 secondValue)	{
-			int compareResult;
 			// For example, 10 and 3 give 1, 3 and 10 give -1, and equal values give 0.
-			compareResult =  firstValue == secondValue ? 0 : (firstValue > secondValue ? 1 : -1);
-			return compareResult;
+			return firstValue == secondValue ? 0 : (firstValue > secondValue ? 1 : -1);
 		}
 
 		public int CompareString(string sx, string sy) {
-			int compareResult = ObjectCompare.Compare(sx, sy);
-			return compareResult;
+			return ObjectCompare.Compare(sx, sy);
 		}
 
 
