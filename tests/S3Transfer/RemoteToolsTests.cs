@@ -15,7 +15,7 @@ using Xunit;
 
 namespace Tests.S3Transfer
 {
-    /// <summary>Remote tools of issue 7 (copy, move, rename, synch, ACLs, metadata, headers, CloudFront) through
+    /// <summary>Remote tools (copy, move, rename, synch, ACLs, metadata, headers, CloudFront) through
     /// the program's own form, against moto_server and the CloudFront stand-in.</summary>
     public class RemoteToolsTests
     {
@@ -97,7 +97,7 @@ namespace Tests.S3Transfer
             return DialogResult.OK;
         };
 
-        // ---- J20-J22 copy, move, rename one file; J23 S3-to-S3 synch ----
+        // ---- copy, move, rename one file; S3-to-S3 synch ----
         [Fact]
         public void CopyMoveAndRenameOneFile() => Sissle.Run(typeof(RemoteToolsTests), nameof(CopyMoveRename), withS3: true);
 
@@ -158,7 +158,7 @@ namespace Tests.S3Transfer
             form.Close();
         });
     
-        // ---- J26, J27 metadata: read one object's, stage add/change/remove, apply to the selection ----
+        // ---- metadata: read one object's, stage add/change/remove, apply to the selection ----
         [Fact]
         public void MetadataIsReadStagedAndAppliedToTheSelection() => Sissle.Run(typeof(RemoteToolsTests), nameof(Metadata), withS3: true);
 
@@ -207,7 +207,7 @@ namespace Tests.S3Transfer
             form.Close();
         });
 
-        // ---- J24, J25 ACLs: a grantee added in ACLDialog, set, read back and kept; the kept list applied ----
+        // ---- ACLs: a grantee added in ACLDialog, set, read back and kept; the kept list applied ----
         [Fact]
         public void AclIsEditedSetReadBackKeptAndApplied() => Sissle.Run(typeof(RemoteToolsTests), nameof(Acl), withS3: true);
 
@@ -279,7 +279,7 @@ namespace Tests.S3Transfer
             form.Close();
         });
 
-        // ---- J28 default upload headers: the next upload carries them ----
+        // ---- default upload headers: the next upload carries them ----
         [Fact]
         public void DefaultHeadersGoWithTheNextUpload() => Sissle.Run(typeof(RemoteToolsTests), nameof(Headers), withS3: true);
 
@@ -320,7 +320,7 @@ namespace Tests.S3Transfer
             return DialogResult.OK;
         }
 
-        // ---- J29 folder-marker conversion refusals and a bucket needing none; J30 an external bucket's name refused for a new bucket ----
+        // ---- folder-marker conversion refusals and a bucket needing none; an external bucket's name refused for a new bucket ----
         [Fact]
         public void FolderMarkerConversionAndExternalBucketNames() => Sissle.Run(typeof(RemoteToolsTests), nameof(MarkersAndExternal), withS3: true);
 
@@ -382,7 +382,7 @@ namespace Tests.S3Transfer
             Assert.Equal("body of dst.txt", File.ReadAllText(file));   // not copied again
         }
 
-        // ---- J31 CloudFront distributions through the CloudFront form ----
+        // ---- CloudFront distributions through the CloudFront form ----
         static int cfPort;
 
         /// <summary>The CloudFront stand-in (stubs/CloudFront), one for the test run, stopped when the run ends.</summary>
