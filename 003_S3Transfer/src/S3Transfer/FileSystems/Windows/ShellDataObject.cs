@@ -42,10 +42,10 @@ namespace S3Transfer.FileSystems.Windows
         string[] selectedList;
         public string tempPath;
 
-        public ShellDataObject(AmazonS3Transfer ASTT,ArrayList itss)
+        public ShellDataObject(AmazonS3Transfer ast,ArrayList items)
         {
-            AST = ASTT;
-            its = itss;
+            AST = ast;
+            its = items;
             selectedList = new string[its.Count];
             int n = 0;
             foreach (IBaseFolderItem ibfi in its)
