@@ -34,7 +34,7 @@ namespace DBSqlSpace
 
       public string addComma(ref string strDB)
       {
-         strDB += (string)",";
+         strDB += ",";
          return strDB;
       }
 
@@ -44,7 +44,7 @@ namespace DBSqlSpace
          {
             if (i != 0)
             {
-               strDB += (string)",";
+               strDB += ",";
             }
             strDB += Names[i];
          }
@@ -64,21 +64,21 @@ namespace DBSqlSpace
          {
             if (i != 0)
             {
-               sql += (string)",";
+               sql += ",";
             }
             sql += nv[i].Name;
-            sql += (string)" = ";
-            sql += (string)"'";
+            sql += " = ";
+            sql += "'";
             sql += EscapeLiteral(nv[i].Value);
-            sql += (string)"'";
+            sql += "'";
          }
          return sql;
       }
       public string updateHdr(ref string sql, string table)
       {
-         sql = (string)"update ";
+         sql = "update ";
          sql += table;
-         sql += (string)" set ";
+         sql += " set ";
          return sql;
       }
       public string addCreateNames(ref string strDB, string[] Names)
@@ -87,7 +87,7 @@ namespace DBSqlSpace
          {
             if (i != 0)
             {
-               strDB += (string)",";
+               strDB += ",";
             }
             strDB += Names[i];
          }
@@ -100,10 +100,10 @@ namespace DBSqlSpace
          {
             if (i != 0)
             {
-               strDB += (string)",";
+               strDB += ",";
             }
             strDB += nt[i].Name;
-            strDB += (string)" ";
+            strDB += " ";
             strDB += nt[i].Type;
          }
          return strDB;
@@ -115,7 +115,7 @@ namespace DBSqlSpace
          {
             if (i != 0)
             {
-               insert += (string)",";
+               insert += ",";
             }
             insert += Values[i].ToString();
          }
@@ -129,11 +129,11 @@ namespace DBSqlSpace
             bool nullOk = ( strValues[i] == "null" ?  false : true );
             if (i != 0)
             {
-               insert += (string)",";
+               insert += ",";
             }
             if (nullOk)
             {
-               insert += (string)"'";
+               insert += "'";
                insert += EscapeLiteral(strValues[i]);
             }
             else
@@ -142,7 +142,7 @@ namespace DBSqlSpace
             }
             if (nullOk)
             {
-               insert += (string)"'";
+               insert += "'";
             }
          }
          return insert;
@@ -150,15 +150,15 @@ namespace DBSqlSpace
 
       public string createHdr(ref string create, string table)
       {
-         create = (string)"create table ";
+         create = "create table ";
          create += table;
-         create += (string)" (";
+         create += " (";
          return create;
       }
 
       public string createTail(ref string create)
       {
-         create += (string)");";
+         create += ");";
          return create;
       }
 
@@ -183,15 +183,15 @@ namespace DBSqlSpace
 
       public string insertHdr(ref string insert, string table)
       {
-         insert = (string)"insert into ";
+         insert = "insert into ";
          insert += table;
-         insert += (string)" values (";
+         insert += " values (";
          return insert;
       }
 
       public string insertTail(ref string insert)
       {
-         insert += (string)" );";
+         insert += " );";
          return insert;
       }
 
@@ -203,7 +203,7 @@ namespace DBSqlSpace
          addValueInts(ref insert, Values);
          if (Values.Length != 0)
          {
-            insert += (string)",";
+            insert += ",";
          }
          addValueStrs(ref insert, strValues);
          insertTail(ref insert);
@@ -234,9 +234,9 @@ namespace DBSqlSpace
       }
       public string selectFrom(ref string select, string table)
       {
-         select += (string)" from ";
+         select += " from ";
          select += table;
-         select += (string)" ;";
+         select += " ;";
          return select;
       }
 
