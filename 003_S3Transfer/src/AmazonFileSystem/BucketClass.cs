@@ -2,9 +2,9 @@ namespace AmazonFileSystem
 {
     public static class S3TypePersist
     {
-        public static string S3TypeToString(AmazonFileSystem.S3Type ba)
+        public static string S3TypeToString(AmazonFileSystem.S3Type s3Type)
         {
-            return (StringS3Type[(int)ba]);
+            return (StringS3Type[(int)s3Type]);
         }
 
         public static AmazonFileSystem.S3Type StringToS3Type(string str)

@@ -167,12 +167,12 @@ public class S3Folder : S3ExcLog, IBaseFolder {
 	//----------------------------------------------
 	public static void GUIHandleRepeatExceptions(Exception e, ref int RepeatCount,
 		                                         EHandlerParams ehp) {
-		System.Net.WebException xxx = e as System.Net.WebException;
-		if (xxx != null) {
-			LogHandleWebException(xxx, ehp.LogRequest);
+		System.Net.WebException webException = e as System.Net.WebException;
+		if (webException != null) {
+			LogHandleWebException(webException, ehp.LogRequest);
 			if (RepeatCount-- <= 0) {
 				throw new System.Net.WebException(
-					LogHandleWebException(xxx, ""));
+					LogHandleWebException(webException, ""));
 			}
 			const int millisecondsTimeout          = 10000;
 			Thread.Sleep(millisecondsTimeout);

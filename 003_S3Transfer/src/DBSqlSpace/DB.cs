@@ -10,17 +10,17 @@ namespace DBSqlSpace {
 		public static string quotes(string str)
     {
       StringBuilder sb=new StringBuilder();
-      char qj='\'';
+      char quote='\'';
       char[] chs=str.ToCharArray();
-      foreach(char quoted in chs)
+      foreach(char ch in chs)
       {
-        if(quoted==qj)
+        if(ch==quote)
         {
           sb.Append("''");
         }
         else
         {
-          sb.Append(quoted);
+          sb.Append(ch);
           
         }
       }

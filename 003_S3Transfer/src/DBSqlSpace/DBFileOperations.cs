@@ -382,10 +382,10 @@ namespace DBSqlSpace
         public void ConvertS3ToDB(IBaseFolderItem sit, out IBaseFolderItem dit)
         {
             dit = null;
-            string path = "";
+            string query = "";
             if (sit.IsFolder)
             {
-                path = "SELECT * FROM " +
+                query = "SELECT * FROM " +
                 DirectoryTableName +
                 " A," +
                 DirectoryNameTableName +
@@ -395,20 +395,20 @@ namespace DBSqlSpace
             }
             else
             {
-                string pp = sit.GetFolder.FolderItem.Path;
-                path = "SELECT * FROM " +
+                string parentPath = sit.GetFolder.FolderItem.Path;
+                query = "SELECT * FROM " +
                 DirectoryTableName +
                 " A," +
                 DirectoryNameTableName +
                 " B WHERE B.name = '" +
-                DB.quotes(pp) +
+                DB.quotes(parentPath) +
                 "' and A.name = '" +
                 DB.quotes(sit.Name) +
                 "' and A.parentId = B.id ;";
             }
             try
             {
-                SQLiteResultSet rs = db.Execute(path);
+                SQLiteResultSet rs = db.Execute(query);
                 if (rs.IsMoreData)
                 {
                     DBFileItem fi = new DBFileItem(rs.GetRow());
@@ -776,7 +776,7 @@ namespace DBSqlSpace
             {
                 return null;
             }
-            string path = "SELECT * FROM " +
+            string query = "SELECT * FROM " +
             DirectoryTableName +
             " A WHERE A.parentId = '" +
             parent.rowid +
@@ -785,7 +785,7 @@ namespace DBSqlSpace
             "' ;";
             try
             {
-                SQLiteResultSet rs = db.Execute(path);
+                SQLiteResultSet rs = db.Execute(query);
                 if (rs.IsMoreData)
                 {
                     #region better method to access data
@@ -803,7 +803,7 @@ namespace DBSqlSpace
         }
         public DBFileItem FindRemoteFile(int id)
         {
-            string path = "SELECT * FROM " +
+            string query = "SELECT * FROM " +
                 DirectoryTableName +
                 " A," +
                 DirectoryNameTableName +
@@ -812,7 +812,7 @@ namespace DBSqlSpace
                 "' and A.dirId = B.id ;";
             try
             {
-                SQLiteResultSet rs = db.Execute(path);
+                SQLiteResultSet rs = db.Execute(query);
                 if (rs.IsMoreData)
                 {
                     #region better method to access data
@@ -862,7 +862,7 @@ namespace DBSqlSpace
         }
         public DBFileItem FindRemoteFolder(string dir)
         {
-            string path = "SELECT * FROM " +
+            string query = "SELECT * FROM " +
                 DirectoryTableName +
                 " A," +
                 DirectoryNameTableName +
@@ -871,7 +871,7 @@ namespace DBSqlSpace
                 "' and A.dirId = B.id ;";
             try
             {
-                SQLiteResultSet rs = db.Execute(path);
+                SQLiteResultSet rs = db.Execute(query);
                 if (rs.IsMoreData)
                 {
                     #region better method to access data
@@ -1056,14 +1056,14 @@ namespace DBSqlSpace
         }
         public ArrayList Items(string id)
         {
-            string path = "SELECT * FROM " +
+            string query = "SELECT * FROM " +
                 DirectoryTableName +
                 " WHERE parentId = '" +
                 DB.quotes(id) +
                 "'  ORDER BY 'name';";
             try
             {
-                SQLiteResultSet rs = db.Execute(path);
+                SQLiteResultSet rs = db.Execute(query);
                 return (rs.Rows);
             }
             catch (SQLiteException e)
@@ -1104,7 +1104,7 @@ namespace DBSqlSpace
         {
             try
             {
-                string[] arrS3 = new string[7] {
+                string[] arrBatch = new string[7] {
                     "null",
                     DB.quotes(name),
                     DB.quotes(operation),
@@ -1114,7 +1114,7 @@ namespace DBSqlSpace
                     DB.quotes(dstFile)
                 };
                 sqlbuilder sqb = new sqlbuilder();
-                string sqb_string = sqb.insertStrings(BatchTableName, arrS3);
+                string sqb_string = sqb.insertStrings(BatchTableName, arrBatch);
 
                 db.Execute(sqb_string);
                 int lastId = db.LastInsertID();

@@ -301,30 +301,30 @@ namespace DBSqlSpace
             {
                 case Operations.OpLocalToRemote:
                     String rdir = ctx.S3RemoteFileSystem.CurrentDir;
-                    IBaseFolderItem ii = (IBaseFolderItem)ctx.SelectedItems[0];
+                    IBaseFolderItem localItem = (IBaseFolderItem)ctx.SelectedItems[0];
                     using (DBFileOperations dbFO = new DBFileOperations(db))
                     {
-                        dbFO.InsertABatch(ctx.BatchName, "LocalToRemote", ii.Path, "", rdir, "");
+                        dbFO.InsertABatch(ctx.BatchName, "LocalToRemote", localItem.Path, "", rdir, "");
                     }
                     goto case Operations.OpDeleteLocal;
 
                 case Operations.OpRemoteToLocal:
-                    String rdir1 = ctx.LocalFileSystem.CurrentDir;
-                    IBaseFolderItem ii1 = (IBaseFolderItem)ctx.SelectedItems[0];
+                    String localDir = ctx.LocalFileSystem.CurrentDir;
+                    IBaseFolderItem remoteItem = (IBaseFolderItem)ctx.SelectedItems[0];
                     using (DBFileOperations dbFO = new DBFileOperations(db))
                     {
-                        dbFO.InsertABatch(ctx.BatchName, "RemoteToLocal", ii1.Path, "", rdir1, "");
+                        dbFO.InsertABatch(ctx.BatchName, "RemoteToLocal", remoteItem.Path, "", localDir, "");
                     }
                     goto case Operations.OpDeleteLocal;
 
                 case Operations.OpSynchronisation:
-                    IBaseFolderItem ii2 = null;
-                    IBaseFolderItem ii3 = null;
-                    ii2 = (IBaseFolderItem)ctx.SelectedItems[0];
-                    ii3 = (IBaseFolderItem)ctx.SynchItems[0];
+                    IBaseFolderItem selectedItem = null;
+                    IBaseFolderItem synchItem = null;
+                    selectedItem = (IBaseFolderItem)ctx.SelectedItems[0];
+                    synchItem = (IBaseFolderItem)ctx.SynchItems[0];
                     using (DBFileOperations dbFO = new DBFileOperations(db))
                     {
-                        dbFO.InsertABatch(ctx.BatchName, "Synch", ii2.Path, "", ii3.Path, "");
+                        dbFO.InsertABatch(ctx.BatchName, "Synch", selectedItem.Path, "", synchItem.Path, "");
                     }
                     goto case Operations.OpDeleteLocal;
 
@@ -332,11 +332,11 @@ namespace DBSqlSpace
                 case Operations.OpMove:
                 case Operations.OpSynch:
                     String rdir2 = "/$/" + ctx.RemoteBucket + "/" + ctx.RemoteDir;
-                    IBaseFolderItem ii4 = (IBaseFolderItem)ctx.SelectedItems[0];
+                    IBaseFolderItem s3Item = (IBaseFolderItem)ctx.SelectedItems[0];
                     using (DBFileOperations dbFO = new DBFileOperations(db))
                     {
                         String oper = ctx.Op == Operations.OpCopy ? "Copy" : ctx.Op == Operations.OpMove ? "Move" : "S3Synch" ;
-                        dbFO.InsertABatch(ctx.BatchName, oper, ii4.Path, "", rdir2, "");
+                        dbFO.InsertABatch(ctx.BatchName, oper, s3Item.Path, "", rdir2, "");
                     }
                     goto case Operations.OpDeleteLocal;
 
@@ -541,11 +541,11 @@ namespace DBSqlSpace
             try
             {
                 bool changed = false;
-                foreach (String s2 in Ut.BucketInfo.Keys)
+                foreach (String bucketName in Ut.BucketInfo.Keys)
                 {
                     changed = false;
-                    BucketClass bc = Ut.BucketInfo[s2];
-                    BucketClass bcc = copyBucketInfo[s2];
+                    BucketClass bc = Ut.BucketInfo[bucketName];
+                    BucketClass bcc = copyBucketInfo[bucketName];
 
                     if (bc.SissleBucket != bcc.SissleBucket)
                     {
@@ -561,14 +561,14 @@ namespace DBSqlSpace
                     {
                         if (!Ut.DBExists(bc.Name))
                         {
-                            MyMessageBox.Show("The Bucket " + s2 + " is not in the Data Base and must be recovered before this DB status can be altered.\n Use Recover DataBase Dialog.", "Bucket DB Operation not relevant.", System.Windows.Forms.MessageBoxButtons.OK);
+                            MyMessageBox.Show("The Bucket " + bucketName + " is not in the Data Base and must be recovered before this DB status can be altered.\n Use Recover DataBase Dialog.", "Bucket DB Operation not relevant.", System.Windows.Forms.MessageBoxButtons.OK);
                         }
                         else
                         {
                             DBBucketClass dbbc = Ut.DBBucketInfo[bc.Name];
                             if (dbbc.DBStatus == DBBucketClass.DBOk)
                             {
-                                System.Windows.Forms.DialogResult dr = MyMessageBox.Show("You are about to delete the Data Base for the Bucket '" + s2 + "'. It can be recreated using the Create Data Base Dialög. \nDo you wish to continue? \n\n   Note. The deletion is of entries (name,legth,...) in the Data Base, NOT the files or folders on Amazon S3.", "Bucket DB about to be deleted", System.Windows.Forms.MessageBoxButtons.OKCancel);
+                                System.Windows.Forms.DialogResult dr = MyMessageBox.Show("You are about to delete the Data Base for the Bucket '" + bucketName + "'. It can be recreated using the Create Data Base Dialög. \nDo you wish to continue? \n\n   Note. The deletion is of entries (name,legth,...) in the Data Base, NOT the files or folders on Amazon S3.", "Bucket DB about to be deleted", System.Windows.Forms.MessageBoxButtons.OKCancel);
                                 if (dr == System.Windows.Forms.DialogResult.OK)
                                 {
                                     using (DBFileOperations dbfo = new DBFileOperations(db))
@@ -579,7 +579,7 @@ namespace DBSqlSpace
                             }
                             else if (bcc.DBStatus == DBBucketClass.DBOk)
                             {
-                                MyMessageBox.Show("Please use the Recover Data Base Dialog for this function for the Bucket '" + s2 + "'. ", "Use Recover DB Dialog", System.Windows.Forms.MessageBoxButtons.OK);
+                                MyMessageBox.Show("Please use the Recover Data Base Dialog for this function for the Bucket '" + bucketName + "'. ", "Use Recover DB Dialog", System.Windows.Forms.MessageBoxButtons.OK);
                             }
                         }
                     }
@@ -706,19 +706,19 @@ namespace DBSqlSpace
                 String name = commMsg.order.Buck.BucketName;
                 if (Ut.IsExternalBucket(name))
                     return;
-                IBaseRoot bk = new S3Root();
-                IBaseFolder bbk = new S3Folder(bk.RootName);
-                IBaseFolderItem iim = null;
-                IBaseFolderItems bbkbb = bbk.Items();
-                foreach (IBaseFolderItem bbkb in bbkbb)
+                IBaseRoot root = new S3Root();
+                IBaseFolder rootFolder = new S3Folder(root.RootName);
+                IBaseFolderItem bucketItem = null;
+                IBaseFolderItems buckets = rootFolder.Items();
+                foreach (IBaseFolderItem bucket in buckets)
                 {
-                    if (bbkb.Name == name)
+                    if (bucket.Name == name)
                     {
-                        iim = bbkb;
+                        bucketItem = bucket;
                         break;
                     }
                 }
-                if (iim == null)
+                if (bucketItem == null)
                     return;
 
                 if (Ut.DBExists(name))
