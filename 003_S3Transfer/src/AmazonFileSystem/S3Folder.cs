@@ -41,7 +41,7 @@ public class S3Folder : S3ExcLog, IBaseFolder {
 			if (folderName.Parent == null) {
 				return null;
 			} else {
-				return new S3Folder((object) folderName.Parent);
+				return new S3Folder(folderName.Parent);
 			}
 		}
 	}

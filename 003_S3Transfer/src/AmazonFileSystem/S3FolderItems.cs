@@ -31,7 +31,7 @@ public class S3FolderItem : S3ExcLog, IBaseFolderItem {
 	public IBaseFolder GetFolder {
 		get {
 			if (!IsFolder) {
-				return new S3Folder((object) fullName.Parent);
+				return new S3Folder(fullName.Parent);
 			} else {
 				return new S3Folder(fullName);
 			}

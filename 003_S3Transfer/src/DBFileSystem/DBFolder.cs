@@ -69,7 +69,7 @@ namespace DBFileSystem
                 new BucketAndKeyName(dirNamePath),
                 dt,
                 dirId,
-                (long)sz,
+                sz,
                 etag,
                 pid,
                 rowid
@@ -113,7 +113,7 @@ namespace DBFileSystem
                     new BucketAndKeyName(dbif.dirNamePath),
                     dt,
                     dbif.dirId,
-                    (long)sz,
+                    sz,
                     dbif.etag,
                     pid,
                     dbif.rowid
@@ -250,7 +250,7 @@ namespace DBFileSystem
 							new BucketAndKeyName(dbif.dirNamePath),
 							dt,
 							dbif.dirId,
-							(long)sz,
+							sz,
 							dbif.etag,
 							pid,
 							dbif.rowid
@@ -380,7 +380,7 @@ namespace DBFileSystem
                     new BucketAndKeyName(newdir),
                     dt,
                     dbif.dirId,
-                    (long)sz,
+                    sz,
                     dbif.etag,
                     pid,
                     dbif.rowid
@@ -496,7 +496,7 @@ namespace DBFileSystem
                         new BucketAndKeyName(dbif.dirNamePath),
                         dt,
                         dbif.dirId,
-                        (long)sz,
+                        sz,
                         dbif.etag,
                         pid,
                         dbif.rowid

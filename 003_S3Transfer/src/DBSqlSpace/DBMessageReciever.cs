@@ -873,7 +873,7 @@ namespace DBSqlSpace
                 {
                     foreach (String key in Ut.BucketInfo.Keys)
                     {
-                        BucketClass bc = (BucketClass)Ut.BucketInfo[key];
+                        BucketClass bc = Ut.BucketInfo[key];
                         dbFO.S3UpdateBucket(bc);
                     }
                 }

@@ -102,7 +102,7 @@ namespace RC4Space
 
                 k = box[(box[a] + box[j]) % 256];
 
-                result[i] = (byte)((int)data[i] ^ k);
+                result[i] = (byte)(data[i] ^ k);
             }
 
             return result;
