@@ -293,7 +293,7 @@ namespace DBSqlSpace
                 str = str + " where id = '" + bcDB.DBId + "' ;";
                 db.Execute(str);
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 throw;
             }
@@ -366,7 +366,7 @@ namespace DBSqlSpace
                     "' ;";
                 db.Execute(str);
             }
-            catch (Exception e)
+            catch (Exception)
             {
             }
         }
@@ -609,7 +609,7 @@ namespace DBSqlSpace
                     DeleteFile(di.rowid);
                     DeleteDir(di.dirId);
                 }
-                catch (Exception e)
+                catch (Exception)
                 {
                 }
             }
@@ -618,8 +618,6 @@ namespace DBSqlSpace
         {
             if (Ut.DBExists(buckName))
             {
-                int sid = Ut.DBBucketInfo[buckName].DBId;
-                string s = sid.ToString();
                 DeleteBucketDirectoryAll(buckName, Ut.DBBucketInfo[buckName].DBId.ToString());
             }
             string str = "DELETE FROM " +
@@ -731,7 +729,7 @@ namespace DBSqlSpace
                     dbs = Ut.DBBucketInfo[buck].DBStatus;
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
             }
             return (dbs == DBBucketClass.DBOk);
@@ -919,7 +917,7 @@ namespace DBSqlSpace
                     #endregion Insert Dir
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 throw;
             }
@@ -943,7 +941,7 @@ namespace DBSqlSpace
                     #endregion Insert A Element
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 throw;
             }
@@ -1117,10 +1115,10 @@ namespace DBSqlSpace
                 string sqb_string = sqb.insertStrings(BatchTableName, arrBatch);
 
                 db.Execute(sqb_string);
-                int lastId = db.LastInsertID();
+                db.LastInsertID();
                 ReadBatches();
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 throw;
             }

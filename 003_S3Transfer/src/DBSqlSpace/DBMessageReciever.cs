@@ -389,9 +389,8 @@ namespace DBSqlSpace
                     dbFO.SaveACLsDB();
                 }
             }
-            catch (Exception exc)
+            catch (Exception)
             {
-                String msg = exc.Message;
             }
             try
             {
@@ -400,9 +399,8 @@ namespace DBSqlSpace
                 db.Close();
                 dBOpen = false;
             }
-            catch (Exception exc)
+            catch (Exception)
             {
-                String msg = exc.Message;
             }
         }
 
@@ -416,9 +414,8 @@ namespace DBSqlSpace
                 LoadACLsDB();   // Local
                 return true;
             }
-            catch (Exception exc)
+            catch (Exception)
             {
-                String msg = exc.Message;
             }
             return false;
         }
@@ -449,7 +446,6 @@ namespace DBSqlSpace
                 if (_names.Count == 0)
                     return;
 
-                all = false;
                 foreach (String s in _names)
                 {
                     if (s == DlgDBMaintainence.sall)
@@ -468,7 +464,6 @@ namespace DBSqlSpace
                     {
                         try
                         {
-                            String path = f.Path;
                             BucketClass bc = Ut.BucketInfo[f.Name];
                             if (!bc.SissleBucket)
                             {
@@ -481,9 +476,8 @@ namespace DBSqlSpace
                                     selectedDBBuckets.Add(f);
                             }
                         }
-                        catch (Exception exc)
+                        catch (Exception)
                         {
-                            String msg = exc.Message;
                         }
                     }
                 }
@@ -494,7 +488,6 @@ namespace DBSqlSpace
                 {
                     TransferStatus_Load tsl = new TransferStatus_Load(AST.TransferStatus_Load);
                     ASTInvoke(tsl, Operations.OpSynchFolderFill);
-                    tsl = null;
 
                     foreach (IBaseFolderItem ss in selectedDBBuckets)
                     {
@@ -519,20 +512,16 @@ namespace DBSqlSpace
                             break;
                         Midway mw = new Midway(AST.Tranny.Midway);
                         ASTTrannyInvoke(mw, "wait...");
-                        mw = null;
                         f.Fill(ss);
                     }
                 }
                 killTransferStatus ks = new killTransferStatus(AST.TransferStatus_Close);
                 ASTInvoke(ks);
-                ks = null;
                 LockControls lc = new LockControls(AST.LockControls);
                 ASTInvoke(lc, true);
-                lc = null;
             }
-            catch (Exception exc)
+            catch (Exception)
             {
-                String msg = exc.Message;
             }
         }
 
@@ -593,9 +582,8 @@ namespace DBSqlSpace
                 }
                 copyBucketInfo.Clear();
             }
-            catch (Exception exc)
+            catch (Exception)
             {
-                String msg = exc.Message;
             }
         }
 
@@ -792,9 +780,8 @@ namespace DBSqlSpace
                     dbFO.ConvertS3ToDB(sit, out newItem);
                 }
             }
-            catch (Exception exc)
+            catch (Exception)
             {
-                String msg = exc.Message;
             }
             return newItem;
         }
@@ -810,9 +797,8 @@ namespace DBSqlSpace
                     dbFO.S3ReadBuckets();
                 }
             }
-            catch (Exception exc)
+            catch (Exception)
             {
-                String msg = exc.Message;
             }
         }
 
@@ -827,9 +813,8 @@ namespace DBSqlSpace
                     dbFO.DBReadBuckets();
                 }
             }
-            catch (Exception exc)
+            catch (Exception)
             {
-                String msg = exc.Message;
             }
         }
 
@@ -844,9 +829,8 @@ namespace DBSqlSpace
                     dbFO.LoadACLsDB();
                 }
             }
-            catch (Exception exc)
+            catch (Exception)
             {
-                String msg = exc.Message;
             }
         }
 
@@ -859,9 +843,8 @@ namespace DBSqlSpace
                     dbFO.ReadBatches();
                 }
             }
-            catch (Exception exc)
+            catch (Exception)
             {
-                String msg = exc.Message;
             }
         }
 
@@ -878,9 +861,8 @@ namespace DBSqlSpace
                     }
                 }
             }
-            catch (Exception exc)
+            catch (Exception)
             {
-                String msg = exc.Message;
             }
         }
 
