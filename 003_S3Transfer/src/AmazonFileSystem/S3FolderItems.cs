@@ -130,8 +130,7 @@ public class S3FolderItems : S3ExcLog, IBaseFolderItems, IEnumerable {
 	System.DateTime dateUTC = Util.Ut.MyMinValue().ToUniversalTime();
 	//--------------------------------------------------------------
 	public S3FolderItems() {
-		string rootName = rooty;
-		S3FolderItem s3d = new S3FolderItem(new BucketAndKeyName(rootName),
+		S3FolderItem s3d = new S3FolderItem(new BucketAndKeyName(rooty),
 			Util.Ut.MyMinValue(), true, 0, "");
 		S3Items.Add(s3d);
 	}
@@ -247,8 +246,7 @@ public class S3FolderItemsArrayIterator : IEnumerator {
 	}
 //---------------------------------
 	public object Current {
-		get {  S3FolderItem item = (S3FolderItem) (ienum.Current);
-			return item;  }
+		get { return (S3FolderItem) (ienum.Current); }
 	}
 //---------------------------------
 	public bool MoveNext() {

@@ -65,7 +65,7 @@ namespace DBFileSystem
             int pid = int.Parse(parentId);
             DateTime dt = Util.Ut.DateParse(time);
             long sz = long.Parse(size);
-            DBFolderItem dbi = new DBFolderItem(
+            return new DBFolderItem(
                 new BucketAndKeyName(dirNamePath),
                 dt,
                 dirId,
@@ -74,7 +74,6 @@ namespace DBFileSystem
                 pid,
                 rowid
                 );
-            return dbi;
         }
     }
 
@@ -109,7 +108,7 @@ namespace DBFileSystem
                 int pid = int.Parse(dbif.parentId);
                 long sz = long.Parse(dbif.size);
 
-                DBFolderItem dbi = new DBFolderItem(
+                return new DBFolderItem(
                     new BucketAndKeyName(dbif.dirNamePath),
                     dt,
                     dbif.dirId,
@@ -118,8 +117,6 @@ namespace DBFileSystem
                     pid,
                     dbif.rowid
                     );
-
-                return dbi;
             }
             catch
             {
@@ -370,8 +367,7 @@ namespace DBFileSystem
             foreach (ArrayList datarow in q)
             {
                 DBFileItem dbif = new DBFileItem(datarow, false);
-                DateTime dt = Util.Ut.MyMinValue();
-                dt = Util.Ut.DateParse(dbif.time);
+                DateTime dt = Util.Ut.DateParse(dbif.time);
                 int pid = int.Parse(dbif.parentId);
                 long sz = long.Parse(dbif.size);
 
@@ -422,8 +418,7 @@ namespace DBFileSystem
         {
             get
             {
-                DBFolderItem dbif = (DBFolderItem)ienum.Current;
-                return dbif;
+                return (DBFolderItem)ienum.Current;
             }
         }
 
@@ -456,8 +451,7 @@ namespace DBFileSystem
                 folderName = new BucketAndKeyName();
             else
             {
-                string vds = vdir.ToString();
-                folderName = new BucketAndKeyName(vds);
+                folderName = new BucketAndKeyName(vdir.ToString());
             }
         }
 
@@ -492,7 +486,7 @@ namespace DBFileSystem
                 int pid = int.Parse(dbif.parentId);
                 long sz = long.Parse(dbif.size);
 
-                DBFolderItem dbi = new DBFolderItem(
+                return new DBFolderItem(
                         new BucketAndKeyName(dbif.dirNamePath),
                         dt,
                         dbif.dirId,
@@ -501,7 +495,6 @@ namespace DBFileSystem
                         pid,
                         dbif.rowid
                         );
-                return (dbi);
             }
         }
 

@@ -110,8 +110,7 @@ namespace DBSqlSpace
             {
                 #region Create Tables and Indeces
                 sqlbuilder sqb = new sqlbuilder();
-                string sqb_string = "";
-                sqb_string = sqb.createString(DirectoryTableName, DirectoryVariableNames);
+                string sqb_string = sqb.createString(DirectoryTableName, DirectoryVariableNames);
                 db.Execute(sqb_string);
                 db.Execute("create index ind_dir_name on " + DirectoryTableName + " (name);");
                 db.Execute("create index ind_dir_dirId on " + DirectoryTableName + " (dirId);");
@@ -581,15 +580,13 @@ namespace DBSqlSpace
         }
         public void InsertFolder(BucketAndKeyName buck, int dbId)
         {
-            int newdir = 0;
             DBFileItem di = FindRemoteFolder(buck.Parent);
             if (di == null)
             {
                 return;
             }
-            newdir = InsertAFolder(buck.NameS3, buck.FileName, dbId);
-            long zero = 0;
-            InsertAFile(di.rowid, newdir.ToString(), buck.FileName, DateTime.Now, zero, di.etag, dbId);
+            int newdir = InsertAFolder(buck.NameS3, buck.FileName, dbId);
+            InsertAFile(di.rowid, newdir.ToString(), buck.FileName, DateTime.Now, 0, di.etag, dbId);
         }
         public void DeleteKeyFH(CentralCommMsg commMsg)
         {
@@ -890,17 +887,11 @@ namespace DBSqlSpace
             int dbId = 0;
             string name = "/";
             int dirId = InsertAFolder(name, name, dbId);
-            string thedir = dirId.ToString();
-            long zero = 0;
-            int minusone = -1;
-            InsertAFile(minusone.ToString(), thedir, name, DateTime.Now, zero, "", dbId);
+            InsertAFile((-1).ToString(), dirId.ToString(), name, DateTime.Now, 0, "", dbId);
 
             string namedol = "/$/";
             int dirIdDol = InsertAFolder(namedol, namedol, dbId);
-            string thedirDol = dirIdDol.ToString();
-            long zeroDol = 0;
-            int oneDol = 1;
-            InsertAFile(oneDol.ToString(), thedirDol, namedol, DateTime.Now, zeroDol, "", dbId);
+            InsertAFile("1", dirIdDol.ToString(), namedol, DateTime.Now, 0, "", dbId);
         }
         public int InsertAFolder(string dirName, string name, int dbId)
         {
@@ -1086,8 +1077,7 @@ namespace DBSqlSpace
             {
                 #region Create Tables and Indeces
                 sqlbuilder sqb = new sqlbuilder();
-                string sqb_string = "";
-                sqb_string = sqb.createString(BatchTableName, BatchVariableNames);
+                string sqb_string = sqb.createString(BatchTableName, BatchVariableNames);
                 db.Execute(sqb_string);
                 #endregion
             }

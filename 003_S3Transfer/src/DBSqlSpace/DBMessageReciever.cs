@@ -249,8 +249,7 @@ namespace DBSqlSpace
                 } // try
                 catch (Exception exc)
                 {
-                    String msg = exc.Message;
-                    MyMessageBox.Show(msg, "DataBase failure", System.Windows.Forms.MessageBoxButtons.OK);
+                    MyMessageBox.Show(exc.Message, "DataBase failure", System.Windows.Forms.MessageBoxButtons.OK);
                 }
             } // while
         }
@@ -318,10 +317,8 @@ namespace DBSqlSpace
                     goto case Operations.OpDeleteLocal;
 
                 case Operations.OpSynchronisation:
-                    IBaseFolderItem selectedItem = null;
-                    IBaseFolderItem synchItem = null;
-                    selectedItem = (IBaseFolderItem)ctx.SelectedItems[0];
-                    synchItem = (IBaseFolderItem)ctx.SynchItems[0];
+                    IBaseFolderItem selectedItem = (IBaseFolderItem)ctx.SelectedItems[0];
+                    IBaseFolderItem synchItem = (IBaseFolderItem)ctx.SynchItems[0];
                     using (DBFileOperations dbFO = new DBFileOperations(db))
                     {
                         dbFO.InsertABatch(ctx.BatchName, "Synch", selectedItem.Path, "", synchItem.Path, "");
