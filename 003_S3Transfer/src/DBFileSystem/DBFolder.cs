@@ -213,7 +213,7 @@ namespace DBFileSystem
 
             this.internalModifyDateUtc = dt;
             this.internalModifyDate = dt.ToLocalTime();
-            this.folderMkr = (dirid == "0" ? false : true);
+            this.folderMkr = dirid != "0";
             this.size = _size;
             this.etag = _etag;
             this.parentId = _pid;
@@ -592,7 +592,7 @@ namespace DBFileSystem
 
             foreach (DBFolderItem ssi in ovec)
             {
-                if (ssi.IsFolder == true)
+                if (ssi.IsFolder)
                     vec.DBFolderItemsAdd(ssi);  // always put folders in
                 else if (Util.Ut.FilterFile(ssi.Name))
                     vec.DBFolderItemsAdd(ssi);
@@ -603,7 +603,7 @@ namespace DBFileSystem
         // compare if the argument root bucket is the same as the current.
         public bool IsRoot(IBaseRoot root)
         {
-            return folderName.NameS3 == root.RootName ? true : false;
+            return folderName.NameS3 == root.RootName;
         }
 
         public void S3AllFolderItems(ArrayList entries)

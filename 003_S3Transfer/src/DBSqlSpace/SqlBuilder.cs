@@ -126,7 +126,7 @@ namespace DBSqlSpace
       {
          for (int i = 0; i < strValues.Length; i++)
          {
-            bool nullOk = ( strValues[i] == "null" ?  false : true );
+            bool nullOk = strValues[i] != "null";
             if (i != 0)
             {
                insert += ",";
