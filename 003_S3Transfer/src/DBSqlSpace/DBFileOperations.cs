@@ -378,23 +378,23 @@ namespace DBSqlSpace
                 "' ;";
             db.Execute(str);
         }
-        public void ConvertS3ToDB(IBaseFolderItem sit, out IBaseFolderItem dit)
+        public void ConvertS3ToDB(IBaseFolderItem s3Item, out IBaseFolderItem dbItem)
         {
-            dit = null;
+            dbItem = null;
             string query = "";
-            if (sit.IsFolder)
+            if (s3Item.IsFolder)
             {
                 query = "SELECT * FROM " +
                 DirectoryTableName +
                 " A," +
                 DirectoryNameTableName +
                 " B WHERE B.name = '" +
-                DB.quotes(sit.Path) +
+                DB.quotes(s3Item.Path) +
                 "' and A.dirId = B.id ;";
             }
             else
             {
-                string parentPath = sit.GetFolder.FolderItem.Path;
+                string parentPath = s3Item.GetFolder.FolderItem.Path;
                 query = "SELECT * FROM " +
                 DirectoryTableName +
                 " A," +
@@ -402,7 +402,7 @@ namespace DBSqlSpace
                 " B WHERE B.name = '" +
                 DB.quotes(parentPath) +
                 "' and A.name = '" +
-                DB.quotes(sit.Name) +
+                DB.quotes(s3Item.Name) +
                 "' and A.parentId = B.id ;";
             }
             try
@@ -411,7 +411,7 @@ namespace DBSqlSpace
                 if (rs.IsMoreData)
                 {
                     DBFileItem fi = new DBFileItem(rs.GetRow());
-                    dit = fi.ArrayToDBFolderItem();
+                    dbItem = fi.ArrayToDBFolderItem();
                 }
             }
             catch (SQLiteException e)

@@ -767,14 +767,14 @@ namespace DBSqlSpace
             }
         }
 
-        public static IBaseFolderItem ConvertS3ToDB(IBaseFolderItem sit)
+        public static IBaseFolderItem ConvertS3ToDB(IBaseFolderItem s3Item)
         {
             IBaseFolderItem newItem = null;
             try
             {
                 using (DBFileOperations dbFO = new DBFileOperations(db))
                 {
-                    dbFO.ConvertS3ToDB(sit, out newItem);
+                    dbFO.ConvertS3ToDB(s3Item, out newItem);
                 }
             }
             catch (Exception)
