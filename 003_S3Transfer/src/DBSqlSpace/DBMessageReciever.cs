@@ -445,7 +445,7 @@ namespace DBSqlSpace
 
                 foreach (String s in _names)
                 {
-                    if (s == DlgDBMaintainence.sall)
+                    if (s == DlgDBMaintainence.allBuckets)
                         all = true;
                     else
                         searchPaths.Add("/$/"+s+"/");

@@ -27,7 +27,7 @@ namespace ThreadCentralSpace
         private delegate void    RefreshView();
         private delegate void    RetryFails(WorkSheet workSheet);
         private delegate void    RemoveItem(string key);
-        private delegate void ListFinished1(List<Order> work, AutoResetEvent ev);
+        private delegate void ListFinished(List<Order> work, AutoResetEvent ev);
 
         static private ManualResetEvent pWSEventStopThread = new ManualResetEvent(false);
         static private ManualResetEvent pWSEventThreadStopped = new ManualResetEvent(false);
@@ -195,10 +195,10 @@ namespace ThreadCentralSpace
                             *   List Finished
                             */
 
-                           ListFinished1 li;
+                           ListFinished li;
                            if (AST.Tranny != null)
                            {
-                               li = new ListFinished1(AST.Tranny.ListFinished1);
+                               li = new ListFinished(AST.Tranny.ListFinished);
                                ThreadCentral.ASTTrannyInvoke(li, commMsg.workSheet.workOrder, commMsg.workSheet.are);
                                li = null;
                            }

@@ -47,7 +47,7 @@ namespace S3Transfer.Forms {
                 String key = lvi.SubItems[0].Text;
                 // The first row stands for every bucket and has no entry in copyBucketInfo, so
                 // looking it up would throw.
-                if(key == sall)
+                if(key == allBuckets)
                     continue;
                 BucketClass bck = copyBucketInfo[key];
                 bck.SissleBucket = sissleState;
@@ -65,7 +65,7 @@ namespace S3Transfer.Forms {
             bucketApplication = bucketApplication != BucketApplication.JungleDisk ? ++bucketApplication : BucketApplication.UnknownApplication;
             foreach (ListViewItem lvi in dbListView.SelectedItems) {
                 String key = lvi.SubItems[0].Text;
-                if (key == sall)
+                if (key == allBuckets)
                     continue;
                 BucketClass bck = copyBucketInfo[key];
                 bck.SissleBucket = false;
@@ -79,7 +79,7 @@ namespace S3Transfer.Forms {
                 return;
             foreach (ListViewItem lvi in dbListView.SelectedItems) {
                 String key = lvi.SubItems[0].Text;
-                if (key == sall)
+                if (key == allBuckets)
                     continue;
                 BucketClass bck = copyBucketInfo[key];
                 // DBRestore is never stored as a status: it copies each bucket's original status
@@ -103,7 +103,7 @@ namespace S3Transfer.Forms {
             fillLV();
         }
 
-        static public String sall = "all of your buckets";
+        static public String allBuckets = "all of your buckets";
 
         /// <summary>
         /// Static, so the list set through CopyBucketInfo is shared by every instance of this
@@ -126,7 +126,7 @@ namespace S3Transfer.Forms {
                 indices.Add( index );
             dbListView.Items.Clear();
             {
-                ListViewItem lvi = new ListViewItem( sall, 0 );
+                ListViewItem lvi = new ListViewItem( allBuckets, 0 );
                 lvi.SubItems.Add( "----------" );
                 lvi.SubItems.Add( "----------" );
                 lvi.SubItems.Add( "----------" );

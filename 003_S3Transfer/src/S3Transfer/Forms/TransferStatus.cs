@@ -5,7 +5,7 @@
  *   AddTreeNode   ProduceWorkSchedule hands over the folders of the proposed work as a tree of
  *                 ThreeStateTreeNodes (Tag = the folder's path); the root's children are shown, the
  *                 folders listed as not required are left out.
- *   ListFinished1 ThreadCentral hands over the orders of the produced work sheet and the event its
+ *   ListFinished ThreadCentral hands over the orders of the produced work sheet and the event its
  *                 requester waits on (a batch, or ProduceWorkSchedule waiting for folder details);
  *                 the orders are listed, each checked unless it lies in an unchecked folder, and
  *                 Continue is enabled. Work sheets of OpSynchFolderFill orders only gather folder
@@ -123,11 +123,11 @@ namespace S3Transfer.Forms
             inCheck = false;
         }
 
-        public void ListFinished1(List<Order> work, AutoResetEvent ev)
+        public void ListFinished(List<Order> work, AutoResetEvent ev)
         {
             if (InvokeRequired)
             {
-                Invoke(new Action<List<Order>, AutoResetEvent>(ListFinished1), work, ev);
+                Invoke(new Action<List<Order>, AutoResetEvent>(ListFinished), work, ev);
                 return;
             }
             if (IsFolderFill(work))
