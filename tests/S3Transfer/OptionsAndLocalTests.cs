@@ -69,7 +69,7 @@ namespace Tests.S3Transfer
             Sissle.Run(typeof(OptionsAndLocalTests), nameof(NextStart), true, cwd);
         }
 
-        // Options: codes typed, every tab opened, OK; then Exit (J41) saves the options and closes the database.
+        // Options: codes typed, every tab opened, OK; then Exit saves the options and closes the database.
         static void EnterCodesAndExit() => Ui.Run(() =>
         {
             var form = Ready(Sissle.Start());
