@@ -27,7 +27,7 @@ namespace Explorer_TreeView
             treeView.PathSeparator = "/";
             TreeNode t = new TreeNode();
             t.Text = @"/$/";
-            t.Tag = (string)@"/$/";
+            t.Tag = @"/$/";
             t.Nodes.Add( "" );
             treeView.Nodes.Add( t );
             t.Expand();

@@ -506,7 +506,7 @@ namespace WindowForms
 			{
 				if(e.ItemIndex < arrFolderItems.Count)
 				{
-					e.Item = (ListViewItem)CreateListViewItem((BaseFileSystem.IBaseFolderItem)arrFolderItems[e.ItemIndex]);
+					e.Item = CreateListViewItem((BaseFileSystem.IBaseFolderItem)arrFolderItems[e.ItemIndex]);
 					arrCacheItems[e.ItemIndex] = e.Item;
                     if (!string.IsNullOrEmpty(keep) && e.Item.Text == keep)
                     {
