@@ -32,9 +32,8 @@ namespace Explorer_TreeView
             treeView.Nodes.Add( t );
             t.Expand();
          }
-         catch ( Exception e )
+         catch ( Exception )
          {
-            string msg = e.Message;
             ret = false;
          }
          return ret;
@@ -110,9 +109,8 @@ namespace Explorer_TreeView
                }
             }
          }
-         catch ( Exception e )
+         catch ( Exception )
          {
-            string msg = e.Message;
             throw;
          }
          return parentNode;

@@ -66,8 +66,7 @@ namespace Shell32FileSystem {
                         isFolderCache = true;
                         return isFolderCache;
                     }
-                    try { isFolderCache = folderItem.IsFolder && folderItem.Size == 0; } catch (Exception e1) {
-                        string s = e1.Message;
+                    try { isFolderCache = folderItem.IsFolder && folderItem.Size == 0; } catch (Exception) {
                         isFolderCache = true;
                     }
                 }
@@ -79,8 +78,7 @@ namespace Shell32FileSystem {
                 if(!bDateCached) {
                     bDateCached = true;
                     try { dateCache = folderItem.ModifyDate; }
-                    catch(Exception e) {
-                        string s = e.Message;
+                    catch(Exception) {
                         dateCache = Ut.MyMinValue();
                     }
                 }
@@ -100,8 +98,7 @@ namespace Shell32FileSystem {
                         } else {
                             modifyDateUtcCache = folderItem.ModifyDate.ToUniversalTime();
                         }
-                    } catch(Exception e) {
-                        string s = e.Message;
+                    } catch(Exception) {
                         modifyDateUtcCache = Ut.MyMinValue();
                     }
                 }
@@ -160,8 +157,7 @@ namespace Shell32FileSystem {
                             using(FileStream f = File.OpenRead(folderItem.Path)) {
                                 sizeCache = f.Length;
                             }
-                        } catch(Exception e) {
-                            string s = e.Message;
+                        } catch(Exception) {
                             dlValueAvailable = true;
                         }
                         if(dlValueAvailable) {

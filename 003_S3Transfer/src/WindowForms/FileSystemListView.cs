@@ -315,7 +315,6 @@ namespace WindowForms
             {
                 AST.LocalFolderTextBox.Text = folder.Path;
             }
-            ArrayList dirs = new ArrayList();
             ArrayList files = new ArrayList();
             LockControlsExceptFileListView lc = new LockControlsExceptFileListView(AST.LockControlsExceptFileListView);
             ASTInvoke(lc, new object[] { false });
@@ -396,7 +395,6 @@ namespace WindowForms
 				return;
 			}
 			CurrentDir = folder.Path;
-			ArrayList dirs = new ArrayList();
 			ArrayList files = new ArrayList();
 			LockControlsExceptFileListView lc = new LockControlsExceptFileListView(AST.LockControlsExceptFileListView);
 			ASTInvoke(lc, new object[] {false});
@@ -950,18 +948,16 @@ namespace WindowForms
 			{
 				d1 = listviewX.ModifyDate;
 			}
-			catch(System.Exception ex)
+			catch(System.Exception)
 			{
-				String st = ex.Message;
 				d1 = Ut.MyMinValue();
 			}
 			try
 			{
 				d2 = listviewY.ModifyDate;
 			}
-			catch(System.Exception ex)
+			catch(System.Exception)
 			{
-				String st = ex.Message;
 				d2 = Ut.MyMinValue();
 			}
 			int compareResult = DateTime.Compare(d1, d2);
