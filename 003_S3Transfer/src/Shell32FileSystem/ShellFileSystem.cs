@@ -34,15 +34,12 @@ namespace Shell32FileSystem {
         public IBaseFolder GetFolder {
             get {
                 try {
-                    Folder f = (Folder)folderItem.GetFolder;
-                    ShellFolder s = new ShellFolder(f);
-                    return s;
+                    return new ShellFolder((Folder)folderItem.GetFolder);
                 } catch {
                     string path = folderItem.Path;
                     if(File.Exists(path)) {
                         DirectoryInfo di = Directory.GetParent(path);
-                        ShellFolder s = new ShellFolder(di.FullName);
-                        return s;
+                        return new ShellFolder(di.FullName);
                     } else {
                         throw;
                     }
@@ -192,8 +189,7 @@ namespace Shell32FileSystem {
         public void FolderItemsAdd(IBaseFolderItem item) { throw new Exception("Shell::FolderItemsAdd Not Implemented"); }
         public IBaseFolderItem Item(object index) {
             if(folderItems != null) {
-                ShellFolderItem sfi = new ShellFolderItem(folderItems.Item(index));
-                return sfi;
+                return new ShellFolderItem(folderItems.Item(index));
             }
             // the list, like the shell's FolderItems, is read by position or by name
             for(int i = 0; i < afolderItems.Count; i++)
@@ -209,9 +205,7 @@ namespace Shell32FileSystem {
 
         public object Current {
             get {
-                Shell32.FolderItem fi = (Shell32.FolderItem)ienum.Current;
-                ShellFolderItem sfi = new ShellFolderItem(fi);
-                return sfi;
+                return new ShellFolderItem((Shell32.FolderItem)ienum.Current);
             }
         }
         public bool MoveNext() { return ienum.MoveNext(); }
@@ -246,9 +240,7 @@ namespace Shell32FileSystem {
         public Shell32.FolderItem FolderItemPath { get { return (folder as Shell32.Folder3).Self; } }
         public IBaseFolderItem FolderItem { 
             get { 
-                Shell32.FolderItem fi = (folder as Shell32.Folder3).Self;
-                ShellFolderItem sfi = new ShellFolderItem(fi);
-                return sfi;
+                return new ShellFolderItem((folder as Shell32.Folder3).Self);
             }
         }
         public string Path {
@@ -262,8 +254,7 @@ namespace Shell32FileSystem {
             }
         }
         public IBaseFolderItems Items() { 
-            IBaseFolderItems fis = new ShellFolderItems(folder.Items());
-            return fis;
+            return new ShellFolderItems(folder.Items());
         }
 
         public IBaseFolderItems FilteredItems(ArrayList filters, bool incExc) {

@@ -716,8 +716,7 @@ namespace WindowForms
         {
             AWSAuthConnection conn = new AWSAuthConnection();
             conn.Init();
-            AclResponse response = conn.getACL(Ut.EncodeBucketName(bucketName), Ut.EncodeName(key), null);
-            return response;
+            return conn.getACL(Ut.EncodeBucketName(bucketName), Ut.EncodeName(key), null);
         }
 
 		/// <summary>

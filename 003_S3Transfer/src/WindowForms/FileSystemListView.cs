@@ -871,8 +871,7 @@ namespace WindowForms
 			{
 				return null;
 			}
-			BaseFileSystem.IBaseFolderItem item = (BaseFileSystem.IBaseFolderItem)MySelectedItems[0];
-			return item;
+			return (BaseFileSystem.IBaseFolderItem)MySelectedItems[0];
 		}
         public ArrayList MySelectedItems
         {
@@ -960,8 +959,7 @@ namespace WindowForms
 			{
 				d2 = Ut.MyMinValue();
 			}
-			int compareResult = DateTime.Compare(d1, d2);
-			return compareResult;
+			return DateTime.Compare(d1, d2);
 		}
 		public int CompareLong(BaseFileSystem.IBaseFolderItem bf1, BaseFileSystem.IBaseFolderItem bf2)
 		{
@@ -980,15 +978,12 @@ namespace WindowForms
 			long l1 = bf1.Size;
 			long l2 = bf2.Size;
 
-			int result = (l1 == l2) ? 0 : ((l1 > l2) ? 1 : -1);
-			return result;
+			return (l1 == l2) ? 0 : ((l1 > l2) ? 1 : -1);
 		}
 
 		public int CompareString(BaseFileSystem.IBaseFolderItem listviewX, BaseFileSystem.IBaseFolderItem listviewY)
         {
-            int compareResult;
-            compareResult = ObjectCompare.Compare(listviewX.Name, listviewY.Name);
-            return compareResult;
+            return ObjectCompare.Compare(listviewX.Name, listviewY.Name);
         }
 
 
