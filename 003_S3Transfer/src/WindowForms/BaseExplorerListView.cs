@@ -253,23 +253,23 @@ namespace WindowForms {
         }
         [Browsable(false)]
         public string SubItemSize {
-            get { return SubItems[1].Text; }
-            set { SubItems[1].Text = value; }
+            get { return SubItems[SizeColumnIndex].Text; }
+            set { SubItems[SizeColumnIndex].Text = value; }
         }
         [Browsable(false)]
         public string SubItemName {
-            get { return SubItems[0].Text; }
-            set { SubItems[0].Text = value; }
+            get { return SubItems[NameColumnIndex].Text; }
+            set { SubItems[NameColumnIndex].Text = value; }
         }
         [Browsable(false)]
         public string SubItemModifiedDate {
-            get { return SubItems[3].Text; }
-            set { SubItems[3].Text = value; }
+            get { return SubItems[DateColumnIndex].Text; }
+            set { SubItems[DateColumnIndex].Text = value; }
         }
         [Browsable(false)]
         public string SubItemTypeName {
-            get { return SubItems[2].Text; }
-            set { SubItems[2].Text = value; }
+            get { return SubItems[TypeColumnIndex].Text; }
+            set { SubItems[TypeColumnIndex].Text = value; }
         }
     }
 }
