@@ -215,7 +215,7 @@ namespace Cache {
                 //we need to check, wether it needs more changes, this would occur
                 //when to FHListFolder comands are working in parallel, the 2nd one gets materials
                 //of the first and changes the sfis.
-                CheckDirectoryDetailsiInCache(sfi, key);
+                CheckDirectoryDetailsInCache(sfi, key);
             } else { //add file object
                 key = sfi.GetFolder.Path;
                 if (!cache.ContainsKey(key)) {
@@ -252,7 +252,7 @@ namespace Cache {
         /// <summary>
         /// Pass values of modify dates to the item that has been recently filled or changed in the cache.
         /// </summary>
-        private static void CheckDirectoryDetailsiInCache(IBaseFolderItem sfi, string key) {
+        private static void CheckDirectoryDetailsInCache(IBaseFolderItem sfi, string key) {
             if (!cache.ContainsKey(key)) {
                 return;
             }

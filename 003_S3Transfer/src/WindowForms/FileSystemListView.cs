@@ -744,13 +744,13 @@ namespace WindowForms
 			SystemImageListHelper.SetListViewImageList(this, _smallImageList, false);
 			BaseFileSystem.IBaseFolder folder;
 			SetFolder(out folder, root);
-			BaseFileSystem.IBaseFolderItems _cur = null;
+			BaseFileSystem.IBaseFolderItems parentItems = null;
 			bool done1 = false;
 			while(!done1)
 			{
 				try
 				{
-					_cur = folder.ParentFolder.Items();
+					parentItems = folder.ParentFolder.Items();
 					done1 = true;
 				}
 				catch(System.Exception ex)
@@ -763,13 +763,13 @@ namespace WindowForms
 
 					if(MessageBox.Show(ex.Message + "\n", "Repeat", MessageBoxButtons.OKCancel) != DialogResult.OK)
 					{
-						_cur = new ShellFolderItems(new ArrayList());   // not listed: no parent item is found
+						parentItems = new ShellFolderItems(new ArrayList());   // not listed: no parent item is found
 						done1 = true;
 					}
 				}
 			}
 			arrCacheItems = new SortedList();
-			foreach(BaseFileSystem.IBaseFolderItem tmp in _cur)
+			foreach(BaseFileSystem.IBaseFolderItem tmp in parentItems)
 			{
 				if(tmp.Name == folder.Title)
 				{
@@ -787,13 +787,13 @@ namespace WindowForms
             keep = "";
 			if(_parentListViewItem != null)
 			{
-                BaseFileSystem.IBaseFolderItem _path;
+                BaseFileSystem.IBaseFolderItem selectedItem;
                 if(SelectedIndices.Count == 1)
                 {
                     try
                     {
-                        _path = (BaseFileSystem.IBaseFolderItem)arrFolderItems[SelectedIndices[0]];
-                        keep = _path.Name;
+                        selectedItem = (BaseFileSystem.IBaseFolderItem)arrFolderItems[SelectedIndices[0]];
+                        keep = selectedItem.Name;
                     }
                     catch
                     {
@@ -832,24 +832,24 @@ namespace WindowForms
 			// 
 		}
 
-		public void SetFolder(out BaseFileSystem.IBaseFolder shell32Folder, object vdir)
+		public void SetFolder(out BaseFileSystem.IBaseFolder folder, object vdir)
 		{
             if (vdir == null)
             {
-                shell32Folder = null;
+                folder = null;
                 return;
             }
 			switch(shellOrS3)
 			{
 				case FileSystem.Shell:
 				default:
-					shell32Folder = new Shell32FileSystem.ShellFolder(((BaseFileSystem.IBaseRoot)vdir).RootObject);
+					folder = new Shell32FileSystem.ShellFolder(((BaseFileSystem.IBaseRoot)vdir).RootObject);
 					break;
 				case FileSystem.S3:
-					shell32Folder = new AmazonFileSystem.S3Folder(((BaseFileSystem.IBaseRoot)vdir).RootName);
+					folder = new AmazonFileSystem.S3Folder(((BaseFileSystem.IBaseRoot)vdir).RootName);
 					break;
                 case FileSystem.DB:
-                    shell32Folder = new DBFileSystem.DBFolder(((BaseFileSystem.IBaseRoot)vdir).RootName);
+                    folder = new DBFileSystem.DBFolder(((BaseFileSystem.IBaseRoot)vdir).RootName);
                     break;
 			}
 		}
