@@ -169,7 +169,6 @@ namespace WindowForms
                 refreshing = false;
 				grabControl = false;
                 VirtualListSize = 0;
-                VirtualListSize = 0;   // a virtual list holds no items to clear
                 arrCacheItems.Clear();
 				arrFolderItems = new ArrayList(folderItems.Count);
 				ArrayList files = new ArrayList();
@@ -337,7 +336,6 @@ namespace WindowForms
                         {
                             VirtualListSize = 0;
                             folderItems = _items;
-                            VirtualListSize = 0;   // a virtual list holds no items to clear
                             arrCacheItems.Clear();
 
                             done = true;
@@ -425,7 +423,6 @@ namespace WindowForms
 						{
 							VirtualListSize = 0;
 							folderItems = folder.Items();
-							VirtualListSize = 0;   // a virtual list holds no items to clear
 							arrCacheItems.Clear();
 					
 							done = true;
