@@ -811,7 +811,7 @@ namespace WindowForms
 			currACL = acl;
 
             // Restore is usable only when a list has been kept through Keep.
-            restoreBtn.Enabled = (Options.OptAccessControlList == null) ? false : true;
+            restoreBtn.Enabled = Options.OptAccessControlList != null;
 
             SetRdnBtn(acl.GranteeType);
 
@@ -819,7 +819,7 @@ namespace WindowForms
             {
                 case ACL.TypeGrantee.FullID:
 
-                    if ((acl.Owner != null) && (acl.Id != null) && (acl.Id != null))
+                    if ((acl.Owner != null) && (acl.Id != null))
 				    {
 					    displayIdTextBox.Text = acl.DisplayName;
 					    idTextBox.Text		  = acl.Id;
