@@ -42,11 +42,11 @@ namespace Cache {
                 cache.Add(key, new CacheStore(sfis));
 
             //modify date of parent is contained in objects of parent
-            string tmp = PathBuilder.ParentOfFolder(key);
-            if (tmp != "/" && tmp != "/$/") {
-                IBaseFolderItems sfisTmp = GetFromCache(tmp);
-                if (sfisTmp != null) {
-                    foreach (IBaseFolderItem sfi in sfisTmp) {
+            string parentKey = PathBuilder.ParentOfFolder(key);
+            if (parentKey != "/" && parentKey != "/$/") {
+                IBaseFolderItems parentItems = GetFromCache(parentKey);
+                if (parentItems != null) {
+                    foreach (IBaseFolderItem sfi in parentItems) {
                         if (sfi.IsFolder && sfi.Path == key) {
                             sfi.ModifyDate = ((S3FolderItems)sfis).DateModify;
                             sfi.ModifyDateUtc = ((S3FolderItems)sfis).DateModifyUTC;
@@ -61,10 +61,10 @@ namespace Cache {
             //here we are beinng dirty to avoid a remote call
             foreach (IBaseFolderItem sfi in sfis) {
                 if (sfi.IsFolder) {
-                    IBaseFolderItems itmp = GetFromCache(sfi.Path);
-                    if (itmp != null) {
-                        sfi.ModifyDate = ((S3FolderItems)itmp).DateModify;
-                        sfi.ModifyDateUtc = ((S3FolderItems)itmp).DateModifyUTC;
+                    IBaseFolderItems folderItems = GetFromCache(sfi.Path);
+                    if (folderItems != null) {
+                        sfi.ModifyDate = ((S3FolderItems)folderItems).DateModify;
+                        sfi.ModifyDateUtc = ((S3FolderItems)folderItems).DateModifyUTC;
                     }
                 }
             }

@@ -203,7 +203,7 @@ namespace WindowForms
             this.writeAcpRadio.Tag = "WRITE_ACP";
             this.writeAcpRadio.Text = "Write ACP";
             this.writeAcpRadio.UseVisualStyleBackColor = true;
-            this.writeAcpRadio.CheckedChanged += new System.EventHandler(this.writeAcpCeckBox1_CheckedChanged);
+            this.writeAcpRadio.CheckedChanged += new System.EventHandler(this.writeAcpCheckBox_CheckedChanged);
             // 
             // readAcpRadio
             // 
@@ -1070,7 +1070,7 @@ namespace WindowForms
             setRadio(radio);
         }
 
-        private void writeAcpCeckBox1_CheckedChanged(object sender, System.EventArgs e)
+        private void writeAcpCheckBox_CheckedChanged(object sender, System.EventArgs e)
         {
             System.Windows.Forms.RadioButton radio = (System.Windows.Forms.RadioButton)sender;
             setRadio(radio);
