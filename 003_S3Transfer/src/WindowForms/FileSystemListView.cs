@@ -802,20 +802,20 @@ namespace WindowForms
 				SetListViewItems(newFolder);
 			}
 		}
-		public void NewFolderView(string fold,FileSystem mkr)
+		public void NewFolderView(string path,FileSystem fileSystem)
 		{
 			BaseFileSystem.IBaseFolder newFolder;
-			switch(mkr)
+			switch(fileSystem)
 			{
 				case FileSystem.Shell:
 				default:
-					newFolder = new Shell32FileSystem.ShellFolder(fold);
+					newFolder = new Shell32FileSystem.ShellFolder(path);
 					break;
 				case FileSystem.S3:
-					newFolder = new AmazonFileSystem.S3Folder(fold);
+					newFolder = new AmazonFileSystem.S3Folder(path);
 					break;
                 case FileSystem.DB:
-                    newFolder = new DBFileSystem.DBFolder(fold);
+                    newFolder = new DBFileSystem.DBFolder(path);
                     break;                    
 			}
 			SetListViewItems(newFolder);

@@ -31,7 +31,7 @@ namespace S3Transfer.Forms
 
     public partial class AmazonS3Transfer : Form
     {
-        private delegate void NewFolderView(string fold, WindowForms.FileSystemListView.FileSystem mkr);
+        private delegate void NewFolderView(string path, WindowForms.FileSystemListView.FileSystem fileSystem);
 
         private delegate void TestAddItem(IBaseFolder folder, IBaseFolderItems items, System.Collections.Generic.List<int> sel);
 
