@@ -309,9 +309,8 @@ namespace ExecuteWorkScheduleSpace
                workOrder.Woc.Remove( order );
                pool.Add( order.KeyIndex, order );
             }
-            catch( Exception e )
+            catch (Exception)
             {
-               string msg = e.Message;
             }
          }
       }
@@ -500,9 +499,8 @@ namespace ExecuteWorkScheduleSpace
          {
             pool.Remove( ewm.Order.KeyIndex );
          }
-         catch ( Exception e )
+         catch (Exception)
          {
-            string msg = e.Message;
          }
          // Book keeping
          juggling++;

@@ -144,9 +144,8 @@ namespace ExecuteWorkScheduleSpace
                         break;
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string s = ex.Message;
             }
         }
 
@@ -205,9 +204,8 @@ namespace ExecuteWorkScheduleSpace
 				fi.Refresh();
                 date = fi.LastWriteTimeUtc;
             }
-            catch(Exception ex)
+            catch (Exception)
             {
-               string ms = ex.Message;
             }
             
             bool succeeded = false;
@@ -310,9 +308,8 @@ namespace ExecuteWorkScheduleSpace
                 {
                     date = order.SrcItem.ModifyDateUtc;
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
-                    string ms = ex.Message;
                 }
             }
             S3Properties p = order.S3p;
@@ -619,9 +616,8 @@ namespace ExecuteWorkScheduleSpace
                 IBaseFolderItems items = Items(); 
                 CommWithExec(items);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string s = ex.Message;
             }
         }
 
@@ -1029,9 +1025,8 @@ namespace ExecuteWorkScheduleSpace
                     }
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string s = ex.Message;
                 throw;  // already reported: the caller must not go on as if the folder were made
             }
         }
@@ -1182,7 +1177,6 @@ namespace ExecuteWorkScheduleSpace
             }
             catch (Exception ex)
             {
-                string s = ex.Message;
                 CommWithExecError(ex.Message);
             }
 

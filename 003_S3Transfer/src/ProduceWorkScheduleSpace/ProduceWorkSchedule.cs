@@ -89,9 +89,8 @@ namespace ProduceWorkScheduleSpace
                             FillCache(ifold, true, true);
                             pwsm.status = true;
                         }
-                        catch (Exception ex)
+                        catch (Exception)
                         {
-                            string msg = ex.Message;
                             pwsm.status =  false;
                         }
                         pwsm.procAre.Set();
@@ -124,13 +123,11 @@ namespace ProduceWorkScheduleSpace
                 }
                 CheckAbort();
             }
-            catch (System.Threading.ThreadAbortException tae)
+            catch (System.Threading.ThreadAbortException)
             {
-                string m = tae.Message;
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                string m = e.Message;
                 CommWithCentral(false);
             }
         }
@@ -175,9 +172,8 @@ namespace ProduceWorkScheduleSpace
                     return;
                 AWSExcLogProc.LogHandleWebException(luex, "");
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                string pos = e.Message;
             }
             CommWithCentral(false);
         }
@@ -208,9 +204,8 @@ namespace ProduceWorkScheduleSpace
                     return;
                 AWSExcLogProc.LogHandleWebException(wex, "");
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                string pos = e.Message;
             }
             CommWithCentral(false);
         }
@@ -241,9 +236,8 @@ namespace ProduceWorkScheduleSpace
                     return;
                 AWSExcLogProc.LogHandleWebException(wex, "");
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                string pos = e.Message;
             }
             CommWithCentral(false);
         }
@@ -272,9 +266,8 @@ namespace ProduceWorkScheduleSpace
                     return;
                 AWSExcLogProc.LogHandleWebException(wex, "");
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                string pos = e.Message;
             }
             CommWithCentral(false);
         }
@@ -316,9 +309,8 @@ namespace ProduceWorkScheduleSpace
                     return;
                 AWSExcLogProc.LogHandleWebException(wex, "");
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                string pos = e.Message;
             }
             CommWithCentral(false);
         }
@@ -341,9 +333,8 @@ namespace ProduceWorkScheduleSpace
                     return;
                 AWSExcLogProc.LogHandleWebException(wex, "");
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                string pos = e.Message;
             }
             CommWithCentral(false);
         }
@@ -1118,9 +1109,8 @@ namespace ProduceWorkScheduleSpace
                 }
                 AWSExcLogProc.LogHandleWebException(wex, "");
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                string pos = e.Message;
             }
             InitArrays();
             CommWithCentral(false);
@@ -1193,9 +1183,8 @@ namespace ProduceWorkScheduleSpace
                 }
                 AWSExcLogProc.LogHandleWebException(wex, "");
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                string pos = e.Message;
             }
             InitArrays();
             CommWithCentral(false);
@@ -1727,9 +1716,8 @@ namespace ProduceWorkScheduleSpace
                     TransferStatusInfo.TotalSumBytes += leftOnlyListBFI[key].bfi.Size;
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                string m = e.Message;
             }
         }
 
@@ -1758,9 +1746,8 @@ namespace ProduceWorkScheduleSpace
                     }
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                string m = e.Message;
             }
         }
 
@@ -1812,9 +1799,8 @@ namespace ProduceWorkScheduleSpace
                 else
                     workOrder.Add(new OrdRemoteMkDir(baknsrc.BucketName, baknsrc.KeyName, itempath, bfic.bfi,bfic.DummyOp));
             }
-            catch (Exception  e)
+            catch (Exception)
             {
-                string m = e.Message;
             }
         }
 

@@ -376,9 +376,8 @@ namespace ThreadCentralSpace
                                            dBStatus = Ut.DBBucketInfo[commMsg.order.Buck.BucketName].DBStatus;
                                        }
                                     }
-                                    catch (Exception e)
+                                    catch (Exception)
                                     {
-                                        string me = e.Message;
                                     }
                                    
                                     if (dBStatus == DBBucketClass.DBOk)
@@ -462,10 +461,9 @@ namespace ThreadCentralSpace
 
                     }
                 }
-                catch (Exception e)
+                catch (Exception)
                 {
 
-                    string s = e.Message;
 
                 }
             }
@@ -606,9 +604,8 @@ namespace ThreadCentralSpace
                         {
                             System.IO.File.Delete(order.LocalFileName);
                         }
-                        catch (Exception e)
+                        catch (Exception)
                         {
-                            string me = e.Message;
                         }
                         break;
                 }

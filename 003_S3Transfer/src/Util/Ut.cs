@@ -310,9 +310,8 @@ namespace Util
                 return bc.OriginalName;
 
             }
-            catch (Exception xmsg)
+            catch (Exception)
             {
-                string snote = xmsg.Message;
                 return Name;
 
             }
@@ -396,9 +395,8 @@ namespace Util
                 }
                 return nw;
             }
-            catch (Exception xmsg)
+            catch (Exception)
             {
-                string snote = xmsg.Message;
                 return Name;
             }
         }
@@ -487,10 +485,9 @@ namespace Util
 
                 return;
             }
-            catch(Exception xmsg)
+            catch (Exception)
             {
 
-                string snote = xmsg.Message;
             }
 
             if (IsExternalBucket(Name)) return;
@@ -736,9 +733,8 @@ namespace Util
             {
                 File.Delete(sfile);
             }
-            catch (Exception xmsg)
+            catch (Exception)
             {
-                string snote = xmsg.Message;
             }
         }
 
@@ -752,9 +748,8 @@ namespace Util
             {
                 Directory.Delete(sfile, rec);
             }
-            catch (Exception xmsg)
+            catch (Exception)
             {
-                string snote = xmsg.Message;
             }
 
         }
@@ -773,9 +768,8 @@ namespace Util
                     di.Create();
                 }
             }
-            catch (Exception xmsg)
+            catch (Exception)
             {
-                string snote = xmsg.Message;
             }
         }
 
@@ -864,9 +858,8 @@ namespace Util
 
                 }
             }
-            catch (Exception xmsg)
+            catch (Exception)
             {
-                string snote = xmsg.Message;
             }
 
         }
@@ -946,9 +939,8 @@ namespace Util
             {
                 dt = DateTime.Parse(stime);
             }
-            catch (Exception xmsg)
+            catch (Exception)
             {
-                string snote = xmsg.Message;
             }
             return dt;
 
