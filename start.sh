@@ -30,14 +30,14 @@ case "${1:-}" in
     build ChangeSerial/ChangeSerial.csproj; archline
     cd ChangeSerial/bin/Debug/net48 && mono ChangeSerial.exe ;;
   003)
-    build 003_S3Transfer/S3Transfer.csproj
+    build S3Transfer/S3Transfer.csproj
     s3port=${S3_PORT:-9000}
     moto_server -H 127.0.0.1 -p "$s3port" >/dev/null 2>&1 & pids+=($!)
     echo "S3 server: http://127.0.0.1:$s3port (moto_server; any access codes are taken)"
     cfport=${CLOUDFRONT_PORT:-9001}
     python3 stubs/CloudFront/cloudfront_server.py "$cfport" >/dev/null 2>&1 & pids+=($!)
     echo "CloudFront stand-in: http://127.0.0.1:$cfport (stubs/CloudFront, distributions kept in memory)"
-    exe=$top/003_S3Transfer/bin/Debug/net48/S3Transfer.exe
+    exe=$top/S3Transfer/bin/Debug/net48/S3Transfer.exe
     # the user settings Mono keeps for this exe: point the S3 endpoint at the local server
     cfg=${XDG_DATA_HOME:-$HOME/.local/share}/S3Transfer/S3Transfer.exe_Url_$(printf %s "file://$exe" | sha1sum | cut -c1-40)/user.config
     python3 - "$cfg" S3Host=127.0.0.1 S3Port="$s3port" CloudFrontHost=127.0.0.1 CloudFrontPort="$cfport" <<'PY'
@@ -56,6 +56,6 @@ for name, value in pairs:
     s.find('value').text = value
 tree.write(path, encoding='utf-8', xml_declaration=True)
 PY
-    cd 003_S3Transfer/bin/Debug/net48 && mono S3Transfer.exe ;;
+    cd S3Transfer/bin/Debug/net48 && mono S3Transfer.exe ;;
   *) echo "usage: $0 001|002|003"; exit 2 ;;
 esac

@@ -1,6 +1,6 @@
 #!/usr/bin/env python3
 # A stand-in for Amazon CloudFront's old distribution API (version 2008-06-30), enough for the
-# calls 003_S3Transfer's client makes: create, list, get info, get config, set config, delete.
+# calls S3Transfer's client makes: create, list, get info, get config, set config, delete.
 # Distributions are kept in memory. Python 3 standard library only.
 # Usage: cloudfront_server.py PORT   (listens on 127.0.0.1)
 import sys, uuid, threading

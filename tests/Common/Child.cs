@@ -61,7 +61,7 @@ namespace Tests.Common
         {
             var psi = new ProcessStartInfo("mono", "--debug \"" + typeof(Child).Assembly.Location + "\" " + type.FullName + " " + method)
             { UseShellExecute = false, RedirectStandardError = true, RedirectStandardOutput = true, WorkingDirectory = cwd };
-            // 003 reads its config files (contenttype.xml, ...) from its working folder, which start.sh makes the exe's folder
+            // S3Transfer reads its config files (contenttype.xml, ...) from its working folder, which start.sh makes the exe's folder
             foreach (string f in Directory.GetFiles(Path.GetDirectoryName(typeof(Child).Assembly.Location), "*.xml")) File.Copy(f, Path.Combine(cwd, Path.GetFileName(f)), true);
             psi.EnvironmentVariables["XDG_DATA_HOME"] = Path.Combine(cwd, "data");
             using (var p = Process.Start(psi))
